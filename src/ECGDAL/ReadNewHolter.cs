@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+
+namespace braderex.ECGDAL
+{
+    public class ReadNewHolter
+    {
+        /// <summary>
+        /// Returns the last matching top-level file on the last qualifying removable drive, or null
+        /// if there is none. On each drive the .ecg files are taken after the .xd files, so an .ecg
+        /// file wins.
+        /// </summary>
+        public static string GetSDHolterPath()
+        {
+            string path = null;
+            // A drive that is not ready throws from TotalSize. The scan then stops and returns
+            // whatever path was already found.
+            try
+            {
+                DriveInfo[] allDirves = DriveInfo.GetDrives();
+                foreach (DriveInfo item in allDirves)
+                {
+                    if (item.DriveType == DriveType.Removable)
+                    {
+                        // Only drives larger than this many bytes are searched. A smaller
+                        // removable drive later in the list clears any path already found.
+                        if (item.TotalSize > 632171008)
+                        {
+                            string[] s1 = Directory.GetFiles(item.Name, "*.xd");
+                            foreach (string s2 in s1)
+                            {
+                                path = s2;
+                            }
+                            s1 = Directory.GetFiles(item.Name, "*.ecg");
+                            foreach (string s2 in s1)
+                            {
+                                path = s2;
+                            }
+                        }
+                        else
+                        {
+                            path = null;
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+
+            }
+            return path;
+        }
+        /// <summary>
+        /// 获取SD卡文件的大小
+        /// </summary>
+        /// <returns></returns>
+        public static Int64 SDFileLength()
+        {
+            // Stays 0 when no card file is found.
+            Int64 length = 0;
+            string path = GetSDHolterPath();
+            if (!string.IsNullOrEmpty(path))
+            {
+                FileInfo fi = new FileInfo(path);
+                length = fi.Length;
+            }
+            return length;
+        }
+    }
+}
