@@ -157,7 +157,7 @@ namespace braderex
             braderex.Models.SysInfo Info = new braderex.Models.SysInfo();
             Info.Resolution = User.ScreenWidth.ToString() + "*" + User.ScreenHeight.ToString();
             long totalFreeSpace;
-            DriveInfo cDrive = new DriveInfo("C");
+            DriveInfo cDrive = new DriveInfo(Environment.OSVersion.Platform == PlatformID.Unix ? "/" : "C");//系统盘，Mono下为根目录
             totalFreeSpace = cDrive.AvailableFreeSpace;
             long availableFreeSpace;//程序启动盘
             char drivetype = Path.GetPathRoot(User.rootdir)[0];

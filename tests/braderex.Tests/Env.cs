@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace braderex.Tests
+{
+    /// <summary>
+    /// One stub server (stubs/server) on a free port with its own copy of the seed data, and a
+    /// fresh working folder, as the program sees them after its start.
+    /// </summary>
+    public static class Env
+    {
+        public static readonly string Repo;
+        public static readonly string Data;
+        public static readonly string Api;
+        static readonly Process server;
+
+        static Env()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                dir = Path.GetDirectoryName(dir);
+            Repo = dir;
+            string work = Path.Combine(Path.GetTempPath(), "braderex-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            Data = Path.Combine(work, "server");
+            int port = FreePort();
+            server = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" {1} \"{2}\"", Path.Combine(Repo, "stubs", "server", "server.py"), port, Data)) { UseShellExecute = false });
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch { } };
+            for (int i = 0; i < 100 && !Listening(port); i++)
+                Thread.Sleep(100);
+            Api = "http://127.0.0.1:" + port + "/";
+            WebRequest.DefaultWebProxy = new WebProxy(Api);
+
+            Directory.CreateDirectory(Path.Combine(work, "app"));
+            Environment.CurrentDirectory = Path.Combine(work, "app");
+            Reset();
+        }
+
+        /// <summary>The settings that Program.Main reads, pointed at the stub server.</summary>
+        public static void Reset()
+        {
+            User.Api1 = User.Api2 = Api;
+            User.Code = "H0001";
+            User.HospitalID = "1";
+            User.RegName = "示例人民医院";
+            User.EcgFileUploadUrl = Api + "upload.ashx";
+            User.EcgQRUrl = Api + "patient.ashx?pid=";
+            User.PayUrl = Api + "pay.ashx";
+            UserLoad.CheckDir();
+        }
+
+        public static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static bool Listening(int port)
+        {
+            try
+            {
+                using (TcpClient c = new TcpClient("127.0.0.1", port))
+                    return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public static string ServerFile(string name)
+        {
+            string path = Path.Combine(Data, name);
+            return File.Exists(path) ? File.ReadAllText(path) : "";
+        }
+    }
+}
