@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using braderex.ECGDAL;
 using braderex.SystemDAL;
 
 namespace braderex
@@ -14,6 +15,12 @@ namespace braderex
         {
             InitializeComponent();
             labelTel.Text = User.Tel;
+            timerDevice.Start();
+        }
+
+        private void timerDevice_Tick(object sender, EventArgs e)
+        {
+            new HolterDirver().HolterKind(ref labelDevice);
         }
 
         private void buttonRegCode_Click(object sender, EventArgs e)
@@ -21,16 +28,27 @@ namespace braderex
             textBoxRegCode.Text = new SystemDAl().RegCode();
         }
 
+        private Label labelDevice;
+        private Timer timerDevice;
         private Label labelTel;
         private Button buttonRegCode;
         private TextBox textBoxRegCode;
 
         private void InitializeComponent()
         {
+            this.labelDevice = new Label();
+            this.timerDevice = new Timer();
             this.labelTel = new Label();
             this.buttonRegCode = new Button();
             this.textBoxRegCode = new TextBox();
             this.SuspendLayout();
+            this.labelDevice.Location = new Point(12, 12);
+            this.labelDevice.Size = new Size(160, 23);
+            this.labelDevice.ForeColor = Color.White;
+            this.labelDevice.TextAlign = ContentAlignment.MiddleCenter;
+            this.labelDevice.Name = "labelDevice";
+            this.timerDevice.Interval = 1000;
+            this.timerDevice.Tick += new EventHandler(this.timerDevice_Tick);
             this.labelTel.AutoSize = true;
             this.labelTel.Location = new Point(12, 440);
             this.labelTel.Name = "labelTel";
@@ -44,6 +62,7 @@ namespace braderex
             this.textBoxRegCode.Size = new Size(560, 23);
             this.textBoxRegCode.Name = "textBoxRegCode";
             this.ClientSize = new Size(700, 470);
+            this.Controls.Add(this.labelDevice);
             this.Controls.Add(this.labelTel);
             this.Controls.Add(this.buttonRegCode);
             this.Controls.Add(this.textBoxRegCode);

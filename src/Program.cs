@@ -27,6 +27,7 @@ namespace braderex
             User.EcgQRUrl = ConfigurationManager.AppSettings["EcgQRUrl"];
             User.PayUrl = ConfigurationManager.AppSettings["PayUrl"];
 
+            UserLoad.SetTimeFormat();
             UserLoad.CheckDir();
             new UserLoad().EcgSet();
             new ShortCut().ShortCut_Create();

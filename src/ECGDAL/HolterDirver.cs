@@ -7,7 +7,7 @@ namespace braderex.ECGDAL
 
     {
 
-        private string DeviceType;
+        private static string DeviceType;
 
         /// <summary>
         /// This is static, so it is shared by all instances. It stays true while a connected model

@@ -64,7 +64,37 @@ def system(kind, arg, q):
     return result(1, 'unknown kind ' + kind)
 
 
-PAGES = {'system': system}
+# ---- patients ----
+def patients():
+    return load('patients.json', [])
+
+
+def patient(pid):
+    return next((p for p in patients() if p['PID'] == pid), None)
+
+
+def set_status(pid, status, **more):
+    rows = patients()
+    for p in rows:
+        if p['PID'] == pid:
+            p['Status'] = status
+            p.update(more)
+    save('patients.json', rows)
+
+
+# ---- ecg.ashx ----
+def ecg(kind, arg, q):
+    if kind == '3':    # the recording PID_BH was read from the recorder: 0 (未读取) -> 1 (未上传)
+        p = patient(arg.split('_')[0])
+        if p is None:
+            return result(1, 'no patient ' + arg)
+        if p['Status'] == 0:
+            set_status(p['PID'], 1)
+        return result(msg='ok')
+    return result(1, 'unknown kind ' + kind)
+
+
+PAGES = {'system': system, 'ecg': ecg}
 
 
 def log_service(q):

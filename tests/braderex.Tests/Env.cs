@@ -19,6 +19,7 @@ namespace braderex.Tests
         public static readonly string Repo;
         public static readonly string Data;
         public static readonly string Api;
+        public static readonly string Devices;
         static readonly Process server;
 
         static Env()
@@ -38,6 +39,9 @@ namespace braderex.Tests
             Api = "http://127.0.0.1:" + port + "/";
             WebRequest.DefaultWebProxy = new WebProxy(Api);
 
+            Devices = Path.Combine(work, "wmi.devices");
+            Environment.SetEnvironmentVariable("WMI_DEVICES", Devices);
+            Plug(null);
             Directory.CreateDirectory(Path.Combine(work, "app"));
             Environment.CurrentDirectory = Path.Combine(work, "app");
             Reset();
@@ -54,6 +58,16 @@ namespace braderex.Tests
             User.EcgQRUrl = Api + "patient.ashx?pid=";
             User.PayUrl = Api + "pay.ashx";
             UserLoad.CheckDir();
+        }
+
+        /// <summary>
+        /// The WMI stand-in's device file: the simulated machine, with this Holter recorder
+        /// ("VID_0400&amp;PID_C35D" …) plugged in, or none.
+        /// </summary>
+        public static void Plug(string vidPid, string more = "")
+        {
+            File.WriteAllText(Devices, File.ReadAllText(Path.Combine(Repo, "stubs", "wmi", "wmi.devices")).Split(new[] { "# The Holter" }, StringSplitOptions.None)[0]
+                + (vidPid == null ? "" : "[Win32_USBControllerDevice]\nDependent=\\\\SIM\\root\\cimv2:Win32_PnPEntity.DeviceID=\"USB\\\\" + vidPid + "\\\\1\"\n") + more);
         }
 
         public static int FreePort()
