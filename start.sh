@@ -14,5 +14,5 @@ fi
 sleep 1
 mkdir -p "$HOME/Desktop"
 cd "$APP"
-MONO_IOMAP=all http_proxy=http://127.0.0.1:$PORT mono braderex.exe
+LANG=C.UTF-8 MONO_IOMAP=all http_proxy=http://127.0.0.1:$PORT mono braderex.exe
 kill %1

@@ -200,7 +200,7 @@ namespace braderex.ECGDAL
                 r.HospitalDoctorName = true;
                 r.DoctorName = true;
                 r.Header = "星河远程心电中心";
-                File.WriteAllText(User.rootdir + @"\EuholterSet.Dll", JsonConvert.SerializeObject(r));
+                File.WriteAllText(User.rootdir + @"\EuholterSet.dll", JsonConvert.SerializeObject(r));
             }
             return r;
         }

@@ -39,8 +39,8 @@ namespace braderex.ECGDAL
                 foreach (Match m in result)
                 {
                     //转化到 yyy年MM月dd日
-                    r.dtxd.Zj_bg = r.dtxd.Zj_bg.Replace("日日", "日").Replace(m.Value,
-                        Convert.ToDateTime(m.Value).ToString("yyyy年MM月dd日")).Replace("24时", "0时");
+                    r.dtxd.Zj_bg = r.dtxd.Zj_bg.Replace(m.Value,
+                        Convert.ToDateTime(m.Value).ToString("yyyy年MM月dd日")).Replace("日日", "日").Replace("24时", "0时");
                 }
                 // The year is optional, and the hour may end in 时 or 点. Each match is parsed and
                 // shifted by cs days.

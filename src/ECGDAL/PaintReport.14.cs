@@ -8,9 +8,8 @@ namespace braderex.ECGDAL
     /// Draws one twelve-lead Holter page, either into a new bitmap or straight onto a caller's
     /// Graphics. All coordinates are scaled by fdbs, so fdbs must be at least 1.
     /// </summary>
-    public class PaintReport
+    public partial class PaintReport
     {
-        Pen pen;
         /// <summary>
         /// Page n reads entries n*12 through n*12+11 of r.xdccpd, one per lead in the order I, II,
         /// III, aVF, aVL, aVR, V1 to V6. The list must hold at least n*12+12 entries.

@@ -6,9 +6,8 @@ using System.Drawing.Drawing2D;
 
 namespace braderex.ECGDAL
 {
-    public class PaintReport
+    public partial class PaintReport
     {
-        Pen pen;
         
         /// <summary>
         /// Draws page n from r.xdpd[n], whose HolterData holds twelve "@"-separated leads; n is

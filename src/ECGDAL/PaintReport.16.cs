@@ -8,11 +8,9 @@ namespace braderex.ECGDAL
    /// Draws one twelve-lead page onto a Graphics. fdbs scales every coordinate. The pen and the
    /// report settings are shared by all calls on one instance.
    /// </summary>
-   public class PaintReport
+   public partial class PaintReport
    {
        List<Point> pList = new List<Point>();
-        Pen pen = new Pen(Color.Black,float.Parse("0.5"));
-        Model.ECG.ReportSetModel rs = new Model.ECG.ReportSetModel();
         /// <summary>
         /// Page n reads entries n*12 to n*12+11 of r.xdccpd, one per lead, in the order I, II, III,
         /// AVF, AVL, AVR, V1 to V6. Each HolterData needs at least 800 ';'-separated integers:

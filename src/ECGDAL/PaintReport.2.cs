@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 
 using braderex.Model.ECG;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
 namespace braderex.ECGDAL
 {
     /// <summary>

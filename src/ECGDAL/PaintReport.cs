@@ -11,10 +11,8 @@ namespace braderex.ECGDAL
     /// Draws the Holter main report onto a Graphics supplied by the caller. All positions are fixed
     /// pixel coordinates. The page frame runs from x 20 to 800 and from y 130 to 1100.
     /// </summary>
-    public class PaintReport
+    public partial class PaintReport
     {
-        Pen pen;
-        ReportSetModel rs;
 
         /// <summary>
         /// 主报告绘制

@@ -8,7 +8,7 @@ Its data are plain JSON files in a folder, seeded from data/ beside it when the 
 
     python3 server.py PORT [DATA_DIR]
 """
-import json, os, shutil, sys, threading
+import datetime, json, math, os, shutil, sys, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import unquote, urlsplit
 
@@ -82,8 +82,97 @@ def set_status(pid, status, **more):
     save('patients.json', rows)
 
 
+# ---- reports, made from a formula ----
+def lead(n, gain, phase=0):
+    """n samples of an ECG-like wave at 200 samples a beat: P, QRS and T waves."""
+    out = []
+    for i in range(n):
+        t = ((i + phase) % 200) / 200.0
+        v = 60 * math.exp(-((t - 0.35) / 0.012) ** 2) - 10 * math.exp(-((t - 0.32) / 0.01) ** 2) \
+            + 8 * math.exp(-((t - 0.15) / 0.03) ** 2) + 15 * math.exp(-((t - 0.6) / 0.05) ** 2)
+        out.append(str(int(round(v * gain))))
+    return ';'.join(out)
+
+
+GAINS = [1, 1.3, 0.4, 0.8, 0.5, -0.9, -0.4, 0.3, 0.9, 1.2, 1.1, 0.8]
+
+
+def holter_data(leads, phase):
+    return '@'.join(lead(1000, GAINS[k], phase + 7 * k) for k in range(leads))
+
+
+def conclusion(p, start):
+    fast = start + datetime.timedelta(hours=2, minutes=15)
+    slow = start + datetime.timedelta(hours=19, minutes=20)
+    return ('窦性心律，平均心率72次/分。最快心率118次/分，发生于%s日%02d时%02d分；最慢心率48次/分，发生于%d月%d日%d时%d分。'
+            '偶发室性早搏，未见ST-T改变。' % (fast.strftime('%Y-%m-%d'), fast.hour, fast.minute, slow.month, slow.day, slow.hour, slow.minute))
+
+
+def dtxd(p, start):
+    d = {k: str(10 + i) for i, k in enumerate(
+        'Cjxcs Pnn50 Qtc Qtd Qtjq Rmssd SScs Sdannindex Sdnn Sdnnindex Sel_sz Selcs Ss_sz Ssel_ssz Sselcs Ssl_sz Sslcs '
+        'Sss_ssz Ssscs Sssl_ssz Ssslcs Ssz_db Ssz_xt Sszb1000 Sszcd_ssz Sszcdcs Sszcs Sz_db Sz_xt Szb1000 Szcd_sz Szcdcs '
+        'Szcs Xbgs Xdzpz Ycxbzs Zcrrjq'.split())}
+    end = start + datetime.timedelta(hours=24)
+    d.update({
+        'Xm': p['Name'], 'Jlrq': start.strftime('%Y年%m月%d日'),
+        'Qssj': start.strftime('%m月%d日%H时%M分'), 'Jssj': end.strftime('%m月%d日%H时%M分'), 'Cxsj': '24时00分',
+        'Pjxl': '72', 'Zgxl': '118', 'Zdxl': '48', 'Zgxl_adds': '8100', 'Zdxl_adds': '69600',
+        'Zgxl_fsrq': (start + datetime.timedelta(seconds=8100)).strftime('%Y-%m-%d'), 'Zgxlshijian': '10', 'Zgxlfenzhong': '45', 'Zgxlmiao': '00',
+        'Zdxl_fsrq': (start + datetime.timedelta(seconds=69600)).strftime('%Y-%m-%d'), 'Zdxlshijian': '3', 'Zdxlfenzhong': '50', 'Zdxlmiao': '00',
+        'Zj_bg': conclusion(p, start), 'Ysqz': p['DoctorName'],
+        'Zdjg1': '1.窦性心律', 'Zdjg2': '2.偶发室性早搏', 'Zdjg3': '3.未见ST-T改变', 'Zdjg4': '', 'Zdjg5': '', 'Zdjg6': '', 'Zdjg7': ' '})
+    return d
+
+
+def hours(start):
+    return [('%02d:00' % ((start.hour + i) % 24)) if i < 24 else '合计' for i in range(26)]
+
+
+def holter_report(p):
+    start = start_time(p)
+    return {
+        'Dtxd': dtxd(p, start),
+        'Xdpds': [{'HolterData': holter_data(8, 20 * i), 'Bxqd': 360000 * (i + 1), 'Zdmc': z}
+                  for i, z in enumerate(['室性早搏', '窦性心动过速', '窦性心动过缓'])],
+        'Xdccpds': [{'HolterData': holter_data(8, 40 * i), 'Bxqd': 720000 * (i + 1)} for i in range(2)],
+        'Xlsctjbs': [{'Sjd': h, 'Min': str(50 + i % 7), 'Max': str(100 + i % 11), 'Avg': str(70 + i % 5), 'Ssz': str(i % 3), 'Sszcd': '0',
+                      'Ssel': '0', 'Sss': '0', 'Sssl': '0', 'Sz': str(i % 4), 'Szcd': '0', 'Sel': '0', 'Ssl': '0', 'Cjx': '0'} for i, h in enumerate(hours(start))],
+        'Xlbytjbs': [{'Sj': h, 'Hr': str(70 + i % 5), 'Nn': str(4000 + i), 'Sdnn': '120', 'Sdann': '110', 'Rmssd': '35', 'Sdnni': '60',
+                      'Sdsd': '30', 'Nn50': '500', 'Pnn50': '12'} for i, h in enumerate(hours(start))],
+    }
+
+
+def routine_report(p):
+    start = start_time(p)
+    return {
+        'dtxd': dtxd(p, start),
+        'xdpd': [{'HolterData': holter_data(12, 20 * i), 'bxqd': 360000 * (i + 1), 'zdmc': z} for i, z in enumerate(['室性早搏', '窦性心动过速'])],
+        'xdccpd': [{'HolterData': lead(1000, GAINS[k], 7 * k), 'Bxqd': 720000} for k in range(12)],
+        'xlsc': [{'Sjd': h, 'Min': str(50 + i % 7), 'Max': str(100 + i % 11), 'Avg': str(70 + i % 5), 'Ssz': str(i % 3), 'Sszcd': '0',
+                  'Ssel': '0', 'Sss': '0', 'Sssl': '0', 'Sz': str(i % 4), 'Szcd': '0', 'Sel': '0', 'Ssl': '0', 'Cjx': '0'} for i, h in enumerate(hours(start))],
+        'xlby': [{'sj': h, 'Hr': str(70 + i % 5), 'Nn': str(4000 + i), 'Sdnn': '120', 'Sdann': '110', 'Rmssd': '35', 'Sdnni': '60',
+                  'Sdsd': '30', 'Nn50': '500', 'Pnn50': '12'} for i, h in enumerate(hours(start))],
+    }
+
+
+def start_time(p):
+    day = datetime.date.today() + datetime.timedelta(days=p['Day'])
+    return datetime.datetime.combine(day, datetime.time.fromisoformat(p['Time']))
+
+
+def report(p, make):
+    if p is None:
+        return result(2, '没有该病人')
+    if not p.get('Paid'):
+        return result(1, '报告未支付')
+    return result(msg=json.dumps(make(p), ensure_ascii=False))
+
+
 # ---- ecg.ashx ----
 def ecg(kind, arg, q):
+    if kind == '0':    # Holter report of PID_BH, code 1 while unpaid
+        return report(patient(arg.split('_')[0]), holter_report)
     if kind == '3':    # the recording PID_BH was read from the recorder: 0 (未读取) -> 1 (未上传)
         p = patient(arg.split('_')[0])
         if p is None:
@@ -94,7 +183,50 @@ def ecg(kind, arg, q):
     return result(1, 'unknown kind ' + kind)
 
 
-PAGES = {'system': system, 'ecg': ecg}
+# ---- cgxd.ashx ----
+def cgxd(kind, arg, q):
+    if kind == '6':    # routine ECG report of the PID, code 1 while unpaid
+        return report(patient(arg), routine_report)
+    return result(1, 'unknown kind ' + kind)
+
+
+PAGES = {'system': system, 'ecg': ecg, 'cgxd': cgxd}
+
+
+# ---- pay.ashx: billing stand-in. Nothing can be paid here: a report stays unpaid unless the
+# seed data say it was paid, or a test marks it with kind=settle. ----
+def pay(handler, q, body):
+    p = patient(q.get('pid', ''))
+    if q.get('kind') == 'check':
+        return handler.reply(result(0, '已支付') if p and p.get('Paid') else result(1, '未支付'))
+    if q.get('kind') == 'settle' and p:
+        rows = patients()
+        for row in rows:
+            if row['PID'] == p['PID']:
+                row['Paid'] = True
+        save('patients.json', rows)
+        return handler.reply(result(msg='ok'))
+    handler.reply('此为支付的替身：这里不能付款。', ctype='text/plain; charset=utf-8')
+
+
+# ---- translation (the fixed host the code names, reached as the http_proxy): a small zh->en
+# glossary of the report's terms; unknown text passes through unchanged. ----
+GLOSSARY = [
+    ('窦性心律', 'Sinus rhythm'), ('平均心率', 'average heart rate '), ('最快心率', 'fastest heart rate '),
+    ('最慢心率', 'slowest heart rate '), ('发生于', ' at '), ('次/分', ' bpm'), ('偶发室性早搏', 'occasional ventricular premature beats'),
+    ('室性早搏', 'Ventricular premature beat'), ('窦性心动过速', 'Sinus tachycardia'), ('窦性心动过缓', 'Sinus bradycardia'),
+    ('未见ST-T改变', 'no ST-T changes'), ('，', ', '), ('。', '. '), ('；', '; '),
+    ('年', '-'), ('月', '-'), ('日', ' '), ('时', ':'), ('分', ''),
+]
+
+
+def translate(handler, q, body):
+    text = q.get('q', '').replace('+', ' ')
+    for zh, en in GLOSSARY:
+        text = text.replace(zh, en)
+    reply = {'from': q.get('from'), 'to': q.get('to'), 'trans_result': [{'src': q.get('q', ''), 'dst': text.strip()}]}
+    append('translate.json', reply['trans_result'][0])
+    handler.reply(reply)
 
 
 def log_service(q):
@@ -140,7 +272,7 @@ class Handler(BaseHTTPRequestHandler):
         self.route(self.rfile.read(n))
 
 
-RAW = {}
+RAW = {'pay': pay, 'fieldtranslate': translate}
 
 
 def main():

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -44,6 +47,9 @@ namespace braderex.Tests
             Plug(null);
             Directory.CreateDirectory(Path.Combine(work, "app"));
             Environment.CurrentDirectory = Path.Combine(work, "app");
+            // The report fonts the program keeps beside it; PaintReport reads euholter.ttf from
+            // the folder it runs in.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "euholter.ttf"), Path.Combine(work, "app", "euholter.ttf"));
             Reset();
         }
 
@@ -68,6 +74,38 @@ namespace braderex.Tests
         {
             File.WriteAllText(Devices, File.ReadAllText(Path.Combine(Repo, "stubs", "wmi", "wmi.devices")).Split(new[] { "# The Holter" }, StringSplitOptions.None)[0]
                 + (vidPid == null ? "" : "[Win32_USBControllerDevice]\nDependent=\\\\SIM\\root\\cimv2:Win32_PnPEntity.DeviceID=\"USB\\\\" + vidPid + "\\\\1\"\n") + more);
+        }
+
+        /// <summary>
+        /// Runs a call that opens modal windows, and closes each window but those named in keep
+        /// as soon as it shows. Returns the names of the windows that were shown, in order.
+        /// </summary>
+        public static List<string> Dialogs(Action call, params string[] keep)
+        {
+            List<string> shown = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible || !seen.Add(f))
+                        continue;
+                    shown.Add(f.GetType().Name);
+                    if (!keep.Contains(f.GetType().Name))
+                        f.Close();
+                }
+            };
+            t.Start();
+            try
+            {
+                call();
+            }
+            finally
+            {
+                t.Stop();
+            }
+            return shown;
         }
 
         public static int FreePort()

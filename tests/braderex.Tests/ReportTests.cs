@@ -1,0 +1,178 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using braderex.ECG;
+using braderex.ECGDAL;
+using braderex.jdxd;
+using braderex.Model.ECG;
+using braderex.Model.V1;
+using braderex.Models;
+using braderex.v1;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace braderex.Tests
+{
+    public class ReportTests
+    {
+        public ReportTests()
+        {
+            Env.Reset();
+            File.Delete(User.rootdir + "\\EuholterSet.dll");
+        }
+
+        static EcgPatientModel Patient(string pid, string name)
+        {
+            return new EcgPatientModel { PID = pid, BH = "1", Name = name, StartTime = new DateTime(2026, 12, 11, 8, 30, 0) };
+        }
+
+        static string[] Pdfs(string pid)
+        {
+            return Enumerable.Range(1, 5).Select(i => User.Dir_Temp + pid + "-" + i + ".pdf").ToArray();
+        }
+
+        static void Clean(string pid)
+        {
+            foreach (string f in Pdfs(pid).Concat(new[] { User.Dir_Ecg + pid, User.Dir_Ecg + "en" + pid }))
+                File.Delete(f);
+        }
+
+        static int Pages(string pdf)
+        {
+            return Regex.Matches(File.ReadAllText(pdf), @"/Type\s*/Page\b").Count;
+        }
+
+        [Fact]
+        public void GetReportInfoDownloadsCachesAndMakesTheFivePdfs()
+        {
+            Clean("P1005");
+            var shown = Env.Dialogs(() => new EcgFileDal().GetReportInfo(Patient("P1005", "孙七")), "DownloadReport");
+            Assert.Equal(new[] { "DownloadReport", "Report" }, shown);
+            EcgReport cached = new EcgFileDal().ReadReport("P1005");
+            Assert.Equal(3, cached.Xdpds.Count);
+            foreach (string pdf in Pdfs("P1005"))
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Assert.Equal(3, Pages(Pdfs("P1005")[3]));
+            Assert.Equal(2, Pages(Pdfs("P1005")[4]));
+
+            // The cached copy is shown again without asking the server.
+            Assert.Equal(new[] { "Report" }, Env.Dialogs(() => new EcgFileDal().GetReportInfo(Patient("P1005", "孙七"))));
+        }
+
+        [Fact]
+        public void UnpaidReportsOpenThePayWindowAndNoReport()
+        {
+            Clean("P1006");
+            Assert.Equal(new[] { "WxPay" }, Env.Dialogs(() => new EcgFileDal().GetReportInfo(Patient("P1006", "周八"))));
+            Assert.False(File.Exists(User.Dir_Ecg + "P1006"));
+            Assert.DoesNotContain(Pdfs("P1006"), f => File.Exists(f));
+            Assert.Equal(new[] { "WxPay" }, Env.Dialogs(() => new EcgFileDal().DownloadJtxdReport("P1006", "1", "周八")));
+
+            // The billing stand-in answers unpaid until a test settles the report.
+            ECG.WxPay pay = new ECG.WxPay("P1006");
+            Assert.False(pay.CheckPaid());
+            new HttpRequest().Get(User.PayUrl + "?kind=settle&pid=P1006");
+            Assert.True(pay.CheckPaid());
+            Assert.Equal(new[] { "jtxdbg" }, Env.Dialogs(() => new EcgFileDal().DownloadJtxdReport("P1006", "1", "周八")));
+        }
+
+        [Fact]
+        public void RoutineReportRoundTripsAndACorruptCacheGivesAnEmptyReport()
+        {
+            Clean("P1005");
+            Assert.Equal(new[] { "jtxdbg" }, Env.Dialogs(() => new EcgFileDal().DownloadJtxdReport("P1005", "1", "孙七")));
+            ReportModel r = new EcgFileDal().ReadJtReport("P1005");
+            Assert.Equal("孙七", r.dtxd.Xm);
+            Assert.Equal(2, r.xdpd.Count);
+            Assert.Equal(12, r.xdccpd.Count);
+            Assert.Equal(26, r.xlby.Count);
+
+            File.WriteAllText(User.Dir_Ecg + "P1005", "{ not json");
+            r = new EcgFileDal().ReadJtReport("P1005");
+            Assert.Null(r.dtxd);
+            Assert.Contains("异常信息", File.ReadAllText(User.Dir_Log + DateTime.Now.ToString("yyyy-MM-dd") + ".log"));
+        }
+
+        [Fact]
+        public void ReportDateShiftsEveryTimeInTheConclusion()
+        {
+            ReportModel r = new ReportModel { dtxd = new Dtxd { Jlrq = "2026年12月11日", Xm = "孙七", Zdjg7 = " x ",
+                Zj_bg = "最快心率发生于2026-12-11日10时15分；最慢心率发生于12月12日3时20分。" } };
+            Assert.Same(r, EcgReportSet.report(new DateTime(2026, 12, 11, 23, 0, 0), r));
+            Assert.Equal(" x ", r.dtxd.Zdjg7);
+
+            r = EcgReportSet.report(new DateTime(2026, 12, 14), r);
+            Assert.Equal("最快心率发生于2026年12月14日10时15分；最慢心率发生于2026年12月15日03时20分。", r.dtxd.Zj_bg);
+            Assert.Equal("x", r.dtxd.Zdjg7);
+        }
+
+        [Fact]
+        public void ReportSettingsDefaultsAreWrittenAndReadBack()
+        {
+            ReportSetModel rs = new EcgFileDal().GetReportSet();
+            Assert.True(rs.DoctorName && rs.HospitalDoctorName && !rs.En);
+            Assert.True(File.Exists(User.rootdir + "\\EuholterSet.dll"));
+            File.WriteAllText(User.rootdir + "\\EuholterSet.dll", "{\"Header\":\"测试医院\",\"En\":true}");
+            rs = new EcgFileDal().GetReportSet();
+            Assert.Equal("测试医院", rs.Header);
+            Assert.True(rs.En);
+        }
+
+        [Fact]
+        public void EnglishReportIsTranslatedOnceThenReadFromItsCache()
+        {
+            Clean("P1005");
+            File.WriteAllText(User.rootdir + "\\EuholterSet.dll", "{\"En\":true,\"DoctorName\":true,\"Header\":\"x\"}");
+            Env.Dialogs(() => new EcgFileDal().GetReportInfo(Patient("P1005", "孙七")), "DownloadReport");
+            EcgReport en = JsonConvert.DeserializeObject<EcgReport>(File.ReadAllText(User.Dir_Ecg + "enP1005"));
+            Assert.StartsWith("Sinus rhythm, average heart rate 72 bpm", en.Dtxd.Zj_bg);
+            Assert.Equal("1.Sinus rhythm", en.Dtxd.Zdjg1);
+            Assert.Equal("Ventricular premature beat", en.Xdpds[0].Zdmc);
+            Assert.True(Pdfs("P1005").All(File.Exists));
+
+            int asked = Regex.Matches(Env.ServerFile("translate.json"), "\"dst\"").Count;
+            foreach (string pdf in Pdfs("P1005"))
+                File.Delete(pdf);
+            Env.Dialogs(() => new EcgFileDal().DownloadReport(Patient("P1005", "孙七")), "DownloadReport");
+            Assert.Equal(asked, Regex.Matches(Env.ServerFile("translate.json"), "\"dst\"").Count);
+            Assert.True(Pdfs("P1005").All(File.Exists));
+        }
+    
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RoutineReportPagesDrawOnScreenAsImagesAndInPrint(bool en)
+        {
+            Clean("P1005");
+            File.WriteAllText(User.rootdir + "\\EuholterSet.dll", "{\"En\":" + en.ToString().ToLower() + ",\"DoctorName\":true,\"Header\":\"星河远程心电中心\"}");
+            Env.Dialogs(() => new EcgFileDal().DownloadJtxdReport("P1005", "1", "孙七"));
+            jtxdbg form = new jtxdbg("P1005");
+            var shown = Env.Dialogs(() =>
+            {
+                for (int page = 0; page < 5; page++)
+                    using (Bitmap b = new Bitmap(900, 2400))
+                    using (Graphics g = Graphics.FromImage(b))
+                    {
+                        g.Clear(Color.White);
+                        form.PaintPage(page, g);
+                        if (page == 0)
+                            Assert.True(b.GetPixel(400, 130).GetBrightness() < 0.5f);
+                    }
+                foreach (var print in form.PrintPages())
+                    using (Bitmap b = new Bitmap(900, 1200))
+                    using (Graphics g = Graphics.FromImage(b))
+                        print(g);
+                var files = form.ExportImages();
+                Assert.Equal(6, files.Count);
+                using (Image first = Image.FromStream(new MemoryStream(File.ReadAllBytes(files[0]))))
+                    Assert.Equal(new Size(2460, 3420), first.Size);
+                using (Image strip = Image.FromStream(new MemoryStream(File.ReadAllBytes(files[2]))))
+                    Assert.Equal(new Size(2460, 3420), strip.Size);
+            });
+            Assert.Empty(shown);
+        }
+    }
+}
