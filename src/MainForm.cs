@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using braderex.ECGDAL;
+using braderex.jdxd;
 using braderex.Model.ECG;
 using braderex.SystemDAL;
 
@@ -24,6 +25,11 @@ namespace braderex
             new HolterDirver().HolterKind(ref labelDevice);
         }
 
+        private void buttonAlliance_Click(object sender, EventArgs e)
+        {
+            new jtxd1_1().ShowDialog();
+        }
+
         private void buttonEcgReport_Click(object sender, EventArgs e)
         {
             EcgPatientModel p = new EcgPatientModel { PID = textBoxPID.Text.Trim(), BH = textBoxBH.Text.Trim(), Name = textBoxName.Text.Trim(), StartTime = dateTimePickerStart.Value };
@@ -37,6 +43,7 @@ namespace braderex
 
         private Label labelDevice;
         private Timer timerDevice;
+        private Button buttonAlliance;
         private GroupBox groupBoxEcg;
         private TextBox textBoxPID;
         private TextBox textBoxBH;
@@ -51,6 +58,7 @@ namespace braderex
         {
             this.labelDevice = new Label();
             this.timerDevice = new Timer();
+            this.buttonAlliance = new Button();
             this.groupBoxEcg = new GroupBox();
             this.textBoxPID = new TextBox();
             this.textBoxBH = new TextBox();
@@ -68,6 +76,11 @@ namespace braderex
             this.labelDevice.Name = "labelDevice";
             this.timerDevice.Interval = 1000;
             this.timerDevice.Tick += new EventHandler(this.timerDevice_Tick);
+            this.buttonAlliance.Location = new Point(12, 50);
+            this.buttonAlliance.Size = new Size(120, 27);
+            this.buttonAlliance.Name = "buttonAlliance";
+            this.buttonAlliance.Text = "医联体查询";
+            this.buttonAlliance.Click += new EventHandler(this.buttonAlliance_Click);
             this.groupBoxEcg.Location = new Point(12, 90);
             this.groupBoxEcg.Size = new Size(330, 180);
             this.groupBoxEcg.Name = "groupBoxEcg";
@@ -107,6 +120,7 @@ namespace braderex
             this.textBoxRegCode.Name = "textBoxRegCode";
             this.ClientSize = new Size(700, 470);
             this.Controls.Add(this.labelDevice);
+            this.Controls.Add(this.buttonAlliance);
             this.Controls.Add(this.groupBoxEcg);
             this.Controls.Add(this.labelTel);
             this.Controls.Add(this.buttonRegCode);

@@ -46,12 +46,16 @@ namespace braderex.jdxd
                     // text.
                     for (int i = 0; i < result.table.Rows.Count; i++)
                     {
+                        // Mono shows no column text in link cells, so each row gets it as its value.
+                        dataGridView1.Rows[i].Cells["Column16"].Value = "显示";
                         if (dataGridView1.Rows[i].Cells["Column6"].Value.ToString().Trim() == "0")
                         {
+                            dataGridView1.Rows[i].Cells["Column0"].Value = "读取数据";
                             dataGridView1.Rows[i].Cells["Column6"].Value = "未读取";
                         }
                         else if (dataGridView1.Rows[i].Cells["Column6"].Value.ToString() == "1")
                         {
+                            dataGridView1.Rows[i].Cells["Column0"].Value = "上传数据";
                             dataGridView1.Rows[i].Cells["Column6"].Value = "未上传";
                         }
                         else if (dataGridView1.Rows[i].Cells["Column6"].Value.ToString() == "2")
@@ -64,8 +68,8 @@ namespace braderex.jdxd
                         }
                         else if (dataGridView1.Rows[i].Cells["Column6"].Value.ToString() == "4")
                         {
-                            // Only status 4 gets the download link text. In other rows this cell
-                            // stays empty, and the click handler ignores empty cells.
+                            // Status 0, 1 and 4 get their action's link text. In other rows this
+                            // cell stays empty, and the click handler ignores empty cells.
                             dataGridView1.Rows[i].Cells["Column0"].Value = "下载报告";
                             dataGridView1.Rows[i].Cells["Column6"].Value = "分析完成";
                         }
@@ -247,6 +251,8 @@ namespace braderex.jdxd
             DataGridViewCellStyle dataGridViewCellStyle11 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle12 = new DataGridViewCellStyle();
             this.Column7 = new DataGridViewTextBoxColumn();
+            this.Column27 = new DataGridViewButtonColumn();
+            this.Column28 = new DataGridViewButtonColumn();
             this.Column18 = new DataGridViewTextBoxColumn();
             this.Column16 = new DataGridViewLinkColumn();
             this.Column20 = new DataGridViewTextBoxColumn();
@@ -320,14 +326,28 @@ namespace braderex.jdxd
             this.Column18.Visible = false;
             this.Column18.Width = 80;
             // 
+            // Column27
+            // 
+            this.Column27.HeaderText = "打包";
+            this.Column27.Name = "Column27";
+            this.Column27.Text = "打包数据";
+            this.Column27.UseColumnTextForButtonValue = true;
+            this.Column27.Width = 76;
+            // 
+            // Column28
+            // 
+            this.Column28.HeaderText = "删除";
+            this.Column28.Name = "Column28";
+            this.Column28.Text = "删除";
+            this.Column28.UseColumnTextForButtonValue = true;
+            this.Column28.Width = 60;
+            // 
             // Column16
             // 
             this.Column16.HeaderText = "电子报告";
             this.Column16.Name = "Column16";
             this.Column16.Resizable = DataGridViewTriState.True;
             this.Column16.SortMode = DataGridViewColumnSortMode.Automatic;
-            this.Column16.Text = "显示";
-            this.Column16.UseColumnTextForLinkValue = true;
             this.Column16.Width = 80;
             // 
             // Column20
@@ -547,14 +567,12 @@ namespace braderex.jdxd
             // 
             // Column0
             // 
-            this.Column0.ActiveLinkColor = Color.Blue;
             dataGridViewCellStyle7.Alignment = DataGridViewContentAlignment.MiddleCenter;
             this.Column0.DefaultCellStyle = dataGridViewCellStyle7;
             this.Column0.HeaderText = "操作";
             this.Column0.Name = "Column0";
             this.Column0.Resizable = DataGridViewTriState.True;
             this.Column0.SortMode = DataGridViewColumnSortMode.Automatic;
-            this.Column0.VisitedLinkColor = Color.Blue;
             this.Column0.Width = 70;
             // 
             // panel2
@@ -765,7 +783,14 @@ namespace braderex.jdxd
             this.Column13,
             this.Column12,
             this.Column14,
-            this.PatientsID});
+            this.PatientsID,
+            this.Column27,
+            this.Column28});
+            // Mono's DataGridViewLinkColumn setters need the column in a grid first.
+            this.Column0.ActiveLinkColor = Color.Blue;
+            this.Column0.VisitedLinkColor = Color.Blue;
+            this.Column16.Text = "显示";
+            this.Column16.UseColumnTextForLinkValue = true;
             dataGridViewCellStyle9.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle9.BackColor = Color.White;
             dataGridViewCellStyle9.Font = new Font("宋体", 12F);
@@ -883,6 +908,8 @@ namespace braderex.jdxd
         private IContainer components = null;
         private DataGridViewTextBoxColumn Column7;
         private DataGridViewTextBoxColumn Column18;
+        private DataGridViewButtonColumn Column27;
+        private DataGridViewButtonColumn Column28;
         private DataGridViewLinkColumn Column16;
         private DataGridViewTextBoxColumn Column20;
         private DataGridViewTextBoxColumn Column21;

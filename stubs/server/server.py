@@ -55,6 +55,9 @@ def system(kind, arg, q):
         return result(table=[{'Tel': t} for t in load('tel.json', [])])
     if kind == '6':    # system notice, "0" when there is none
         return result(table=[{'Info': load('notice.json', {}).get('Info', '0')}])
+    if kind == '7':    # the alliance's hospitals under this hospital
+        return result(table=[{k: h[k] for k in ('ID', 'Name', 'Sheng', 'Shi', 'Xian', 'CreateDate', 'Flag')}
+                             for h in load('hospitals.json', []) if h['ParentID'] == arg])
     if kind == '100':  # system info
         append('sysinfo.json', {'code': q.get('code'), 'info': json.loads(arg)})
         return result(msg='ok')
@@ -161,6 +164,33 @@ def start_time(p):
     return datetime.datetime.combine(day, datetime.time.fromisoformat(p['Time']))
 
 
+def parse_time(text):
+    for f in ('%Y-%m-%d', '%Y-%m-%d %H:%M:%S', '%m/%d/%Y %H:%M:%S', '%Y/%m/%d %H:%M:%S'):
+        try:
+            return datetime.datetime.strptime(text.strip(), f)
+        except ValueError:
+            pass
+    raise ValueError('bad time ' + text)
+
+
+def patient_row(p):
+    hospital = next((h['Name'] for h in load('hospitals.json', []) if h['ID'] == p['HospitalID']), '')
+    row = {k: p[k] for k in ('PID', 'BH', 'Name', 'Sex', 'Age', 'Tel', 'DoctorName', 'RoomName', 'Other', 'PatientsID')}
+    row.update({'Status': str(p['Status']), 'StartTime': start_time(p).strftime('%Y-%m-%d %H:%M:%S'), 'RegName': hospital,
+                'UploadTime': p.get('UploadTime', '')})
+    return row
+
+
+def query_patients(arg):
+    """QueryEcg JSON: patients who started in [StartTime, EndTime) of the hospital, by name."""
+    qe = json.loads(arg)
+    start, end = parse_time(qe['StartTime']), parse_time(qe['EndTime'])
+    rows = [patient_row(p) for p in patients()
+            if start <= start_time(p) < end and (not qe.get('HospitalID') or p['HospitalID'] == qe['HospitalID'])
+            and (qe.get('Name') or '') in p['Name']]
+    return result(table=rows)
+
+
 def report(p, make):
     if p is None:
         return result(2, '没有该病人')
@@ -180,11 +210,20 @@ def ecg(kind, arg, q):
         if p['Status'] == 0:
             set_status(p['PID'], 1)
         return result(msg='ok')
+    if kind == '5':    # delete the patient
+        rows = patients()
+        kept = [p for p in rows if p['PID'] != arg]
+        if len(kept) == len(rows):
+            return result(1, 'no patient ' + arg)
+        save('patients.json', kept)
+        return result(msg='ok')
     return result(1, 'unknown kind ' + kind)
 
 
 # ---- cgxd.ashx ----
 def cgxd(kind, arg, q):
+    if kind == '1':    # alliance patients by QueryEcg
+        return query_patients(arg)
     if kind == '6':    # routine ECG report of the PID, code 1 while unpaid
         return report(patient(arg), routine_report)
     return result(1, 'unknown kind ' + kind)
@@ -272,7 +311,21 @@ class Handler(BaseHTTPRequestHandler):
         self.route(self.rfile.read(n))
 
 
-RAW = {'pay': pay, 'fieldtranslate': translate}
+# ---- upload.ashx: the recording PID_BH as the request body; the status becomes 2 (上传完成) ----
+def upload(handler, q, body):
+    p = patient(q.get('pid', ''))
+    if p is None:
+        return handler.reply(result(2, '没有该病人'))
+    if not body:
+        return handler.reply(result(3, '文件为空'))
+    os.makedirs(os.path.join(DATA, 'uploads'), exist_ok=True)
+    with open(os.path.join(DATA, 'uploads', '%s_%s.xd' % (p['PID'], q.get('bh', ''))), 'wb') as f:
+        f.write(body)
+    set_status(p['PID'], 2, UploadTime=datetime.datetime.now().strftime('%Y-%m-%d %H:%M:%S'))
+    handler.reply(result(msg='ok'))
+
+
+RAW = {'pay': pay, 'fieldtranslate': translate, 'upload': upload}
 
 
 def main():
