@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
+using braderex.ABPDAL;
+using braderex.Model.ABP;
+using Newtonsoft.Json;
 using braderex.ECGDAL;
 using braderex.jdxd;
 using braderex.Model.ECG;
@@ -36,6 +42,86 @@ namespace braderex
             new EcgFileDal().GetReportInfo(p);
         }
 
+        private void buttonAbpReset_Click(object sender, EventArgs e)
+        {
+            ABPSeri.abpRead();
+        }
+
+        /// <summary>
+        /// 从串口血压计读取病人的血压数据，生成三页报告图片（abp\PID-1.png 至 -3.png），返回图片
+        /// </summary>
+        public List<Image> ReadAbp(string pid, string name)
+        {
+            List<Image> pages = new List<Image>();
+            string usbPort = FindAPBUSB.findAPBUSB();
+            if (string.IsNullOrEmpty(usbPort))
+                labelAbp.Text = "请连接血压设备！";
+            else if (!ABPSeri.CheckSerialExist(usbPort))
+                labelAbp.Text = "请检查血压驱动是否正确安装！";
+            else if (!ABPSeri.serialPort_Open())
+                labelAbp.Text = "打开血压设备失败！";
+            else
+            {
+                labelAbp.Text = ABPSeri.conABP(pid);
+                ABPSeri.serialPort_Close();
+                if (!labelAbp.Text.StartsWith("读取成功"))
+                    return pages;
+                List<Abp_DataModel> list = JsonConvert.DeserializeObject<List<Abp_DataModel>>(File.ReadAllText(User.Dir_Abp + pid));
+                if (list.Count == 0)
+                {
+                    labelAbp.Text = "血压计中没有测量数据。";
+                    return pages;
+                }
+                Abp_PatientModel p = new Abp_PatientModel { Name = name, RegName = User.RegName };
+                using (Graphics g = CreateGraphics())
+                {
+                    pages.Add(new AbpReportDAL().ReportPaintImg(p, list, g));
+                    pages.Add(new AbpReportDAL().ReportTrendChartImg(p, list, g));
+                    pages.Add(new AbpReportDAL().ReportTablePaintImg(p, list, g));
+                }
+                for (int i = 0; i < pages.Count; i++)
+                    using (FileStream fs = File.Create(User.Dir_Abp + pid + "-" + (i + 1) + ".png"))
+                        pages[i].Save(fs, ImageFormat.Png);
+            }
+            return pages;
+        }
+
+        private void buttonAbpRead_Click(object sender, EventArgs e)
+        {
+            Cursor = Cursors.WaitCursor;
+            List<Image> pages = ReadAbp(textBoxPID.Text.Trim(), textBoxName.Text.Trim());
+            Cursor = Cursors.Default;
+            if (pages.Count == 0)
+            {
+                MessageBox.Show(labelAbp.Text, "错误");
+                return;
+            }
+            Form view = new Form { Text = "动态血压报告", ClientSize = new Size(880, 900), StartPosition = FormStartPosition.CenterScreen };
+            TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+            string[] titles = { "血压报告", "趋势图", "数据表" };
+            for (int i = 0; i < pages.Count; i++)
+            {
+                TabPage tab = new TabPage(titles[i]) { AutoScroll = true };
+                tab.Controls.Add(new PictureBox { Image = pages[i], SizeMode = PictureBoxSizeMode.AutoSize });
+                tabs.TabPages.Add(tab);
+            }
+            view.Controls.Add(tabs);
+            view.ShowDialog();
+        }
+
+        private void buttonHid_Click(object sender, EventArgs e)
+        {
+            string uid = BPDevice.GetUniqueID();
+            if (uid == null)
+            {
+                labelAbp.Text = "未找到HID血压计";
+                return;
+            }
+            labelAbp.Text = "唯一码：" + uid + "  记录号：" + BPDevice.GetRecordID();
+            if (MessageBox.Show("是否清除血压计中的数据？", "HID 血压计", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                labelAbp.Text += BPDevice.ClearData() == 0 ? "  数据已清除" : "  清除失败";
+        }
+
         private void buttonRegCode_Click(object sender, EventArgs e)
         {
             textBoxRegCode.Text = new SystemDAl().RegCode();
@@ -50,6 +136,11 @@ namespace braderex
         private TextBox textBoxName;
         private DateTimePicker dateTimePickerStart;
         private Button buttonEcgReport;
+        private GroupBox groupBoxAbp;
+        private Button buttonAbpReset;
+        private Button buttonAbpRead;
+        private Button buttonHid;
+        private Label labelAbp;
         private Label labelTel;
         private Button buttonRegCode;
         private TextBox textBoxRegCode;
@@ -65,6 +156,11 @@ namespace braderex
             this.textBoxName = new TextBox();
             this.dateTimePickerStart = new DateTimePicker();
             this.buttonEcgReport = new Button();
+            this.groupBoxAbp = new GroupBox();
+            this.buttonAbpReset = new Button();
+            this.buttonAbpRead = new Button();
+            this.buttonHid = new Button();
+            this.labelAbp = new Label();
             this.labelTel = new Label();
             this.buttonRegCode = new Button();
             this.textBoxRegCode = new TextBox();
@@ -106,6 +202,27 @@ namespace braderex
             this.buttonEcgReport.Text = "查看报告";
             this.buttonEcgReport.Click += new EventHandler(this.buttonEcgReport_Click);
             this.groupBoxEcg.Controls.Add(this.buttonEcgReport);
+            this.groupBoxAbp.Location = new Point(358, 90);
+            this.groupBoxAbp.Size = new Size(330, 180);
+            this.groupBoxAbp.Name = "groupBoxAbp";
+            this.groupBoxAbp.Text = "动态血压";
+            Button[] abpButtons = { this.buttonAbpReset, this.buttonAbpRead, this.buttonHid };
+            string[] abpTexts = { "血压计复位", "读取血压", "HID 血压计" };
+            EventHandler[] abpClicks = { this.buttonAbpReset_Click, this.buttonAbpRead_Click, this.buttonHid_Click };
+            for (int i = 0; i < abpButtons.Length; i++)
+            {
+                abpButtons[i].Location = new Point(10 + i * 105, 24);
+                abpButtons[i].Size = new Size(100, 27);
+                abpButtons[i].Name = "buttonAbp" + i;
+                abpButtons[i].Text = abpTexts[i];
+                abpButtons[i].Click += abpClicks[i];
+                this.groupBoxAbp.Controls.Add(abpButtons[i]);
+            }
+            this.labelAbp.Location = new Point(10, 60);
+            this.labelAbp.Size = new Size(310, 110);
+            this.labelAbp.Name = "labelAbp";
+            this.labelAbp.Text = "读取血压使用“动态心电”中的PID与姓名。";
+            this.groupBoxAbp.Controls.Add(this.labelAbp);
             this.labelTel.AutoSize = true;
             this.labelTel.Location = new Point(12, 440);
             this.labelTel.Name = "labelTel";
@@ -122,6 +239,7 @@ namespace braderex
             this.Controls.Add(this.labelDevice);
             this.Controls.Add(this.buttonAlliance);
             this.Controls.Add(this.groupBoxEcg);
+            this.Controls.Add(this.groupBoxAbp);
             this.Controls.Add(this.labelTel);
             this.Controls.Add(this.buttonRegCode);
             this.Controls.Add(this.textBoxRegCode);

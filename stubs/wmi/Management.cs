@@ -100,7 +100,7 @@ namespace System.Management
             return GetEnumerator();
         }
 
-        public class ManagementObjectEnumerator : IEnumerator
+        public class ManagementObjectEnumerator : IEnumerator, IDisposable
         {
             readonly List<ManagementObject> items;
             int index = -1;
@@ -128,6 +128,10 @@ namespace System.Management
             public void Reset()
             {
                 index = -1;
+            }
+
+            public void Dispose()
+            {
             }
         }
     }

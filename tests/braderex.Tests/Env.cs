@@ -91,7 +91,8 @@ namespace braderex.Tests
                 {
                     if (!f.Visible || !seen.Add(f))
                         continue;
-                    shown.Add(f.GetType().Name);
+                    // A message box is named by its caption.
+                    shown.Add(f.GetType().Name == "MessageBoxForm" ? "MessageBox:" + f.Text : f.GetType().Name);
                     if (!keep.Contains(f.GetType().Name))
                         f.Close();
                 }
@@ -106,6 +107,37 @@ namespace braderex.Tests
                 t.Stop();
             }
             return shown;
+        }
+
+        /// <summary>
+        /// The serial blood-pressure recorder stand-in: a socat pty pair linked at dev, and
+        /// stubs/devices/abp_device.py on its other end unless only the pair is wanted (then the
+        /// test reads the other end, returned as Other). Disposing stops them.
+        /// </summary>
+        public sealed class Serial : IDisposable
+        {
+            public readonly string Other = Path.Combine(Path.GetTempPath(), "braderex-pty-" + Guid.NewGuid().ToString("N"));
+            readonly Process socat, device;
+
+            public Serial(string dev, bool withDevice)
+            {
+                socat = Process.Start(new ProcessStartInfo("socat", string.Format("pty,link={0},raw,echo=0 pty,link={1},raw,echo=0", dev, Other)) { UseShellExecute = false });
+                for (int i = 0; i < 50 && !(File.Exists(dev) && File.Exists(Other)); i++)
+                    Thread.Sleep(100);
+                if (withDevice)
+                    device = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" {1}", Path.Combine(Repo, "stubs", "devices", "abp_device.py"), Other)) { UseShellExecute = false });
+                Thread.Sleep(300);
+            }
+
+            public void Dispose()
+            {
+                foreach (Process p in new[] { device, socat })
+                    if (p != null)
+                    {
+                        p.Kill();
+                        p.WaitForExit();
+                    }
+            }
         }
 
         public static int FreePort()
