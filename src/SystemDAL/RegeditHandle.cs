@@ -90,7 +90,7 @@ namespace braderex.SystemDAL
             #region 判断是否指定的名称存在
             foreach (string item in keyNames)
             {
-                if (item == "Fenmenia")
+                if (string.Equals(item, "Fenmenia", StringComparison.OrdinalIgnoreCase))//注册表键名不区分大小写
                 {
                     hkml.Close();
                     return true;
