@@ -57,14 +57,17 @@ namespace braderex.Tests
                 string[] names = g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Column2"].Value).ToArray();
                 Assert.DoesNotContain("吴九", names);
                 Assert.Equal("查询结果：" + g.Rows.Count, Find<Label>(f, "label4").Text);
-                foreach (var (name, status, action) in new[] { ("赵六", "正在分析中", null), ("孙七", "分析完成", "下载报告"), ("王五", "上传完成", null) })
+                // Each row's status code, as the server holds it now, shown as its text and action.
+                var codes = JArray.Parse(Env.ServerFile("patients.json")).ToDictionary(p => (string)p["Name"], p => (int)p["Status"]);
+                string[] text = { "未读取", "未上传", "上传完成", "正在分析中", "分析完成" };
+                string[] action = { "读取数据", "上传数据", null, null, "下载报告" };
+                foreach (DataGridViewRow row in g.Rows)
                 {
-                    int i = RowOf(g, name);
-                    Assert.Equal(status, g.Rows[i].Cells["Column6"].Value);
-                    Assert.Equal(action, g.Rows[i].Cells["Column0"].Value);
+                    int code = codes[(string)row.Cells["Column2"].Value];
+                    Assert.Equal(text[code], row.Cells["Column6"].Value);
+                    Assert.Equal(action[code], row.Cells["Column0"].Value);
                 }
-                Assert.Equal("未读取", g.Rows[RowOf(g, "张三")].Cells["Column6"].Value);
-                Assert.Equal("读取数据", g.Rows[RowOf(g, "张三")].Cells["Column0"].Value);
+                Assert.Contains(4, codes.Values);
 
                 Find<TextBox>(f, "textBox1").Text = "无此人";
                 Handler(f, "button1_Click", null, EventArgs.Empty);
