@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using braderex.LogDAL;
 using braderex.Models;
 using Newtonsoft.Json;
-using QRCoder;
 
 namespace braderex.ECG
 {
@@ -29,9 +27,7 @@ namespace braderex.ECG
             Pid = pid;
             Report = report;
             InitializeComponent();
-            using (QRCodeGenerator gen = new QRCodeGenerator())
-            using (QRCodeData data = gen.CreateQrCode(User.PayUrl + "?pid=" + Uri.EscapeDataString(pid) + "&report=" + report, QRCodeGenerator.ECCLevel.Q))
-                pictureBox1.Image = Image.FromStream(new MemoryStream(new PngByteQRCode(data).GetGraphic(6)));
+            pictureBox1.Image = QRCode.EcgPatientQR.QRImage(User.PayUrl + "?pid=" + Uri.EscapeDataString(pid) + "&report=" + report);
             InsertLog.Insert_Hospital("", "支付", "报告未支付，打开支付：" + pid);
         }
 

@@ -16,9 +16,17 @@ namespace braderex.QRCode
             InitializeComponent();
             label1.Text = "姓名：" + name;
             label2.Text = "医院：" + regName;
+            pictureBox1.Image = QRImage(User.EcgQRUrl + pid);
+        }
+
+        /// <summary>
+        /// 文本的二维码图片
+        /// </summary>
+        public static Image QRImage(string text)
+        {
             using (QRCodeGenerator gen = new QRCodeGenerator())
-            using (QRCodeData data = gen.CreateQrCode(User.EcgQRUrl + pid, QRCodeGenerator.ECCLevel.Q))
-                pictureBox1.Image = Image.FromStream(new MemoryStream(new PngByteQRCode(data).GetGraphic(6)));
+            using (QRCodeData data = gen.CreateQrCode(text, QRCodeGenerator.ECCLevel.Q))
+                return Image.FromStream(new MemoryStream(new PngByteQRCode(data).GetGraphic(6)));
         }
 
         private void button1_Click(object sender, EventArgs e)
