@@ -16,7 +16,7 @@ namespace braderex.ECGDAL
         {
             LIB_FILE = typ;
             hdl = LoadLibrary(LIB_FILE); //加载dll函数
-            int state = hdl.ToInt32();
+            long state = hdl.ToInt64();
             //错误返回值
             //定义返回码 
             switch (state)

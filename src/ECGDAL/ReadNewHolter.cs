@@ -13,17 +13,15 @@ namespace braderex.ECGDAL
         public static string GetSDHolterPath()
         {
             string path = null;
-            // A drive that is not ready throws from TotalSize. The scan then stops and returns
-            // whatever path was already found.
+            // Drives that are not ready, such as an empty card slot, are skipped.
             try
             {
                 DriveInfo[] allDirves = DriveInfo.GetDrives();
                 foreach (DriveInfo item in allDirves)
                 {
-                    if (item.DriveType == DriveType.Removable)
+                    if (item.DriveType == DriveType.Removable && item.IsReady)
                     {
-                        // Only drives larger than this many bytes are searched. A smaller
-                        // removable drive later in the list clears any path already found.
+                        // Only drives larger than this many bytes are searched.
                         if (item.TotalSize > 632171008)
                         {
                             string[] s1 = Directory.GetFiles(item.Name, "*.xd");
@@ -36,10 +34,6 @@ namespace braderex.ECGDAL
                             {
                                 path = s2;
                             }
-                        }
-                        else
-                        {
-                            path = null;
                         }
                     }
                 }

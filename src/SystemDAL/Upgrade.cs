@@ -41,7 +41,7 @@ namespace braderex.SystemDAL
             if (File.Exists(User.rootdir + "\\upgrade.exe"))
             { File.Delete(User.rootdir + "\\upgrade.exe"); }
             HttpRequest hr = new HttpRequest();
-            if (hr.HttpDownload("http://api.vendor.example/yiyuan/upgrade.exe", User.rootdir + "\\upgrade.exe"))
+            if (hr.HttpDownload("https://api.vendor.example/yiyuan/upgrade.exe", User.rootdir + "\\upgrade.exe"))
             {
                 System.Diagnostics.Process.Start(User.rootdir + "\\upgrade.exe");
                 Environment.Exit(0);

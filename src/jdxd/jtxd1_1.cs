@@ -6,6 +6,7 @@ using braderex.Models;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using braderex.v1;
@@ -140,11 +141,11 @@ namespace braderex.jdxd
                 { //判断鼠标点击的位置是否超出表格的范围
                     if (dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value != null)
                     { //判断当前单元格是否有数据
-                        // The bound table is round-tripped through JSON to get typed rows. Row
-                        // e.RowIndex of the grid is assumed to be the same row in the table.
+                        // The bound table is round-tripped through JSON to get typed rows. The
+                        // grid may be sorted, so the clicked row is looked up by its table row.
                         string strDataSource = JsonConvert.SerializeObject(dataGridView1.DataSource); //先序列化获得的数据表
                         List<EcgPatientModel> list_DataSource = JsonConvert.DeserializeObject<List<EcgPatientModel>>(strDataSource); //反序列化，先转换成集合
-                        EcgPatientModel model = list_DataSource[e.RowIndex]; //获得点击的这行数据
+                        EcgPatientModel model = list_DataSource[((DataTable)dataGridView1.DataSource).Rows.IndexOf(((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Row)]; //获得点击的这行数据
 
                         string name = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Trim();
                         // Actions are chosen by the clicked cell's text, so changing a column's
@@ -217,6 +218,7 @@ namespace braderex.jdxd
             }
             catch (Exception ex)
             {
+                this.Show();
                 MessageBox.Show(ex.Message);
             }
         }

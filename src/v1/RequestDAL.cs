@@ -22,6 +22,7 @@ namespace braderex.v1
         public static Result GetResult(string PageName, string Kind, string Json)
         {
             Result r;
+            Json = Uri.EscapeDataString(Json);
             try
             {
                 string webContent = new HttpRequest().Get(User.Api1 + PageName + ".ashx" + "?code=" + User.Code + "&kind=" + Kind + "&json=" + Json);

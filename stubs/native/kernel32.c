@@ -1,17 +1,12 @@
 /* Stand-in for the parts of Windows' kernel32.dll and user32.dll that the program calls and Mono
  * lacks. Mono reaches it through the dllmaps in braderex.exe.config.
  * LoadLibrary/GetProcAddress/FreeLibrary go over dlopen/dlsym/dlclose. A name without a folder is
- * looked up beside this library (the program's folder). The handle is a small number from a table,
- * not the dlopen pointer, because ReadHolter calls IntPtr.ToInt32() on it; numbers start at 100 so
- * that none is one of the error codes ReadHolter shows. */
+ * looked up beside this library (the program's folder). As on Windows, the handle is the module's
+ * address (the dlopen pointer). */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdio.h>
 #include <string.h>
-
-#define FIRST 100
-#define SLOTS 64
-static void *libs[SLOTS];
 
 static void own_dir(char *out, size_t size)
 {
@@ -24,40 +19,26 @@ static void own_dir(char *out, size_t size)
     }
 }
 
-long LoadLibrary(const char *path)
+void *LoadLibrary(const char *path)
 {
     char full[4096];
-    if (!path) return 0;
+    if (!path) return NULL;
     if (!strchr(path, '/')) {
         own_dir(full, sizeof full);
         strncat(full, path, sizeof full - strlen(full) - 1);
     } else
         snprintf(full, sizeof full, "%s", path);
-    void *h = dlopen(full, RTLD_NOW);
-    if (!h) return 0;
-    for (int i = 0; i < SLOTS; i++)
-        if (!libs[i]) { libs[i] = h; return FIRST + i; }
-    dlclose(h);
-    return 0;
+    return dlopen(full, RTLD_NOW);
 }
 
-static void *lib(long handle)
+void *GetProcAddress(void *handle, const char *name)
 {
-    return handle >= FIRST && handle < FIRST + SLOTS ? libs[handle - FIRST] : NULL;
+    return handle && name ? dlsym(handle, name) : NULL;
 }
 
-void *GetProcAddress(long handle, const char *name)
+int FreeLibrary(void *handle)
 {
-    void *h = lib(handle);
-    return h && name ? dlsym(h, name) : NULL;
-}
-
-int FreeLibrary(long handle)
-{
-    void *h = lib(handle);
-    if (!h) return 0;
-    libs[handle - FIRST] = NULL;
-    return dlclose(h) == 0;
+    return handle && dlclose(handle) == 0;
 }
 
 /* zh-CN */

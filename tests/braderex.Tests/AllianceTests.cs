@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -85,9 +86,12 @@ namespace braderex.Tests
                 DataGridView g = Find<DataGridView>(f, "dataGridView1");
                 int before = g.Rows.Count;
                 int column = g.Columns["Column28"].Index;
+                // Sorted by a header, the grid's rows are no longer in the table's order.
+                g.Sort(g.Columns["Column14"], ListSortDirection.Descending);
                 Env.Dialogs(() => Handler(f, "dataGridView1_CellClick", g, new DataGridViewCellEventArgs(column, RowOf(g, "李四"))));
                 Assert.Equal(before - 1, g.Rows.Count);
                 Assert.DoesNotContain("P1002", Env.ServerFile("patients.json"));
+                Assert.Contains("P1001", Env.ServerFile("patients.json"));
             }
         }
 

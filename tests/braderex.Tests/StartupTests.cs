@@ -6,6 +6,7 @@ using braderex.LogDAL;
 using braderex.Models;
 using braderex.SystemDAL;
 using braderex.v1;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -60,6 +61,14 @@ namespace braderex.Tests
                 empty.Stop();
                 WebRequest.DefaultWebProxy = new WebProxy(Env.Api);
             }
+        }
+
+        [Fact]
+        public void GetResultSendsTheWholeJsonWhateverItsText()
+        {
+            Assert.Equal(0, RequestDAL.GetResult("system", "100", JsonConvert.SerializeObject(new { Name = "A&B +C #1" })).code);
+            JArray sent = JArray.Parse(Env.ServerFile("sysinfo.json"));
+            Assert.Equal("A&B +C #1", (string)sent[sent.Count - 1]["info"]["Name"]);
         }
 
         [Fact]
