@@ -33,8 +33,8 @@ namespace braderex.ABPDAL
             catch { return null; }
         }
         /// <summary>
-        /// The first system port name found anywhere inside strFullName wins and becomes PortName.
-        /// The WMI name passed in carries its port in parentheses.
+        /// The system port whose name stands in parentheses in strFullName becomes PortName, as
+        /// the WMI name passed in carries its port.
         /// </summary>
         public static bool CheckSerialExist(String strFullName)
         {
@@ -47,7 +47,7 @@ namespace braderex.ABPDAL
                 }
                 for (int i = 0; i < allSerial.Length; i++)
                 {
-                    if (strFullName.Contains(allSerial[i]))
+                    if (strFullName.Contains("(" + allSerial[i] + ")"))
                     {
                         PortName = allSerial[i];
                         return true;

@@ -47,11 +47,15 @@ namespace braderex.ABPDAL
         private double DPSumVar;
 
         /// <summary>
-        /// Seeds every minimum with 999 so the first real reading below it takes its place. The
-        /// maxima are not set here, so they start from whatever value the model holds.
+        /// Starts the figures afresh for each run: counts, sums and maxima from 0, and every
+        /// minimum from 999 so the first real reading below it takes its place.
         /// </summary>
         private void ParameterAssignment()
         {
+            r = new Abp_ReportModel();
+            DaySumSP = DaySumDP = DaySumBPM = DaySumMAP = NightSumSP = NightSumDP = NightSumBPM = NightSumMAP = 0;
+            DayNum = DaySPLoadNum = DayDPLoadNum = NightNum = NightSPLoadNum = NightDPLoadNum = 0;
+            SPSumVar = DPSumVar = 0;
             r.MinSP = 999;
             r.MinDP = 999;
             r.MinBPM = 999;
@@ -370,8 +374,8 @@ namespace braderex.ABPDAL
             // The list is expected in measurement order, since its first and last items are shown
             // as the start and end of monitoring.
             g.DrawString(string.Format("有效数据：" + list.Count, new object[0]), new Font("宋体", 10), Brushes.Black, 60f, 115f);
-            g.DrawString(string.Format("开始时间：" + list[0].MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 260f, 115f);
-            g.DrawString(string.Format("结束时间：" + list[list.Count - 1].MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 115f);
+            g.DrawString(string.Format("开始时间：" + list.FirstOrDefault()?.MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 260f, 115f);
+            g.DrawString(string.Format("结束时间：" + list.LastOrDefault()?.MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 115f);
             g.DrawString(string.Format("其他：" + p.Other, new object[0]), new Font("宋体", 10), Brushes.Black, 60f, 140f);
             g.DrawString(string.Format("医院：" + p.RegName, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 140f);
             g.DrawLine(pen, new Point(20, 160), new Point(820, 160));
@@ -410,7 +414,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.MinBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 390f);
             g.DrawString(string.Format(r.AveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 390f);
 
-            g.DrawString(string.Format("平均动脉压（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 420f);
+            g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 420f);
             g.DrawString(string.Format(r.MaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 420f);
             g.DrawString(string.Format(r.MinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 420f);
             g.DrawString(string.Format(r.AveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 420f);
@@ -441,7 +445,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.DayMinBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 600f);
             g.DrawString(string.Format(r.DayAveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 600f);
 
-            g.DrawString(string.Format("平均动脉压（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 630f);
+            g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 630f);
             g.DrawString(string.Format(r.DayMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 630f);
             g.DrawString(string.Format(r.DayMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 630f);
             g.DrawString(string.Format(r.DayAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 630f);
@@ -464,7 +468,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.NightMinDP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 780f);
             g.DrawString(string.Format(r.NightAveDP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 780f);
 
-            g.DrawString(string.Format("平均动脉压（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 810f);
+            g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 810f);
             g.DrawString(string.Format(r.NightMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 810f);
             g.DrawString(string.Format(r.NightMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 810f);
             g.DrawString(string.Format(r.NightAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 810f);
@@ -678,8 +682,8 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format("有效数据：" + list.Count, new object[0]), new Font("宋体", 10), Brushes.Black, 60f, 115f);
             // As on the screen page, the list must hold at least one reading, and its order
             // decides which times are shown as start and end.
-            g.DrawString(string.Format("开始时间：" + list[0].MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 260f, 115f);
-            g.DrawString(string.Format("结束时间：" + list[list.Count - 1].MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 115f);
+            g.DrawString(string.Format("开始时间：" + list.FirstOrDefault()?.MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 260f, 115f);
+            g.DrawString(string.Format("结束时间：" + list.LastOrDefault()?.MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 115f);
             g.DrawString(string.Format("其他：" + p.Other, new object[0]), new Font("宋体", 10), Brushes.Black, 60f, 140f);
             g.DrawString(string.Format("医院：" + p.RegName, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 140f);
             g.DrawLine(pen, new Point(20, 160), new Point(820, 160));
@@ -718,7 +722,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.MinBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 390f);
             g.DrawString(string.Format(r.AveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 390f);
 
-            g.DrawString(string.Format("平均动脉压（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 420f);
+            g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 420f);
             g.DrawString(string.Format(r.MaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 420f);
             g.DrawString(string.Format(r.MinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 420f);
             g.DrawString(string.Format(r.AveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 420f);
@@ -747,7 +751,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.DayMinBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 600f);
             g.DrawString(string.Format(r.DayAveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 600f);
 
-            g.DrawString(string.Format("平均动脉压（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 630f);
+            g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 630f);
             g.DrawString(string.Format(r.DayMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 630f);
             g.DrawString(string.Format(r.DayMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 630f);
             g.DrawString(string.Format(r.DayAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 630f);
@@ -770,7 +774,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.NightMinDP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 780f);
             g.DrawString(string.Format(r.NightAveDP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 780f);
 
-            g.DrawString(string.Format("平均动脉压（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 810f);
+            g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 810f);
             g.DrawString(string.Format(r.NightMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 810f);
             g.DrawString(string.Format(r.NightMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 810f);
             g.DrawString(string.Format(r.NightAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 810f);

@@ -95,6 +95,8 @@ namespace braderex.Tests
                 }
                 using (new Env.Serial(Dev, true))
                 {
+                    // The port is the one in the adapter's name, not one whose name begins it.
+                    Assert.False(ABPSeri.CheckSerialExist("Prolific USB-to-Serial Comm Port (" + Dev + "1)"));
                     List<Image> pages = main.ReadAbp("A9", "张三");
                     Assert.Equal(3, pages.Count);
                     Assert.Equal(40, JsonConvert.DeserializeObject<List<Abp_DataModel>>(File.ReadAllText(User.Dir_Abp + "A9")).Count);
@@ -125,8 +127,10 @@ namespace braderex.Tests
             using (Bitmap b = new Bitmap(850, 1180))
             using (Graphics g = Graphics.FromImage(b))
             {
+                // Drawn on screen and then again, the page counts the readings afresh.
                 var shown = Env.Dialogs(() =>
                 {
+                    dal.ReportPaint(p, list, g);
                     dal.ReportPaint(p, list, g);
                     var dal2 = new AbpReportDAL();
                     dal2.ReportTrendChart(p, list, g);
@@ -136,6 +140,7 @@ namespace braderex.Tests
                     Assert.Equal(new Size(850, 1180), new AbpReportDAL().ReportTablePaintImg(p, list, g).Size);
                 });
                 Assert.Empty(shown);
+                Assert.Equal(new[] { "MessageBox:" }, Env.Dialogs(() => new AbpReportDAL().ReportPaint(p, new List<Abp_DataModel>(), g)));
             }
             Abp_ReportModel r = Field<Abp_ReportModel>(dal, "r");
             Assert.Equal(2, Field<int>(dal, "DayNum"));
@@ -149,6 +154,8 @@ namespace braderex.Tests
             Assert.Equal(64, r.DayMaxMAP);
             Assert.Equal(45, r.NightMinMAP);
             Assert.Equal(50f, r.LoadSP);
+            Assert.Equal(150, r.MaxSP);
+            Assert.Equal(7.69, r.VarSP);
         }
 
         [Fact]
