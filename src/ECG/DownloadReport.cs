@@ -70,8 +70,8 @@ namespace braderex.ECG
             }
             catch (Exception ex)
             {
-                // When reading or generating fails, Close is skipped and the window stays open.
                 MessageBox.Show(ex.Message);
+                this.Close();
             }
         }
 

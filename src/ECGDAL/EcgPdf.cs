@@ -59,9 +59,8 @@ namespace braderex.ECGDAL
         /// <param name="Num"></param>
         public void PdfS(EcgReport r, EcgPatientModel p, int Num)
         {
-            // Any exception is swallowed here, including those Pdf2 and Pdf3 let through; then no
-            // file is saved and the caller gets no signal. Pdf1 catches its own errors, so its
-            // page is still saved as far as it was drawn.
+            // Any exception from Pdf2 and Pdf3 reaches the caller, and then no file is saved. Pdf1
+            // catches its own errors, so its page is still saved as far as it was drawn.
             try
             {
                 //如果不打印医师签名的不需要显示
@@ -96,7 +95,7 @@ namespace braderex.ECGDAL
                 // directory prefix must end with a separator.
                 document.Save(User.Dir_Temp + "" + p.PID + "-" + Num + ".pdf");
             }
-            catch { }
+            catch { throw; }
         }
    
      
@@ -316,7 +315,7 @@ namespace braderex.ECGDAL
                     if (rs.ChenckDoctor)
                     {
                         g1.DrawString("Reviewer：", Font, XBrushes.Black, new XRect(435 + w, 795, page.Width, page.Height), XStringFormats.TopLeft);
-                        g1.DrawString(rs.ChenckDoctorName, SignFont, XBrushes.Black, new XRect(490 + w, 790, page.Width, page.Height), XStringFormats.TopLeft);
+                        g1.DrawString(rs.ChenckDoctorName, SignFont ?? Font, XBrushes.Black, new XRect(490 + w, 790, page.Width, page.Height), XStringFormats.TopLeft);
                     }
                     g1.DrawString("Main Report", Font, XBrushes.Black, new XRect(15 + w, 822, page.Width, page.Height), XStringFormats.TopLeft);
                 }
@@ -436,7 +435,7 @@ namespace braderex.ECGDAL
                     if (rs.ChenckDoctor)
                     {
                         g1.DrawString("审核医生：", Font, XBrushes.Black, new XRect(435 + w, 795, page.Width, page.Height), XStringFormats.TopLeft);
-                        g1.DrawString(rs.ChenckDoctorName, SignFont, XBrushes.Black, new XRect(490 + w, 790, page.Width, page.Height), XStringFormats.TopLeft);
+                        g1.DrawString(rs.ChenckDoctorName, SignFont ?? Font, XBrushes.Black, new XRect(490 + w, 790, page.Width, page.Height), XStringFormats.TopLeft);
                     }
                     g1.DrawString("主报告", Font, XBrushes.Black, new XRect(15 + w, 822, page.Width, page.Height), XStringFormats.TopLeft);
                 }
@@ -534,9 +533,9 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssz);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(190 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                // The second line shows the column total divided by 1000; a total of 2450 prints
-                // as "2.45".
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                // The second line shows the column total per thousand beats (Xbgs); 245 in 98000
+                // beats prints as "2.5".
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -544,7 +543,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sszcd);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(234 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -552,7 +551,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssel);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(272 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -560,7 +559,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sssl);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(316 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -568,7 +567,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sz);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(372 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -576,7 +575,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Szcd);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(415 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -584,7 +583,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sel);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(455 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -592,7 +591,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssl);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(500 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -600,7 +599,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Cjx);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(546 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 g1.DrawString("千分比", Font, XBrushes.Black, new XRect(15 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
@@ -608,27 +607,29 @@ namespace braderex.ECGDAL
 
                 // Count + 2 rules are drawn: one above the header, one under it and one under each
                 // event row.
-                for (int i = 0; i < r.Xdpds.Count + 2; i++)
+                for (int i = 0; i < Math.Min(r.Xdpds.Count, 16) + 2; i++)
                 {
                     g1.DrawLine(pen, new XPoint(10 + w, 555 + i * 15), new XPoint(585 + w, 555 + i * 15));
                 }
 
                 // This divider between the time and event columns runs to the bottom of the last
                 // row.
-                g1.DrawLine(pen, new XPoint(200 + w, 555), new XPoint(200 + w, 570 + (r.Xdpds.Count) * 15));
+                g1.DrawLine(pen, new XPoint(200 + w, 555), new XPoint(200 + w, 570 + Math.Min(r.Xdpds.Count, 16) * 15));
 
                 g1.DrawString("发生时间", Font, XBrushes.Black, new XRect(15 + w, 557, page.Width, page.Height), XStringFormats.TopLeft);
                 g1.DrawString("记录事件", Font, XBrushes.Black, new XRect(290 + w, 557, page.Width, page.Height), XStringFormats.TopLeft);
 
-                // Rows are not paged. Row i sits at 572 + 15i, so from i = 17 (y = 827) the text
-                // lies below the frame line at 820.
-                for (int i = 0; i < r.Xdpds.Count; i++)
+                // Sixteen rows fit above the frame line at 820; the rest go on added pages.
+                XGraphics ge = g1;
+                double y = 572;
+                for (int i = 0; i < r.Xdpds.Count; i++, y += 15)
                 {
+                    if (y > 800) { ge = XGraphics.FromPdfPage(page.Owner.AddPage()); y = 80; }
                     // The time uses the same rule as the event pages: Bxqd / 100 seconds after
                     // StartTime.
-                    g1.DrawString(string.Format("{0}", p.StartTime.AddSeconds(Convert.ToDouble(r.Xdpds[i].Bxqd / 100))), Font, XBrushes.Black, new XRect(15 + w, 572 + i * 15, page.Width, page.Height), XStringFormats.TopLeft);
+                    ge.DrawString(string.Format("{0}", p.StartTime.AddSeconds(Convert.ToDouble(r.Xdpds[i].Bxqd / 100))), Font, XBrushes.Black, new XRect(15 + w, y, page.Width, page.Height), XStringFormats.TopLeft);
                     // A null event name prints as empty.
-                    g1.DrawString(r.Xdpds[i].Zdmc ?? "", Font, XBrushes.Black, new XRect(200 + w, 572 + i * 15, page.Width, page.Height), XStringFormats.TopLeft);
+                    ge.DrawString(r.Xdpds[i].Zdmc ?? "", Font, XBrushes.Black, new XRect(200 + w, y, page.Width, page.Height), XStringFormats.TopLeft);
                 }
                 g1.DrawString("心率失常统计表、心电事件记录表", Font, XBrushes.Black, new XRect(15 + w, 822, page.Width, page.Height), XStringFormats.TopLeft);
             }
@@ -699,14 +700,14 @@ namespace braderex.ECGDAL
                 int int2;
 
                 // The totals follow the same rules as above: null counts as zero, text that is not
-                // a number throws, and the second line is the total divided by 1000.
+                // a number throws, and the second line is the total per thousand beats.
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
                 {
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssz);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(190 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -714,7 +715,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sszcd);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(234 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -722,7 +723,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssel);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(272 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -730,7 +731,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sssl);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(316 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -738,7 +739,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sz);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(372 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -746,7 +747,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Szcd);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(415 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -754,7 +755,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Sel);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(455 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -762,7 +763,7 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssl);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(500 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 int2 = 0;
                 for (int i = 0; i < 26; i++)
@@ -770,27 +771,30 @@ namespace braderex.ECGDAL
                     int2 += Convert.ToInt32(r.Xlsctjbs[i].Cjx);
                 }
                 g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(546 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Convert.ToDouble(int2) / 1000), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 g1.DrawString("‰", Font, XBrushes.Black, new XRect(15 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 g1.DrawString("ECG Events", TitleFont, XBrushes.Black, new XRect(15, 540, page.Width, page.Height), XStringFormats.TopCenter);
 
-                for (int i = 0; i < r.Xdpds.Count + 2; i++)
+                for (int i = 0; i < Math.Min(r.Xdpds.Count, 16) + 2; i++)
                 {
                     g1.DrawLine(pen, new XPoint(10 + w, 555 + i * 15), new XPoint(585 + w, 555 + i * 15));
                 }
 
-                g1.DrawLine(pen, new XPoint(200 + w, 555), new XPoint(200 + w, 570 + (r.Xdpds.Count) * 15));
+                g1.DrawLine(pen, new XPoint(200 + w, 555), new XPoint(200 + w, 570 + Math.Min(r.Xdpds.Count, 16) * 15));
 
                 g1.DrawString("Time", Font, XBrushes.Black, new XRect(15 + w, 557, page.Width, page.Height), XStringFormats.TopLeft);
                 g1.DrawString("Events", Font, XBrushes.Black, new XRect(290 + w, 557, page.Width, page.Height), XStringFormats.TopLeft);
 
-                // Same unpaged rows as the Chinese table; from i = 17 they fall below the frame.
-                for (int i = 0; i < r.Xdpds.Count; i++)
+                // Paged as the Chinese table.
+                XGraphics ge = g1;
+                double y = 572;
+                for (int i = 0; i < r.Xdpds.Count; i++, y += 15)
                 {
-                    g1.DrawString(string.Format("{0}", p.StartTime.AddSeconds(Convert.ToDouble(r.Xdpds[i].Bxqd / 100))), Font, XBrushes.Black, new XRect(15 + w, 572 + i * 15, page.Width, page.Height), XStringFormats.TopLeft);
-                    g1.DrawString(r.Xdpds[i].Zdmc ?? "", Font, XBrushes.Black, new XRect(200 + w, 572 + i * 15, page.Width, page.Height), XStringFormats.TopLeft);
+                    if (y > 800) { ge = XGraphics.FromPdfPage(page.Owner.AddPage()); y = 80; }
+                    ge.DrawString(string.Format("{0}", p.StartTime.AddSeconds(Convert.ToDouble(r.Xdpds[i].Bxqd / 100))), Font, XBrushes.Black, new XRect(15 + w, y, page.Width, page.Height), XStringFormats.TopLeft);
+                    ge.DrawString(r.Xdpds[i].Zdmc ?? "", Font, XBrushes.Black, new XRect(200 + w, y, page.Width, page.Height), XStringFormats.TopLeft);
                 }
 
                 g1.DrawString("Arrhythmia、Events", Font, XBrushes.Black, new XRect(15 + w, 822, page.Width, page.Height), XStringFormats.TopLeft);
@@ -1154,7 +1158,7 @@ namespace braderex.ECGDAL
                 g.DrawString(string.Format("姓名：{0}", p.Name), new System.Drawing.Font("宋体", fdbs * 12), Brushes.Black, xoff2, fdbs * 100);
                 g.DrawString(string.Format("时间：{0}", p.StartTime.AddSeconds(Convert.ToDouble(x.Bxqd / 100))), new System.Drawing.Font("宋体", fdbs * 11), Brushes.Black, xoff + fdbs * 610, fdbs * 100);
                 g.DrawString(string.Format("事件：{0}", x.Zdmc), new System.Drawing.Font("宋体", fdbs * 11), Brushes.Black, xoff + fdbs * 200, fdbs * 100);
-                g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", fdbs * 10), Brushes.Black, xoff2, fdbs * 120 + 1130 * fdbs);
+                g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", fdbs * 10), Brushes.Black, xoff2, fdbs * 120);
                 g.DrawString(string.Format("第{0}页", n + 1), new System.Drawing.Font("宋体", fdbs * 12), Brushes.Black, xoff2 + fdbs * 750, fdbs * 1040 + 50 * fdbs + 15 * fdbs);
                 // The footer sits at 1105 * fdbs, just below the grid bottom at 1100 * fdbs and
                 // inside the 1140 * fdbs image height.
@@ -1167,7 +1171,7 @@ namespace braderex.ECGDAL
                 g.DrawString("Name：" + p.Name, new System.Drawing.Font("宋体", fdbs * 12), Brushes.Black, xoff2, fdbs * 100);
                 g.DrawString(string.Format("Time：{0}", p.StartTime.AddSeconds(Convert.ToDouble(x.Bxqd / 100))), new System.Drawing.Font("宋体", fdbs * 11), Brushes.Black, xoff + fdbs * 610, fdbs * 100);
                 g.DrawString(string.Format("Events：{0}", x.Zdmc), new System.Drawing.Font("宋体", fdbs * 11), Brushes.Black, xoff + fdbs * 200, fdbs * 100);
-                g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", fdbs * 10), Brushes.Black, xoff2, fdbs * 120 + 1130 * fdbs);
+                g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", fdbs * 10), Brushes.Black, xoff2, fdbs * 120);
                 g.DrawString(string.Format("Page{0}", n + 1), new System.Drawing.Font("宋体", fdbs * 12), Brushes.Black, xoff2 + fdbs * 750, fdbs * 1040 + 50 * fdbs + 15 * fdbs);
                 g.DrawString(string.Format("{0}", "Events Chart"), new System.Drawing.Font("宋体", fdbs * 10), Brushes.Black, xoff, fdbs * 1040 + 50 * fdbs + 15 * fdbs);
             }

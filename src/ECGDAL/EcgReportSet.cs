@@ -43,13 +43,9 @@ namespace braderex.ECGDAL
                         Convert.ToDateTime(m.Value).ToString("yyyy年MM月dd日")).Replace("日日", "日").Replace("24时", "0时");
                 }
                 // The year is optional, and the hour may end in 时 or 点. Each match is parsed and
-                // shifted by cs days.
+                // shifted by cs days, in one pass so that a shifted time is not shifted again.
                 var s = new Regex("((?<year>\\d{2,4})年)?(?<month>\\d{1,2})月((?<day>\\d{1,2})日)(?<hour>\\d{1,2})(时|点)(?<minute>\\d{1,2})分");
-                var results = s.Matches(r.dtxd.Zj_bg);
-                foreach (Match m in results)
-                {
-                    r.dtxd.Zj_bg = r.dtxd.Zj_bg.Replace(m.Value, Convert.ToDateTime(m.Value).AddDays(cs).ToString("yyyy年MM月dd日HH时mm分"));
-                }
+                r.dtxd.Zj_bg = s.Replace(r.dtxd.Zj_bg, m => Convert.ToDateTime(m.Value).AddDays(cs).ToString("yyyy年MM月dd日HH时mm分"));
                 r.dtxd.Zdjg7 = r.dtxd.Zdjg7.Trim();
             }
             catch (Exception ex)

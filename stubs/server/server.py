@@ -120,7 +120,7 @@ def dtxd(p, start):
     d.update({
         'Xm': p['Name'], 'Jlrq': start.strftime('%Y年%m月%d日'),
         'Qssj': start.strftime('%m月%d日%H时%M分'), 'Jssj': end.strftime('%m月%d日%H时%M分'), 'Cxsj': '24时00分',
-        'Pjxl': '72', 'Zgxl': '118', 'Zdxl': '48', 'Zgxl_adds': '8100', 'Zdxl_adds': '69600',
+        'Xbgs': '98000', 'Pjxl': '72', 'Zgxl': '118', 'Zdxl': '48', 'Zgxl_adds': '8100', 'Zdxl_adds': '69600',
         'Zgxl_fsrq': (start + datetime.timedelta(seconds=8100)).strftime('%Y-%m-%d'), 'Zgxlshijian': '10', 'Zgxlfenzhong': '45', 'Zgxlmiao': '00',
         'Zdxl_fsrq': (start + datetime.timedelta(seconds=69600)).strftime('%Y-%m-%d'), 'Zdxlshijian': '3', 'Zdxlfenzhong': '50', 'Zdxlmiao': '00',
         'Zj_bg': conclusion(p, start), 'Ysqz': p['DoctorName'],

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -106,6 +107,74 @@ namespace braderex.Tests
             r = EcgReportSet.report(new DateTime(2026, 12, 14), r);
             Assert.Equal("最快心率发生于2026年12月14日10时15分；最慢心率发生于2026年12月15日03时20分。", r.dtxd.Zj_bg);
             Assert.Equal("x", r.dtxd.Zdjg7);
+
+            // Two times as far apart as the shift: each moves once.
+            r.dtxd.Jlrq = "2026年12月14日";
+            r.dtxd.Zj_bg = "2026年12月14日10时15分，2026年12月17日10时15分";
+            r = EcgReportSet.report(new DateTime(2026, 12, 17), r);
+            Assert.Equal("2026年12月17日10时15分，2026年12月20日10时15分", r.dtxd.Zj_bg);
+        }
+
+        static string Text(string pdf)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf.Replace('\\', '/') + "\" -") { RedirectStandardOutput = true, UseShellExecute = false, StandardOutputEncoding = System.Text.Encoding.UTF8 }))
+                return p.StandardOutput.ReadToEnd();
+        }
+
+        static EcgReport Downloaded(string pid)
+        {
+            return JsonConvert.DeserializeObject<EcgReport>(RequestDAL.GetResult("ecg", "0", pid + "_1").msg);
+        }
+
+        [Fact]
+        public void HolterPdfsKeepEveryEventTheReviewerAndPerThousandBeats()
+        {
+            EcgPatientModel p = Patient("P1005", "孙七");
+            EcgReport r = Downloaded("P1005");
+            while (r.Xdpds.Count < 20)
+                r.Xdpds.Add(r.Xdpds[0]);
+            new EcgPdf().PdfS(r, p, 2);
+            Assert.Equal(2, Pages(Pdfs("P1005")[1]));
+            int ssz = r.Xlsctjbs.Take(26).Sum(x => Convert.ToInt32(x.Ssz));
+            Assert.Contains(Math.Round(ssz * 1000.0 / Convert.ToDouble(r.Dtxd.Xbgs), 2).ToString(), Text(Pdfs("P1005")[1]));
+
+            // The reviewer's name is drawn in the body font when there is no signature font.
+            File.WriteAllText(User.rootdir + "\\EuholterSet.dll", "{\"Header\":\"测试医院\",\"DoctorName\":true,\"ChenckDoctor\":true,\"ChenckDoctorName\":\"王审核\"}");
+            string sign = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fenmenia.ttf");
+            File.Move(sign, sign + ".away");
+            try
+            {
+                new EcgPdf().PdfS(Downloaded("P1005"), p, 1);
+            }
+            finally
+            {
+                File.Move(sign + ".away", sign);
+            }
+            string main = Text(Pdfs("P1005")[0]);
+            Assert.Contains("王审核", main);
+            Assert.Contains("主报告", main);
+
+            // A table short of its 26 rows is an error for the caller, and no file is left.
+            File.Delete(Pdfs("P1005")[1]);
+            r.Xlsctjbs.RemoveAt(0);
+            Assert.ThrowsAny<ArgumentOutOfRangeException>(() => new EcgPdf().PdfS(r, p, 2));
+            Assert.False(File.Exists(Pdfs("P1005")[1]));
+        }
+
+        [Fact]
+        public void DownloadReportClosesWhenThePagesFail()
+        {
+            EcgReport r = Downloaded("P1005");
+            r.Xlsctjbs.RemoveAt(0);
+            File.WriteAllText(User.Dir_Ecg + "P1005", JsonConvert.SerializeObject(r));
+            bool stuck = false;
+            System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 20000 };
+            guard.Tick += (s, e) => { guard.Stop(); stuck = true; System.Windows.Forms.Application.OpenForms.OfType<DownloadReport>().ToList().ForEach(f => f.Close()); };
+            guard.Start();
+            var shown = Env.Dialogs(() => new DownloadReport(Patient("P1005", "孙七")).ShowDialog(), "DownloadReport");
+            guard.Stop();
+            Assert.False(stuck);
+            Assert.Equal(new[] { "DownloadReport", "MessageBox:" }, shown);
         }
 
         [Fact]
