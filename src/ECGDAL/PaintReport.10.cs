@@ -23,7 +23,7 @@ namespace braderex.ECGDAL
             // coordinates, so changing them moves the table blocks down or up together.
             int PlY = 60, PlyCx = 150, PlyCyPlus = 60;
 
-            g.DrawString(string.Format(Header), new Font("宋体", 45), Brushes.Black, 750, 90);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 45), Brushes.Black, 750, 90);
             g.DrawString(string.Format("Multi lead synchronous long-term HOLTER dynamic ECG report"), new Font("宋体", 45), Brushes.Black, 420, 90 * 2);
             // In Jlrq, 年 and 月 become "-" and 日 is removed. This gives year-month-day with dashes.
             g.DrawString(string.Format("Date:{0}", r.dtxd.Jlrq.Replace("年", "-").Replace("月", "-").Replace("日", "")), new Font("宋体", 33), Brushes.Black, PlY + 1500, 90 * 2 + PlyCx);
@@ -84,49 +84,49 @@ namespace braderex.ECGDAL
 
             g.DrawString(string.Format("{0}", "Tot24"), new Font("宋体", 33), Brushes.Black, PlY + 21 + 9, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             int sum = 0;
-            int count = 0; for (int j = 0; j < 25; j++) { if (Convert.ToInt32(r.xlsc[j].Min) != 0) { count++; } sum = sum + Convert.ToInt32(r.xlsc[j].Min); }
+            int count = 0; for (int j = 0; j < 26; j++) { if (Convert.ToInt32(r.xlsc[j].Min) != 0) { count++; } sum = sum + Convert.ToInt32(r.xlsc[j].Min); }
             // In the per-mille row, the Min, Ave and Max cells always print a literal 0. Only the
             // Tot24 row gets a computed heart-rate value.
             g.DrawString(string.Format("{0}", 0), new Font("宋体", 33), Brushes.Black, PlY + 195, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
-            g.DrawString(string.Format("{0}", sum / count), new Font("宋体", 33), Brushes.Black, PlY + 195, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", count == 0 ? 0 : sum / count), new Font("宋体", 33), Brushes.Black, PlY + 195, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             // Hours whose Avg is zero add nothing to the sum and are not counted, so empty hours
             // do not pull the average down. For example, 60, 80 and 0 give 140 / 2 = 70. The
-            // division is integer, so 141 / 2 shows 70.
+            // division is integer, so 141 / 2 shows 70, and a column of zeros shows 0.
             sum = 0; count = 0; for (int j = 0; j < 26; j++) { if (Convert.ToInt32(r.xlsc[j].Avg) != 0) { count++; } sum = sum + Convert.ToInt32(r.xlsc[j].Avg); }
             g.DrawString(string.Format("{0}", 0), new Font("宋体", 33), Brushes.Black, PlY + 360, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
-            g.DrawString(string.Format("{0}", sum / count), new Font("宋体", 33), Brushes.Black, PlY + 360, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", count == 0 ? 0 : sum / count), new Font("宋体", 33), Brushes.Black, PlY + 360, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; count = 0; for (int j = 0; j < 26; j++) { if (Convert.ToInt32(r.xlsc[j].Max) != 0) { count++; } sum = sum + Convert.ToInt32(r.xlsc[j].Max); }
             g.DrawString(string.Format("{0}", 0), new Font("宋体", 33), Brushes.Black, PlY + 525, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
-            g.DrawString(string.Format("{0}", sum / count), new Font("宋体", 33), Brushes.Black, PlY + 525, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", count == 0 ? 0 : sum / count), new Font("宋体", 33), Brushes.Black, PlY + 525, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             // Convert.ToInt32 throws if a value is not numeric or exceeds the int range.
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Ssz); }
-            // This row shows the 26-row count divided by 1000, so a sum of 2500 prints 2.5. The
-            // next line prints the raw sum as the Tot24 value.
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 690, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            // This row shows the 26-row count per thousand beats (Xbgs), so 245 in 98000 beats
+            // prints 2.5. The next line prints the raw sum as the Tot24 value.
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 690, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 690, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Sszcd); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 825, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 825, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 825, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Ssel); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 990, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 990, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 990, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
-            sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Sss); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1155, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Sssl); }
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1155, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1155, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Sz); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1320, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1320, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1320, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Szcd); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1485, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1485, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1485, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Sel); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1650, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1650, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1650, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Ssl); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1815, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1815, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1815, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
             sum = 0; for (int j = 0; j < 26; j++) { sum = sum + Convert.ToInt32(r.xlsc[j].Cjx); }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(sum) / 1000), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1980, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1980, PlyCx + 339 + 26 * 17 * 3 + PlyCyPlus);
             g.DrawString(string.Format("{0}", sum), new Font("宋体", 33), Brushes.Black, PlY + 30 + 1980, PlyCx + 339 + 27 * 17 * 3 + PlyCyPlus);
 
             g.DrawString(string.Format("ECG Events"), new Font("宋体", 30), Brushes.Black, PlY + 900, PlyCx + 1860 + PlyCyPlus);

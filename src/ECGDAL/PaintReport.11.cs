@@ -20,9 +20,7 @@ namespace braderex.ECGDAL
             // them by fdbs. Changing middle moves the whole body but not the two title lines.
             int middleX = 20;
             int middle = 50;
-            // Header is used as a format string, so a brace in it makes string.Format throw
-            // FormatException.
-            g.DrawString(string.Format(Header), new Font("宋体", fdbs * 15), Brushes.Black, fdbs * 300, fdbs * 30);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", fdbs * 15), Brushes.Black, fdbs * 300, fdbs * 30);
             g.DrawString(string.Format("多导联同步长程HOLTER心率变异性分析"), new Font("宋体", fdbs * 15), Brushes.Black, fdbs * 205, fdbs * 60);
             g.DrawString(string.Format("姓名：{0}", p.Name), new Font("宋体", fdbs * 11), Brushes.Black, fdbs * middleX, fdbs * 60 + middle * fdbs);
             g.DrawString(string.Format("检查日期：{0}", r.dtxd.Jlrq), new Font("宋体", fdbs * 11), Brushes.Black, fdbs * middleX + 500 * fdbs, fdbs * 60 + middle * fdbs);

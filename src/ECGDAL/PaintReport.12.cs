@@ -20,9 +20,7 @@ namespace braderex.ECGDAL
             g = Graphics.FromImage(bitmap);
             int ADD_X = 20;
             int ADD_Y = 50;
-            // Header is passed as a format string, so a '{' or '}' inside it makes string.Format
-            // throw.
-            g.DrawString(string.Format(Header), new Font("宋体", 15 * fdbs), Brushes.Black, 250 * fdbs, 30 * fdbs);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 15 * fdbs), Brushes.Black, 250 * fdbs, 30 * fdbs);
             g.DrawString(string.Format("Multi lead synchronous long-term HOLTER dynamic ECG report"), new Font("宋体", 15 * fdbs), Brushes.Black, 140 * fdbs, 60 * fdbs);
             g.DrawString(string.Format("Name:{0}", r.dtxd.Xm), new Font("宋体", 11 * fdbs), Brushes.Black, ADD_X * fdbs, 60 * fdbs + ADD_Y * fdbs);
             // The Chinese year and month markers become "-" and the day marker is dropped, giving
@@ -111,7 +109,7 @@ namespace braderex.ECGDAL
         /// <summary>
         /// This draws one event-strip page for entry n of r.xdpd and labels it page n + 1. Each
         /// lead is drawn as 800 consecutive samples, one pixel per sample times fdbs, starting at
-        /// X, with its baseline at a fixed offset below Y.
+        /// X, with its baseline at a fixed height on the page, beside its label.
         /// </summary>
         public Image XdpdImg(ReportModel r, EcgPatientModel p, string Header, Graphics g, int fdbs, int n)
         {
@@ -138,10 +136,10 @@ namespace braderex.ECGDAL
                 // Here the sample is halved before it is scaled, so an odd value loses its
                 // remainder. For example, sample 15 with fdbs 2 gives 7 * 2 = 14 pixels, where the
                 // other leads give 2 * 15 / 2 = 15.
-                pointLst[i] = new Point(i * fdbs + X, 126 * fdbs - int.Parse(q[i]) / 2 * fdbs + Y);
+                pointLst[i] = new Point(i * fdbs + X, 126 * fdbs - int.Parse(q[i]) / 2 * fdbs);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 140 + 60);
+                    g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 140);
                     continue;
                 }
                 g.DrawLine(pen, pointLst[i - 1], pointLst[i]);
@@ -149,9 +147,9 @@ namespace braderex.ECGDAL
             string[] w1 = strArr[1].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // Lead baselines sit at 206, 356, 396, 476, and so on, plus Y. Each label's y is
+                // Lead baselines sit at 206, 286, 396, 476, and so on. Each label's y is
                 // set separately, so moving a trace does not move its label.
-                pointLst[i] = new Point(fdbs * i + X, 206 * fdbs + Y - fdbs * int.Parse(w1[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, 206 * fdbs - fdbs * int.Parse(w1[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("II"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 221);
@@ -162,7 +160,7 @@ namespace braderex.ECGDAL
             string[] w2 = strArr[2].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 356 + Y - fdbs * int.Parse(w2[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 286 - fdbs * int.Parse(w2[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("III"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 302);
@@ -173,7 +171,7 @@ namespace braderex.ECGDAL
             string[] w3 = strArr[3].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 396 + Y - fdbs * int.Parse(w3[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 396 - fdbs * int.Parse(w3[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 383);
@@ -184,7 +182,7 @@ namespace braderex.ECGDAL
             string[] w4 = strArr[4].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 476 + Y - fdbs * int.Parse(w4[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 476 - fdbs * int.Parse(w4[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 464);
@@ -195,9 +193,7 @@ namespace braderex.ECGDAL
             string[] w5 = strArr[5].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // This lead adds the halved sample instead of subtracting it, so positive values
-                // plot downward and the trace appears inverted compared with the other leads.
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 270 + Y + fdbs * int.Parse(w5[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 556 - fdbs * int.Parse(w5[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 545);
@@ -208,7 +204,7 @@ namespace braderex.ECGDAL
             string[] w6 = strArr[6].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 606 + Y - fdbs * int.Parse(w6[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 606 - fdbs * int.Parse(w6[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 626);
@@ -219,7 +215,7 @@ namespace braderex.ECGDAL
             string[] w7 = strArr[7].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 686 + Y - fdbs * int.Parse(w7[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 686 - fdbs * int.Parse(w7[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 707);
@@ -230,7 +226,7 @@ namespace braderex.ECGDAL
             string[] w8 = strArr[8].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 776 + Y - fdbs * int.Parse(w8[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 776 - fdbs * int.Parse(w8[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 788);
@@ -241,7 +237,7 @@ namespace braderex.ECGDAL
             string[] w9 = strArr[9].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 866 + Y - fdbs * int.Parse(w9[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 866 - fdbs * int.Parse(w9[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 869);
@@ -252,7 +248,7 @@ namespace braderex.ECGDAL
             string[] w10 = strArr[10].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 946 + Y - fdbs * int.Parse(w10[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 946 - fdbs * int.Parse(w10[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V5"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 950);
@@ -263,7 +259,7 @@ namespace braderex.ECGDAL
             string[] w11 = strArr[11].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointLst[i] = new Point(fdbs * i + X, fdbs * 1026 + Y - fdbs * int.Parse(w11[i]) / 2);
+                pointLst[i] = new Point(fdbs * i + X, fdbs * 1026 - fdbs * int.Parse(w11[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V6"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 1031);
@@ -282,7 +278,7 @@ namespace braderex.ECGDAL
             g.DrawString(string.Format("多导联同步长程HOLTER心电事件片段图"), new Font("宋体", fdbs * (15)), Brushes.Black, fdbs * 205, fdbs * 60);
             g.DrawString(string.Format("姓名：{0}", p.Name), new Font("宋体", fdbs * (12)), Brushes.Black, X_Add, fdbs * 100);
             g.DrawString(string.Format("{0}", p.StartTime.AddSeconds(Convert.ToDouble(r.xdpd[n].bxqd / 100)).ToString("yyyy年MM月dd日HH时mm分ss秒")), new Font("宋体", fdbs * (11)), Brushes.Black, X_Add + fdbs * 200, fdbs * 100);
-            g.DrawString(string.Format("1mv=10mm(1:1)"), new Font("宋体", fdbs * (10)), Brushes.Black, X_Add, fdbs * 120 + 1130 * n * fdbs);
+            g.DrawString(string.Format("1mv=10mm(1:1)"), new Font("宋体", fdbs * (10)), Brushes.Black, X_Add, fdbs * 120);
             g.DrawString(string.Format("第{0}页", n + 1), new Font("宋体", fdbs * (12)), Brushes.Black, X_Add + fdbs * (750), fdbs * (1055) + Y_Add);
             g.DrawString(string.Format("{0}", "心电事件片段图"), new Font("宋体", fdbs * (10)), Brushes.Black, X_Add, fdbs * (1055) + Y_Add);
 

@@ -40,15 +40,15 @@ namespace braderex.ECGDAL
             // segments.
             for (int j = 0; j < 800; j++)
             {
-                // The baseline is 126*fdbs below the grid top, and each sample unit lifts the
+                // The baseline is 126*fdbs below the page top, and each sample unit lifts the
                 // trace by half an fdbs step. At fdbs 2 a sample of 100 sits 100 pixels above the
                 // baseline.
-                pointArr[j] = new Point(j * fdbs + l, (int)(126 * fdbs) - int.Parse(am1[j]) / 2 * fdbs + i);
+                pointArr[j] = new Point(j * fdbs + l, (int)(126 * fdbs) - int.Parse(am1[j]) / 2 * fdbs);
                 if (j == 0)
                 {
                     // The lead label is drawn once, at the left margin, on the first sample.
                     g.DrawString(@String.Format(@"I"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
-                        Brushes.Black, l, fdbs * 140 + 60);
+                        Brushes.Black, l, fdbs * 140);
                 }
                 else
                 {
@@ -58,7 +58,7 @@ namespace braderex.ECGDAL
             string[] am2 = allDs1[1].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, 206 * fdbs + i - fdbs * int.Parse(am2[j]) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, 206 * fdbs - fdbs * int.Parse(am2[j]) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"II"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -72,7 +72,7 @@ namespace braderex.ECGDAL
             string[] am3 = allDs1[2].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(356 * fdbs) + i - (int)(fdbs * int.Parse(am3[j]) / 2));
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(286 * fdbs) - (int)(fdbs * int.Parse(am3[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"III"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -86,7 +86,7 @@ namespace braderex.ECGDAL
             string[] am4 = allDs1[3].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 396) + i - (int)(fdbs * int.Parse(am4[j]) / 2));
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 396) - (int)(fdbs * int.Parse(am4[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -100,7 +100,7 @@ namespace braderex.ECGDAL
             string[] am5 = allDs1[4].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 476) + i - (int)(fdbs * int.Parse(am5[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 476) - (int)(fdbs * int.Parse(am5[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -114,7 +114,7 @@ namespace braderex.ECGDAL
             string[] am6 = allDs1[5].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 270) + i + (int)(fdbs * int.Parse(am6[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 556) - (int)(fdbs * int.Parse(am6[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -128,7 +128,7 @@ namespace braderex.ECGDAL
             string[] am7 = allDs1[6].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 606) + i - (int)(fdbs * int.Parse(am7[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 606) - (int)(fdbs * int.Parse(am7[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -142,7 +142,7 @@ namespace braderex.ECGDAL
             string[] am8 = allDs1[7].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 686) + i - (int)(fdbs * int.Parse(am8[j]) / 2));
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 686) - (int)(fdbs * int.Parse(am8[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -156,7 +156,7 @@ namespace braderex.ECGDAL
             string[] am9 = allDs1[8].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 776) + i - (int)(fdbs * int.Parse(am9[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 776) - (int)(fdbs * int.Parse(am9[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -170,7 +170,7 @@ namespace braderex.ECGDAL
             string[] am10 = allDs1[9].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 866) + i - (int)(fdbs * int.Parse(am10[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 866) - (int)(fdbs * int.Parse(am10[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -185,7 +185,7 @@ namespace braderex.ECGDAL
             for (int j = 0; j < 800; j++)
             {
                 pointArr[j] = new Point(j * fdbs + l,
-                    (int)(fdbs * 946) + i - (int)(fdbs * int.Parse(am11[j]) / 2));
+                    (int)(fdbs * 946) - (int)(fdbs * int.Parse(am11[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V5"),
@@ -200,7 +200,7 @@ namespace braderex.ECGDAL
             string[] am12 = allDs1[11].Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)((j) * fdbs + l), (int)(fdbs * 1026) + i - (int)(fdbs * int.Parse(am12[j]) / 2));
+                pointArr[j] = new Point((int)((j) * fdbs + l), (int)(fdbs * 1026) - (int)(fdbs * int.Parse(am12[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V6"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -275,13 +275,13 @@ namespace braderex.ECGDAL
             string[] am1 = allDs1;
             for (int j = 0; j < 800; j++)
             {
-                // The scaling matches the English chart: baseline 126*fdbs below the grid top,
+                // The scaling matches the English chart: baseline 126*fdbs below the page top,
                 // half an fdbs step per sample unit.
-                pointArr[j] = new Point(j * fdbs + l,(int)(126*fdbs )- int.Parse(am1[j]) / 2 * fdbs + i);
+                pointArr[j] = new Point(j * fdbs + l,(int)(126*fdbs )- int.Parse(am1[j]) / 2 * fdbs);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"I"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
-                        Brushes.Black, l, fdbs * 140 + 60);
+                        Brushes.Black, l, fdbs * 140);
                 }
                 else
                 {
@@ -291,7 +291,7 @@ namespace braderex.ECGDAL
             string[] am2 = r.xdccpd[n * 12 + 1].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, 206 * fdbs + i - fdbs * int.Parse(am2[j]) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, 206 * fdbs - fdbs * int.Parse(am2[j]) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"II"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -305,7 +305,7 @@ namespace braderex.ECGDAL
             string[] am3 = r.xdccpd[n * 12 + 2].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(356 * fdbs) + i - (int)(fdbs * int.Parse(am3[j]) / 2));
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(286 * fdbs) - (int)(fdbs * int.Parse(am3[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"III"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -319,7 +319,7 @@ namespace braderex.ECGDAL
             string[] am4 = r.xdccpd[n * 12 + 3].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 396) + i - (int)(fdbs * int.Parse(am4[j]) / 2));
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 396) - (int)(fdbs * int.Parse(am4[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -333,7 +333,7 @@ namespace braderex.ECGDAL
             string[] am5 = r.xdccpd[n * 12 + 4].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 476) + i - (int)(fdbs * int.Parse(am5[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 476) - (int)(fdbs * int.Parse(am5[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -347,7 +347,7 @@ namespace braderex.ECGDAL
             string[] am6 = r.xdccpd[n * 12 + 5].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 270) + i + (int)(fdbs * int.Parse(am6[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 556) - (int)(fdbs * int.Parse(am6[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -361,7 +361,7 @@ namespace braderex.ECGDAL
             string[] am7 = r.xdccpd[n * 12 + 6].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 606) + i - (int)(fdbs * int.Parse(am7[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 606) - (int)(fdbs * int.Parse(am7[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -375,7 +375,7 @@ namespace braderex.ECGDAL
             string[] am8 = r.xdccpd[n * 12 + 7].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 686) + i - (int)(fdbs * int.Parse(am8[j]) / 2));
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 686) - (int)(fdbs * int.Parse(am8[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -389,7 +389,7 @@ namespace braderex.ECGDAL
             string[] am9 = r.xdccpd[n * 12 + 8].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 776) + i - (int)(fdbs * int.Parse(am9[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 776) - (int)(fdbs * int.Parse(am9[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -403,7 +403,7 @@ namespace braderex.ECGDAL
             string[] am10 = r.xdccpd[n * 12 + 9].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 866) + i - (int)(fdbs * int.Parse(am10[j])) / 2);
+                pointArr[j] = new Point((int)j * fdbs + l, (int)(fdbs * 866) - (int)(fdbs * int.Parse(am10[j])) / 2);
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold),
@@ -418,7 +418,7 @@ namespace braderex.ECGDAL
             for (int j = 0; j < 800; j++)
             {
                 pointArr[j] = new Point(j * fdbs + l,
-                    (int)(fdbs * 946) + i - (int)(fdbs * int.Parse(am11[j]) / 2));
+                    (int)(fdbs * 946) - (int)(fdbs * int.Parse(am11[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V5"),
@@ -433,7 +433,7 @@ namespace braderex.ECGDAL
             string[] am12 = r.xdccpd[n * 12 + 11].HolterData.Split(';');
             for (int j = 0; j < 800; j++)
             {
-                pointArr[j] = new Point((int)((j) * fdbs + l), (int)(fdbs * 1026) + i - (int)(fdbs * int.Parse(am12[j]) / 2));
+                pointArr[j] = new Point((int)((j) * fdbs + l), (int)(fdbs * 1026) - (int)(fdbs * int.Parse(am12[j]) / 2));
                 if (j == 0)
                 {
                     g.DrawString(@String.Format(@"V6"), new Font("宋体", 12 * fdbs, FontStyle.Bold),

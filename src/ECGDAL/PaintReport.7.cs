@@ -45,7 +45,7 @@ namespace braderex.ECGDAL
             int dy = 150;
             // Header is passed to string.Format with no arguments, so a literal brace in it must
             // be doubled or the call throws FormatException.
-            g.DrawString(string.Format(Header), new System.Drawing.Font("宋体", 45, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, 900, 90);
+            g.DrawString(string.Format("{0}", Header), new System.Drawing.Font("宋体", 45, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, 900, 90);
             g.DrawString(string.Format("多导联同步长程HOLTER动态心电主报告"), new System.Drawing.Font("宋体", 45, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, 615, 180);
             g.DrawString(string.Format("检查日期：{0}", r.dtxd.Jlrq), new System.Drawing.Font("宋体", 33, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, dx + 1500, 180 + dy);
             g.DrawLine(pen, new Point(dx, 240 + dy), new Point(2340 + dx, 240 + dy));
@@ -213,7 +213,7 @@ namespace braderex.ECGDAL
                 // working directory, not User.rootdir. It is then scaled to 300 x 120 px.
                 if (File.Exists(@"./SignedName/" + r.dtxd.Ysqz.Trim() + ".png"))
                 {
-                    g.DrawImage(Image.FromFile(@"./SignedName/" + r.dtxd.Ysqz.Trim() + ".png"), 1380 + dx, 3030 + dy, 300, 120);
+                    using (Image sign = Image.FromFile(@"./SignedName/" + r.dtxd.Ysqz.Trim() + ".png")) g.DrawImage(sign, 1380 + dx, 3030 + dy, 300, 120);
                 }
                 else
                 {

@@ -35,9 +35,7 @@ namespace braderex.ECGDAL
             int lt = 60;
             int ht = 150;
 
-            // Header is passed as a format string, so any brace in it is read as a placeholder,
-            // and an unmatched brace throws FormatException.
-            g.DrawString(string.Format(Header), new Font("宋体", 45), Brushes.Black, 900, 90);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 45), Brushes.Black, 900, 90);
             g.DrawString(string.Format("Multi lead synchronous long-term HOLTER dynamic ECG report"), new Font("宋体", 45), Brushes.Black, 390, 180);
             // Converts a date stored with Chinese year, month and day markers into a
             // dash-separated form, so Y年M月D日 becomes Y-M-D. A null Jlrq throws here.
@@ -206,7 +204,7 @@ namespace braderex.ECGDAL
             {
                 if (File.Exists("./SignedName/" + r.dtxd.Ysqz.Trim() + ".png"))
                 {
-                    g.DrawImage(Image.FromFile("./SignedName/" + r.dtxd.Ysqz.Trim() + ".png"), 1380 + lt, 3030 + ht, 300, 120);
+                    using (Image sign = Image.FromFile("./SignedName/" + r.dtxd.Ysqz.Trim() + ".png")) g.DrawImage(sign, 1380 + lt, 3030 + ht, 300, 120);
                 }
                 else
                 {

@@ -21,9 +21,7 @@ namespace braderex.ECGDAL
             int Y1 = 150;
             int Y = 60;
 
-            // Header is used as a format string, so any literal brace in it must be doubled or
-            // String.Format throws.
-            g.DrawString(String.Format(Header), new Font("宋体", 45), Brushes.Black, 900, 90);
+            g.DrawString(String.Format("{0}", Header), new Font("宋体", 45), Brushes.Black, 900, 90);
             g.DrawString(String.Format("多导联同步长程HOLTER动态心电图报告"), new Font("宋体", 45), Brushes.Black, 615, 90 + 90);
 
             g.DrawString(String.Format("姓名：{0}", p.Name), new Font("宋体", 33), Brushes.Black, X, 90 + 90 + Y1);
@@ -92,7 +90,7 @@ namespace braderex.ECGDAL
                 // count == 0 guard keeps an all-zero column from dividing by zero.
                 int Sum = 0;
                 int count = 0;
-                for (int i = 0; i < 25; i++)
+                for (int i = 0; i < 26; i++)
                 {
                     if (Convert.ToInt32(r.xlsc[i].Min) != 0)
                     {
@@ -137,8 +135,9 @@ namespace braderex.ECGDAL
                     Sum += Convert.ToInt32(r.xlsc[i].Ssz);
                 }
                 // The sum is converted to double before dividing, so the fraction is kept. A
-                // 24-hour total of 1234 shows as 1.234 in the per-mille row and 1234 in Tot24.
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 660, 339 + Y1 + 26 * 17 * 3 + Y);
+                // 24-hour total of 245 in 98000 beats shows as 2.5 in the per-mille row and 245
+                // in Tot24.
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 660, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 660, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -146,7 +145,7 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Sszcd);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 825, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 825, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 825, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -154,15 +153,15 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Ssel);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 990, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 990, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 990, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    Sum += Convert.ToInt32(r.xlsc[i].Sss);
+                    Sum += Convert.ToInt32(r.xlsc[i].Sssl);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 1155, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 1155, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 1155, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -170,7 +169,7 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Sz);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 1320, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 1320, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 1320, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -178,7 +177,7 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Szcd);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 1485, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 1485, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 1485, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -186,7 +185,7 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Sel);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 1650, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 1650, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 1650, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -194,7 +193,7 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Ssl);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 1815, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 1815, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 1815, 339 + Y1 + 27 * 17 * 3 + Y);
 
                 Sum = 0;
@@ -202,7 +201,7 @@ namespace braderex.ECGDAL
                 {
                     Sum += Convert.ToInt32(r.xlsc[i].Cjx);
                 }
-                g.DrawString(String.Format("{0}", Convert.ToDouble(Sum) / 1000), new Font("宋体", 33), Brushes.Black, X + 30 + 1980, 339 + Y1 + 26 * 17 * 3 + Y);
+                g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(Sum) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 33), Brushes.Black, X + 30 + 1980, 339 + Y1 + 26 * 17 * 3 + Y);
                 g.DrawString(String.Format("{0}", Sum), new Font("宋体", 33), Brushes.Black, X + 30 + 1980, 339 + Y1 + 27 * 17 * 3 + Y);
             }
 
