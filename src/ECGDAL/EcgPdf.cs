@@ -1003,7 +1003,7 @@ namespace braderex.ECGDAL
             for (int j = 0; j <= 799; j++)
             {
                 pppp[j] = new System.Drawing.Point(j * fdbs + xoff2, 126 * fdbs - (ecgdata1[j] / 2) * fdbs + hang);
-                if (j == 0) g.DrawString("I", new System.Drawing.Font("宋体", (12 * fdbs), FontStyle.Bold), Brushes.Black, xoff2, (fdbs * 140) + 60);
+                if (j == 0) g.DrawString("I", new System.Drawing.Font("宋体", (12 * fdbs), FontStyle.Bold), Brushes.Black, xoff2, (fdbs * 140));
                 else g.DrawLine(p1, pppp[j - 1], pppp[j]);
             }
 
@@ -1247,7 +1247,7 @@ namespace braderex.ECGDAL
             for (int j = 0; j <= 799; j++)
             {
                 pppp[j] = new System.Drawing.Point(j * fdbs + xoff2, 126 * fdbs - (ecgdata1[j] / 2) * fdbs + hang);
-                if (j == 0) g.DrawString("I", new System.Drawing.Font("宋体", (12 * fdbs), FontStyle.Bold), Brushes.Black, xoff2, (fdbs * 140) + 60);
+                if (j == 0) g.DrawString("I", new System.Drawing.Font("宋体", (12 * fdbs), FontStyle.Bold), Brushes.Black, xoff2, (fdbs * 140));
                 else g.DrawLine(p1, pppp[j - 1], pppp[j]);
             }
 

@@ -38,15 +38,15 @@ namespace braderex.ECGDAL
                 // Screen y grows downward, so subtracting the sample moves positive values up.
                 // Here the halving happens before scaling, while the other leads scale first. With
                 // sample 7 and fdbs 2 this gives 7/2*2 = 6, against 2*7/2 = 7.
-                Pt[i] = new Point(i * fdbs + X, 126 * fdbs - int.Parse(HolterData_1[i]) / 2 * fdbs + Y);
-                if (i == 0) g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 140 + 60);
+                Pt[i] = new Point(i * fdbs + X, 126 * fdbs - int.Parse(HolterData_1[i]) / 2 * fdbs);
+                if (i == 0) g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 140);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
             //II
             string[] HolterData_2 = r.xdccpd[n * 12 + 1].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, 206 * fdbs + Y - fdbs * int.Parse(HolterData_2[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, 206 * fdbs - fdbs * int.Parse(HolterData_2[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("II"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 221);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -54,7 +54,7 @@ namespace braderex.ECGDAL
             string[] HolterData_3 = r.xdccpd[n * 12 + 2].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 356 + Y - fdbs * int.Parse(HolterData_3[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 286 - fdbs * int.Parse(HolterData_3[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("III"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 302);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -62,7 +62,7 @@ namespace braderex.ECGDAL
             string[] HolterData_4 = r.xdccpd[n * 12 + 3].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 396 + Y - fdbs * int.Parse(HolterData_4[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 396 - fdbs * int.Parse(HolterData_4[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 383);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -70,7 +70,7 @@ namespace braderex.ECGDAL
             string[] HolterData_5 = r.xdccpd[n * 12 + 4].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 476 + Y - fdbs * int.Parse(HolterData_5[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 476 - fdbs * int.Parse(HolterData_5[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 464);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -78,9 +78,7 @@ namespace braderex.ECGDAL
             string[] HolterData_6 = r.xdccpd[n * 12 + 5].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // aVR adds the sample instead of subtracting it, so its trace is drawn flipped
-                // relative to the other leads.
-                Pt[i] = new Point(fdbs * i + X, fdbs * 270 + Y + fdbs * int.Parse(HolterData_6[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 556 - fdbs * int.Parse(HolterData_6[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 545);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -88,7 +86,7 @@ namespace braderex.ECGDAL
             string[] HolterData_7 = r.xdccpd[n * 12 + 6].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 606 + Y - fdbs * int.Parse(HolterData_7[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 606 - fdbs * int.Parse(HolterData_7[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 626);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -96,7 +94,7 @@ namespace braderex.ECGDAL
             string[] HolterData_8 = r.xdccpd[n * 12 + 7].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 686 + Y - fdbs * int.Parse(HolterData_8[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 686 - fdbs * int.Parse(HolterData_8[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 707);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -104,7 +102,7 @@ namespace braderex.ECGDAL
             string[] HolterData_9 = r.xdccpd[n * 12 + 8].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 776 + Y - fdbs * int.Parse(HolterData_9[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 776 - fdbs * int.Parse(HolterData_9[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 788);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -112,7 +110,7 @@ namespace braderex.ECGDAL
             string[] HolterData_10 = r.xdccpd[n * 12 + 9].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 866 + Y - fdbs * int.Parse(HolterData_10[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 866 - fdbs * int.Parse(HolterData_10[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 869);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -120,7 +118,7 @@ namespace braderex.ECGDAL
             string[] HolterData_11 = r.xdccpd[n * 12 + 10].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 946 + Y - fdbs * int.Parse(HolterData_11[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 946 - fdbs * int.Parse(HolterData_11[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V5"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 950);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -128,7 +126,7 @@ namespace braderex.ECGDAL
             string[] HolterData_12 = r.xdccpd[n * 12 + 11].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 1026 + Y - fdbs * int.Parse(HolterData_12[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 1026 - fdbs * int.Parse(HolterData_12[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V6"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 1031);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -184,15 +182,15 @@ namespace braderex.ECGDAL
 
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(i * fdbs + X, 126 * fdbs - int.Parse(HolterData_1[i]) / 2 * fdbs + Y);
-                if (i == 0) g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 140 + 60);
+                Pt[i] = new Point(i * fdbs + X, 126 * fdbs - int.Parse(HolterData_1[i]) / 2 * fdbs);
+                if (i == 0) g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 140);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
             //II
             string[] HolterData_2 = ary[1].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, 206 * fdbs + Y - fdbs * int.Parse(HolterData_2[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, 206 * fdbs - fdbs * int.Parse(HolterData_2[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("II"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 221);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -200,7 +198,7 @@ namespace braderex.ECGDAL
             string[] HolterData_3 = ary[2].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 356 + Y - fdbs * int.Parse(HolterData_3[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 286 - fdbs * int.Parse(HolterData_3[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("III"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 302);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -208,7 +206,7 @@ namespace braderex.ECGDAL
             string[] HolterData_4 = ary[3].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 396 + Y - fdbs * int.Parse(HolterData_4[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 396 - fdbs * int.Parse(HolterData_4[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 383);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -216,7 +214,7 @@ namespace braderex.ECGDAL
             string[] HolterData_5 = ary[4].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 476 + Y - fdbs * int.Parse(HolterData_5[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 476 - fdbs * int.Parse(HolterData_5[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 464);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -224,8 +222,7 @@ namespace braderex.ECGDAL
             string[] HolterData_6 = ary[5].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // aVR is again added rather than subtracted, matching the image variant.
-                Pt[i] = new Point(fdbs * i + X, fdbs * 270 + Y + fdbs * int.Parse(HolterData_6[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 556 - fdbs * int.Parse(HolterData_6[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 545);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -233,7 +230,7 @@ namespace braderex.ECGDAL
             string[] HolterData_7 = ary[6].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 606 + Y - fdbs * int.Parse(HolterData_7[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 606 - fdbs * int.Parse(HolterData_7[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 626);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -241,7 +238,7 @@ namespace braderex.ECGDAL
             string[] HolterData_8 = ary[7].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 686 + Y - fdbs * int.Parse(HolterData_8[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 686 - fdbs * int.Parse(HolterData_8[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 707);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -249,7 +246,7 @@ namespace braderex.ECGDAL
             string[] HolterData_9 = ary[8].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 776 + Y - fdbs * int.Parse(HolterData_9[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 776 - fdbs * int.Parse(HolterData_9[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 788);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -257,7 +254,7 @@ namespace braderex.ECGDAL
             string[] HolterData_10 = ary[9].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 866 + Y - fdbs * int.Parse(HolterData_10[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 866 - fdbs * int.Parse(HolterData_10[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 869);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -265,7 +262,7 @@ namespace braderex.ECGDAL
             string[] HolterData_11 = ary[10].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 946 + Y - fdbs * int.Parse(HolterData_11[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 946 - fdbs * int.Parse(HolterData_11[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V5"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 950);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }
@@ -273,7 +270,7 @@ namespace braderex.ECGDAL
             string[] HolterData_12 = ary[11].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Pt[i] = new Point(fdbs * i + X, fdbs * 1026 + Y - fdbs * int.Parse(HolterData_12[i]) / 2);
+                Pt[i] = new Point(fdbs * i + X, fdbs * 1026 - fdbs * int.Parse(HolterData_12[i]) / 2);
                 if (i == 0) g.DrawString(string.Format("V6"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, X, fdbs * 1031);
                 else g.DrawLine(pen, Pt[i - 1], Pt[i]);
             }

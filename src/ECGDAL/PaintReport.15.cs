@@ -43,13 +43,13 @@ namespace braderex.ECGDAL
             {
                 // The sample is halved before it is scaled, so integer division truncates first: a
                 // sample of 7 with fdbs 2 moves the point up 6 units. Positive samples rise from a
-                // baseline at 126*fdbs + banner.
-                Points[i] = new System.Drawing.Point(i * fdbs + header, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs) + banner);
+                // baseline at 126*fdbs.
+                Points[i] = new System.Drawing.Point(i * fdbs + header, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs));
                 if (i == 0)
                 {
                     // Only the 140 is scaled by fdbs, so fdbs 1 puts this label at y 200 and fdbs
                     // 2 puts it at y 340.
-                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 140 * fdbs + 60);
+                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 140 * fdbs);
                 }
                 else
                 {
@@ -64,7 +64,7 @@ namespace braderex.ECGDAL
             {
                 // The sample is scaled before it is halved, so a sample of 7 with fdbs 2 moves the
                 // point up 7 units. A sample of 20 sits 10*fdbs above the baseline.
-                Points[i] = new Point(fdbs * i + header, (206 * fdbs) + banner - (fdbs * Convert.ToInt32(line2[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, (206 * fdbs) - (fdbs * Convert.ToInt32(line2[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("II"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 221 * fdbs);
@@ -81,7 +81,7 @@ namespace braderex.ECGDAL
             string[] line3 = xdpdData[2].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 356 * fdbs + banner - (fdbs * Convert.ToInt32(line3[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 286 * fdbs - (fdbs * Convert.ToInt32(line3[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("III"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 302 * fdbs);
@@ -97,7 +97,7 @@ namespace braderex.ECGDAL
             string[] line4 = xdpdData[3].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 396 * fdbs + banner - (fdbs * Convert.ToInt32(line4[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 396 * fdbs - (fdbs * Convert.ToInt32(line4[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVF"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 383 * fdbs);
@@ -113,7 +113,7 @@ namespace braderex.ECGDAL
             string[] line5 = xdpdData[4].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 476 * fdbs + banner - (fdbs * Convert.ToInt32(line5[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 476 * fdbs - (fdbs * Convert.ToInt32(line5[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVL"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 464 * fdbs);
@@ -129,9 +129,7 @@ namespace braderex.ECGDAL
             string[] line6 = xdpdData[5].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // The sample is added rather than subtracted here, so positive values of this lead
-                // plot downward from the 270*fdbs baseline.
-                Points[i] = new Point(fdbs * i + header, 270 * fdbs + banner + (fdbs * Convert.ToInt32(line6[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVR"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 545 * fdbs);
@@ -147,7 +145,7 @@ namespace braderex.ECGDAL
             string[] line7 = xdpdData[6].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 606 * fdbs + banner - (fdbs * Convert.ToInt32(line7[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 606 * fdbs - (fdbs * Convert.ToInt32(line7[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V1"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 626 * fdbs);
@@ -163,7 +161,7 @@ namespace braderex.ECGDAL
             string[] line8 = xdpdData[7].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 686 * fdbs + banner - (fdbs * Convert.ToInt32(line8[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 686 * fdbs - (fdbs * Convert.ToInt32(line8[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V2"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 707 * fdbs);
@@ -179,7 +177,7 @@ namespace braderex.ECGDAL
             string[] line9 = xdpdData[8].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 776 * fdbs + banner - (fdbs * Convert.ToInt32(line9[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 776 * fdbs - (fdbs * Convert.ToInt32(line9[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V3"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 788 * fdbs);
@@ -195,7 +193,7 @@ namespace braderex.ECGDAL
             string[] line10 = xdpdData[9].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 866 * fdbs + banner - (fdbs * Convert.ToInt32(line10[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 866 * fdbs - (fdbs * Convert.ToInt32(line10[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V4"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 869 * fdbs);
@@ -211,7 +209,7 @@ namespace braderex.ECGDAL
             string[] line11 = xdpdData[10].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 946 * fdbs + banner - (fdbs * Convert.ToInt32(line11[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 946 * fdbs - (fdbs * Convert.ToInt32(line11[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V5"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 950 * fdbs);
@@ -227,7 +225,7 @@ namespace braderex.ECGDAL
             string[] line12 = xdpdData[11].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 1026 * fdbs + banner - (fdbs * Convert.ToInt32(line12[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 1026 * fdbs - (fdbs * Convert.ToInt32(line12[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V6"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 1031 * fdbs);
@@ -305,10 +303,10 @@ namespace braderex.ECGDAL
             string[] line1 = xdccpdData;
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(i * fdbs + header, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs) + banner);
+                Points[i] = new Point(i * fdbs + header, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs));
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 140 * fdbs + 60);
+                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 140 * fdbs);
                 }
                 else
                 {
@@ -321,7 +319,7 @@ namespace braderex.ECGDAL
             string[] line2 = r.xdccpd[n * 12 + 1].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, (206 * fdbs) + banner - (fdbs * Convert.ToInt32(line2[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, (206 * fdbs) - (fdbs * Convert.ToInt32(line2[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("II"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 221 * fdbs);
@@ -337,7 +335,7 @@ namespace braderex.ECGDAL
             string[] line3 = r.xdccpd[n * 12 + 2].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 356 * fdbs + banner - (fdbs * Convert.ToInt32(line3[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 286 * fdbs - (fdbs * Convert.ToInt32(line3[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("III"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 302 * fdbs);
@@ -353,7 +351,7 @@ namespace braderex.ECGDAL
             string[] line4 = r.xdccpd[n * 12 + 3].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 396 * fdbs + banner - (fdbs * Convert.ToInt32(line4[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 396 * fdbs - (fdbs * Convert.ToInt32(line4[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVF"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 383 * fdbs);
@@ -369,7 +367,7 @@ namespace braderex.ECGDAL
             string[] line5 = r.xdccpd[n * 12 + 4].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 476 * fdbs + banner - (fdbs * Convert.ToInt32(line5[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 476 * fdbs - (fdbs * Convert.ToInt32(line5[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVL"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 464 * fdbs);
@@ -387,7 +385,7 @@ namespace braderex.ECGDAL
             {
                 // As on the English page, this lead's sample is added, so positive values plot
                 // downward.
-                Points[i] = new Point(fdbs * i + header, 270 * fdbs + banner + (fdbs * Convert.ToInt32(line6[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVR"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 545 * fdbs);
@@ -403,7 +401,7 @@ namespace braderex.ECGDAL
             string[] line7 = r.xdccpd[n * 12 + 6].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 606 * fdbs + banner - (fdbs * Convert.ToInt32(line7[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 606 * fdbs - (fdbs * Convert.ToInt32(line7[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V1"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 626 * fdbs);
@@ -419,7 +417,7 @@ namespace braderex.ECGDAL
             string[] line8 = r.xdccpd[n * 12 + 7].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 686 * fdbs + banner - (fdbs * Convert.ToInt32(line8[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 686 * fdbs - (fdbs * Convert.ToInt32(line8[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V2"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 707 * fdbs);
@@ -435,7 +433,7 @@ namespace braderex.ECGDAL
             string[] line9 = r.xdccpd[n * 12 + 8].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 776 * fdbs + banner - (fdbs * Convert.ToInt32(line9[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 776 * fdbs - (fdbs * Convert.ToInt32(line9[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V3"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 788 * fdbs);
@@ -451,7 +449,7 @@ namespace braderex.ECGDAL
             string[] line10 = r.xdccpd[n * 12 + 9].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 866 * fdbs + banner - (fdbs * Convert.ToInt32(line10[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 866 * fdbs - (fdbs * Convert.ToInt32(line10[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V4"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 869 * fdbs);
@@ -467,7 +465,7 @@ namespace braderex.ECGDAL
             string[] line11 = r.xdccpd[n * 12 + 10].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 946 * fdbs + banner - (fdbs * Convert.ToInt32(line11[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 946 * fdbs - (fdbs * Convert.ToInt32(line11[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V5"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 950 * fdbs);
@@ -483,7 +481,7 @@ namespace braderex.ECGDAL
             string[] line12 = r.xdccpd[n * 12 + 11].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 1026 * fdbs + banner - (fdbs * Convert.ToInt32(line12[i])) / 2);
+                Points[i] = new Point(fdbs * i + header, 1026 * fdbs - (fdbs * Convert.ToInt32(line12[i])) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V6"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 1031 * fdbs);

@@ -25,12 +25,12 @@ namespace braderex.ECGDAL
             string[] xdccpd = r.xdccpd[n * 12].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point((i) * fdbs + x, 126 * fdbs - int.Parse(xdccpd[i]) / 2 * fdbs + y);
+                pointarr[i] = new Point((i) * fdbs + x, 126 * fdbs - int.Parse(xdccpd[i]) / 2 * fdbs);
                 if (i == 0)
                 {
                     // Each lead's label is drawn once, at its first sample. Every later sample is
                     // joined to the previous point by a line.
-                    g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 140 + 60);
+                    g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 140);
                 }
                 else
                 {
@@ -42,7 +42,7 @@ namespace braderex.ECGDAL
             {
                 // This lead scales before halving. With fdbs 2, sample i=10 of value 41 lands at x
                 // = 10*2+10 = 30 and y = 206*2+240-2*41/2 = 611.
-                pointarr[i] = new Point((fdbs) * i + x, 206 * fdbs + y - fdbs * int.Parse(xdccpd2[i]) / 2);
+                pointarr[i] = new Point((fdbs) * i + x, 206 * fdbs - fdbs * int.Parse(xdccpd2[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("II"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 221);
@@ -55,7 +55,7 @@ namespace braderex.ECGDAL
             string[] xdccpd3 = r.xdccpd[n * 12 + 2].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 356 + y - fdbs * int.Parse(xdccpd3[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 286 - fdbs * int.Parse(xdccpd3[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("III"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 302);
@@ -68,7 +68,7 @@ namespace braderex.ECGDAL
             string[] xdccpd4 = r.xdccpd[n * 12 + 3].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 396 + y - fdbs * int.Parse(xdccpd4[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 396 - fdbs * int.Parse(xdccpd4[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 383);
@@ -81,7 +81,7 @@ namespace braderex.ECGDAL
             string[] xdccpd5 = r.xdccpd[n * 12 + 4].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 476 + y - fdbs * int.Parse(xdccpd5[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 476 - fdbs * int.Parse(xdccpd5[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 464);
@@ -94,9 +94,7 @@ namespace braderex.ECGDAL
             string[] xdccpd6 = r.xdccpd[n * 12 + 5].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // AVR adds the halved sample instead of subtracting it, so its trace is drawn
-                // inverted relative to the other leads.
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 270 + y + fdbs * int.Parse(xdccpd6[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 556 - fdbs * int.Parse(xdccpd6[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 545);
@@ -109,7 +107,7 @@ namespace braderex.ECGDAL
             string[] xdccpd7 = r.xdccpd[n * 12 + 6].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 606 + y - fdbs * int.Parse(xdccpd7[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 606 - fdbs * int.Parse(xdccpd7[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 626);
@@ -122,7 +120,7 @@ namespace braderex.ECGDAL
             string[] xdccpd8 = r.xdccpd[n * 12 + 7].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 686 + y - fdbs * int.Parse(xdccpd8[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 686 - fdbs * int.Parse(xdccpd8[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 707);
@@ -135,7 +133,7 @@ namespace braderex.ECGDAL
             string[] xdccpd9 = r.xdccpd[n * 12 + 8].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 776 + y - fdbs * int.Parse(xdccpd9[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 776 - fdbs * int.Parse(xdccpd9[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 788);
@@ -148,7 +146,7 @@ namespace braderex.ECGDAL
             string[] xdccpd10 = r.xdccpd[n * 12 + 9].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 866 + y - fdbs * int.Parse(xdccpd10[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 866 - fdbs * int.Parse(xdccpd10[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 869);
@@ -161,7 +159,7 @@ namespace braderex.ECGDAL
             string[] xdccpd11 = r.xdccpd[n * 12 + 10].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 946 + y - fdbs * int.Parse(xdccpd11[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 946 - fdbs * int.Parse(xdccpd11[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V5"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 950);
@@ -174,7 +172,7 @@ namespace braderex.ECGDAL
             string[] xdccpd12 = r.xdccpd[n * 12 + 11].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                pointarr[i] = new Point(fdbs * i + x, fdbs * 1026 + y - fdbs * int.Parse(xdccpd12[i]) / 2);
+                pointarr[i] = new Point(fdbs * i + x, fdbs * 1026 - fdbs * int.Parse(xdccpd12[i]) / 2);
                 if (i == 0)
                 {
                     g.DrawString(string.Format("V6"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, x, fdbs * 1031);
@@ -188,7 +186,7 @@ namespace braderex.ECGDAL
             penxx.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
             g.DrawString(string.Format("{0}", Header), new Font("宋体", fdbs * 15), Brushes.Black, fdbs * 250, fdbs * 30);
             g.DrawString(string.Format("Multi lead synchronous long-term HOLTER dynamic ECG report"), new Font("宋体", fdbs * 15), Brushes.Black, fdbs * 140, fdbs * 60);
-            g.DrawString(string.Format("Name:{0}", p.Name), new Font("宋体", fdbs * 12), Brushes.Black, x, fdbs * 100 + 1130 * n + fdbs);
+            g.DrawString(string.Format("Name:{0}", p.Name), new Font("宋体", fdbs * 12), Brushes.Black, x, fdbs * 100 + fdbs);
             // Bxqd of the page's first lead is divided by 100 before it is added as seconds, so
             // 360000 moves the start time by one hour.
             g.DrawString("Date" + p.StartTime.AddSeconds(Convert.ToDouble(r.xdccpd[n * 12].Bxqd / 100)), new Font("宋体", fdbs * 11), Brushes.Black, x + fdbs * 200, fdbs * 100);
