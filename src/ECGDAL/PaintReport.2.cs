@@ -25,9 +25,7 @@ namespace braderex.ECGDAL
             int h = 50;
             int left_h = 20;
             
-            // Header is passed to string.Format as a format string, so a literal brace in it
-            // throws FormatException.
-            g.DrawString(string.Format(Header), new Font("宋体", 15), Brushes.Black, 300, 30);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 15), Brushes.Black, 300, 30);
             g.DrawString(string.Format("多导联同步长程HOLTER动态心电图报告"), new Font("宋体", 15), Brushes.Black, 205, 60);
             g.DrawString("姓名：" + p.Name, new Font("宋体", 11), Brushes.Black, w, 60 + h);
             // The date shares the name's row, since 110 equals 60 + h.
@@ -113,14 +111,14 @@ namespace braderex.ECGDAL
             g.DrawString(string.Format("{0}", r.dtxd.Zgxl), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 3, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             int ssz = 0;
-            // Each column total sums the 26 rows. The per-thousand row shows that total divided by
-            // 1000.0, so 1234 prints as 1.234. Convert.ToInt32 throws on a value it cannot
-            // convert.
+            // Each column total sums the 26 rows. The per-thousand row shows that total per
+            // thousand beats (Xbgs), so 245 in 98000 beats prints as 2.5. Convert.ToInt32 throws
+            // on a value it cannot convert.
             for (int i = 0; i < 26; i++)
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Ssz);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 4, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 4, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 4, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -128,7 +126,7 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Sszcd);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 5, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 5, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 5, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -136,15 +134,15 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Ssel);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 6, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 6, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 6, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
             for (int i = 0; i < 26; i++)
             {
-                ssz += Convert.ToInt32(r.xlsc[i].Sss);
+                ssz += Convert.ToInt32(r.xlsc[i].Sssl);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 7, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 7, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 7, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -152,7 +150,7 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Sz);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 8, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 8, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 8, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -160,7 +158,7 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Szcd);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 9, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 9, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 9, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -168,7 +166,7 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Sel);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 10, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 10, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 10, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -176,7 +174,7 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Ssl);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 11, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 11, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 11, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
             ssz = 0;
@@ -184,7 +182,7 @@ namespace braderex.ECGDAL
             {
                 ssz += Convert.ToInt32(r.xlsc[i].Cjx);
             }
-            g.DrawString(string.Format("{0}", Convert.ToDouble(ssz) / 1000.0), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 12, 113 + h + 26 * 17 + left_h);
+            g.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(ssz) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 12, 113 + h + 26 * 17 + left_h);
             g.DrawString(string.Format("{0}", ssz), new Font("宋体", 11), Brushes.Black, w + 10 + 55 * 12, 113 + h + 26 * 17 + 17 * 1 + left_h);
 
 
@@ -263,7 +261,7 @@ namespace braderex.ECGDAL
                     // plot upward. In this lead the sample is halved before scaling, so integer
                     // division drops the odd half. With fdbs 2, a sample of 7 gives 3 * 2 = 6
                     // pixels here, while the other leads compute 2 * 7 / 2 = 7.
-                    points[j] = new Point(j * fdbs + left_h, 126 * fdbs - Int32.Parse(str[j]) / 2 * fdbs + xpos + i * 1130 * fdbs);
+                    points[j] = new Point(j * fdbs + left_h, 126 * fdbs - Int32.Parse(str[j]) / 2 * fdbs + i * 1130 * fdbs);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("I"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 140 + i * 1130 * fdbs);
@@ -277,7 +275,7 @@ namespace braderex.ECGDAL
                 string[] str1 = tmp[1].Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, 206 * fdbs + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str1[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, 206 * fdbs + i * 1130 * fdbs - fdbs * Int32.Parse(str1[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("II"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 221 + i * 1130 * fdbs);
@@ -291,7 +289,7 @@ namespace braderex.ECGDAL
                 string[] str2 = tmp[2].Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 356 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str2[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 286 + i * 1130 * fdbs - fdbs * Int32.Parse(str2[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("III"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 302 + i * 1130 * fdbs);
@@ -305,7 +303,7 @@ namespace braderex.ECGDAL
                 string[] str3 = tmp[3].Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 396 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str3[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 396 + i * 1130 * fdbs - fdbs * Int32.Parse(str3[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 383 + i * 1130 * fdbs);
@@ -319,7 +317,7 @@ namespace braderex.ECGDAL
                 string[] str4 = tmp[4].Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 476 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str4[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 476 + i * 1130 * fdbs - fdbs * Int32.Parse(str4[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 464 + i * 1130 * fdbs);
@@ -334,9 +332,7 @@ namespace braderex.ECGDAL
                 string[] str5 = tmp[5].Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    // Unlike the other leads, the sample is added here, so AVR is plotted with its
-                    // sign flipped.
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 270 + xpos + i * 1130 * fdbs + fdbs * Int32.Parse(str5[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 556 + i * 1130 * fdbs - fdbs * Int32.Parse(str5[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 545 + i * 1130 * fdbs);
@@ -350,7 +346,7 @@ namespace braderex.ECGDAL
                 string[] str6 = tmp[6].Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 606 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str6[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 606 + i * 1130 * fdbs - fdbs * Int32.Parse(str6[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 626 + i * 1130 * fdbs);
@@ -366,7 +362,7 @@ namespace braderex.ECGDAL
 
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 686 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str7[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 686 + i * 1130 * fdbs - fdbs * Int32.Parse(str7[j]) / 2);
 
                     if (j == 0)
                     {
@@ -383,7 +379,7 @@ namespace braderex.ECGDAL
 
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 776 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str8[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 776 + i * 1130 * fdbs - fdbs * Int32.Parse(str8[j]) / 2);
 
                     if (j == 0)
                     {
@@ -399,7 +395,7 @@ namespace braderex.ECGDAL
 
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 866 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str9[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 866 + i * 1130 * fdbs - fdbs * Int32.Parse(str9[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 869 + i * 1130 * fdbs);
@@ -414,7 +410,7 @@ namespace braderex.ECGDAL
 
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 946 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str10[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 946 + i * 1130 * fdbs - fdbs * Int32.Parse(str10[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V5"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, left_h, fdbs * 950 + i * 1130 * fdbs);
@@ -429,7 +425,7 @@ namespace braderex.ECGDAL
 
                 for (int j = 0; j < 800; j++)
                 {
-                    points[j] = new Point(fdbs * j + left_h, fdbs * 1026 + xpos + i * 1130 * fdbs - fdbs * Int32.Parse(str11[j]) / 2);
+                    points[j] = new Point(fdbs * j + left_h, fdbs * 1026 + i * 1130 * fdbs - fdbs * Int32.Parse(str11[j]) / 2);
 
                     if (j == 0)
                     {

@@ -40,7 +40,7 @@ namespace braderex.ECGDAL
                     // integer division, then subtracted from the baseline so positive values go
                     // up. With fdbs = 1 on page 0, a sample of 40 lands at 126 + 120 - 20 = 226,
                     // one 20-unit grid square above the baseline.
-                    pp[i] = new Point(i * fdbs + x2, 126 * scale * fdbs - int.Parse(sj1[i]) / 2 * scale * fdbs + y2 + j * 1130 * fdbs);
+                    pp[i] = new Point(i * fdbs + x2, 126 * scale * fdbs - int.Parse(sj1[i]) / 2 * scale * fdbs + j * 1130 * fdbs);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("I"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 140 * scale * fdbs + j * 1130 * fdbs);
@@ -55,7 +55,7 @@ namespace braderex.ECGDAL
                 string[] sj2 = r.xdccpd[j * 12 + 1].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 206 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj2[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 206 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj2[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("II"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 221 * scale * fdbs + j * 1130 * fdbs);
@@ -68,7 +68,7 @@ namespace braderex.ECGDAL
                 string[] sj3 = r.xdccpd[j * 12 + 2].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 356 * fdbs * scale + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj3[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 286 * fdbs * scale + j * 1130 * fdbs - scale * fdbs * int.Parse(sj3[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("III"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 302 * scale * fdbs + j * 1130 * fdbs);
@@ -81,7 +81,7 @@ namespace braderex.ECGDAL
                 string[] sj4 = r.xdccpd[j * 12 + 3].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 396 * fdbs * scale + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj4[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 396 * fdbs * scale + j * 1130 * fdbs - scale * fdbs * int.Parse(sj4[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("AVF"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 383 * scale * fdbs + j * 1130 * fdbs);
@@ -94,7 +94,7 @@ namespace braderex.ECGDAL
                 string[] sj5 = r.xdccpd[j * 12 + 4].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 476 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj5[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 476 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj5[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("AVL"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 464 * scale * fdbs + j * 1130 * fdbs);
@@ -107,9 +107,7 @@ namespace braderex.ECGDAL
                 string[] sj6 = r.xdccpd[j * 12 + 5].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    // Here the halved value is added instead of subtracted, so this trace is drawn
-                    // inverted relative to the other leads.
-                    pp[i] = new Point(scale * fdbs * i + x2, 270 * scale * fdbs + y2 + j * 1130 * fdbs + scale * fdbs * int.Parse(sj6[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 556 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj6[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("AVR"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 545 * scale * fdbs + j * 1130 * fdbs);
@@ -122,7 +120,7 @@ namespace braderex.ECGDAL
                 string[] sj7 = r.xdccpd[j * 12 + 6].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 606 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj7[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 606 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj7[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("V1"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 626 * scale * fdbs + j * 1130 * fdbs);
@@ -135,7 +133,7 @@ namespace braderex.ECGDAL
                 string[] sj8 = r.xdccpd[j * 12 + 7].HolterData.Split(';');
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 686 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj8[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 686 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj8[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("V2"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 707 * scale * fdbs + j * 1130 * fdbs);
@@ -149,7 +147,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 776 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj9[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 776 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj9[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("V3"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 788 * scale * fdbs + j * 1130 * fdbs);
@@ -163,7 +161,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 866 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj10[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 866 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj10[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("V4"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 869 * scale * fdbs + j * 1130 * fdbs);
@@ -177,7 +175,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 946 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj11[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 946 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj11[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("V5"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 950 * scale * fdbs + j * 1130 * fdbs);
@@ -191,7 +189,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    pp[i] = new Point(scale * fdbs * i + x2, 1026 * scale * fdbs + y2 + j * 1130 * fdbs - scale * fdbs * int.Parse(sj12[i]) / 2);
+                    pp[i] = new Point(scale * fdbs * i + x2, 1026 * scale * fdbs + j * 1130 * fdbs - scale * fdbs * int.Parse(sj12[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(string.Format("V6"), new Font("宋体", 12 * scale * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, x2, 1031 * scale * fdbs + j * 1130 * fdbs);
@@ -265,9 +263,7 @@ namespace braderex.ECGDAL
             // so these values must not be pre-multiplied.
             int x = 20;
             int y = 50;
-            // Header is used as a format string, so a '{' or '}' in it makes string.Format throw
-            // FormatException. PaintXdccpd draws Header as is.
-            g.DrawString(string.Format(Header), new Font("宋体", 15 * fdbs), Brushes.Black, 300 * fdbs, 30 * fdbs);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 15 * fdbs), Brushes.Black, 300 * fdbs, 30 * fdbs);
             g.DrawString(string.Format("多导联同步长程HOLTER心率变异性分析"), new Font("宋体", 15 * fdbs), Brushes.Black, 205 * fdbs, 60 * fdbs);
             g.DrawString(string.Format("姓名：{0}", p.Name), new Font("宋体", 11 * fdbs), Brushes.Black, x * fdbs, 60 * fdbs + y * fdbs);
             g.DrawString(string.Format("检查日期：{0}", p.StartTime.ToString("yyyy年MM月dd日")), new Font("宋体", 11 * fdbs), Brushes.Black, 600 * fdbs, 60 * fdbs + y * fdbs);

@@ -28,10 +28,9 @@ namespace braderex.ECGDAL
             Font font1 = new Font(pfc.Families[0], 16);
             int xd = 20;
             int yd = 50;
-            // Header is used as a format string, so a {0} in it prints as empty. The x position
-            // roughly centres it, allowing about 12 units per character: a 30-character header
-            // starts at (850 - 360) / 2 = 245.
-            g.DrawString(string.Format(Header, string.Empty), new Font("宋体", 15), Brushes.Black, (850 - Header.Length * 12) / 2, 30);
+            // The x position roughly centres the header, allowing about 12 units per character: a
+            // 30-character header starts at (850 - 360) / 2 = 245.
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 15), Brushes.Black, (850 - Header.Length * 12) / 2, 30);
             g.DrawString(string.Format("Multi lead synchronous long-term HOLTER dynamic ECG report", string.Empty), new Font("宋体", 15), Brushes.Black, 130, 60);
             // The stored date uses Chinese markers: 年 and 月 become dashes and 日 is dropped.
             g.DrawString(string.Format("Date:{0}", r.dtxd.Jlrq.Replace("年","-").Replace("月", "-").Replace("日", "")), new Font("宋体", 11), Brushes.Black, xd + 550, 60 + yd);
@@ -160,7 +159,7 @@ namespace braderex.ECGDAL
 
             // The summary wraps inside this rectangle. Its height of 145 runs from 610 to 755,
             // where the Diagnostic Results heading starts.
-            g.DrawString(r.dtxd.Zj_bg, new Font("宋体", 10), Brushes.Black, new Rectangle(10 + xd, 610 + yd, 815 + yd, 145), format);
+            g.DrawString(r.dtxd.Zj_bg, new Font("宋体", 10), Brushes.Black, new Rectangle(10 + xd, 610 + yd, 815, 145), format);
 
             g.DrawString(string.Format("Diagnostic Results", string.Empty), new Font("宋体", 12, FontStyle.Bold), Brushes.Black, (10 + xd), 755 + yd);
             // Each diagnosis gets one fixed row. The gaps between rows are uneven (820 to 870,
@@ -183,7 +182,7 @@ namespace braderex.ECGDAL
                 {
                     // The image uses absolute coordinates, 485, 1017, which equal xd + 465 and yd
                     // + 967 only for the current margins. Changing xd or yd will not move it.
-                    g.DrawImage(Image.FromFile("./SignedName/" + r.dtxd.Ysqz.Trim() + ".png"), 485, 1017, 100, 40);
+                    using (Image sign = Image.FromFile("./SignedName/" + r.dtxd.Ysqz.Trim() + ".png")) g.DrawImage(sign, 485, 1017, 100, 40);
                 }
                 else
                 {

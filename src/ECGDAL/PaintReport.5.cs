@@ -26,9 +26,7 @@ namespace braderex.ECGDAL
             int Jgkd = 20;//间隔
 
 
-            // Header is used as the format string itself, so a '{' or '}' in it makes
-            // String.Format throw FormatException.
-            g.DrawString(String.Format(Header),
+            g.DrawString(String.Format("{0}", Header),
                                        new Font("宋体", 15),
                                        Brushes.Black,
                                        250,
@@ -217,7 +215,7 @@ namespace braderex.ECGDAL
                                        (98 + Ypos + 15 + i * 17 + Jgkd));
             }
 
-            // The first total row holds each column total divided by 1000 and is marked with '‰'.
+            // The first total row holds each column total per thousand beats (Xbgs), marked '‰'.
             // The second row, "Tot24", holds the plain totals.
             g.DrawString(String.Format("{0}", "‰"),
                                        new Font("宋体", 11),
@@ -268,7 +266,7 @@ namespace braderex.ECGDAL
                 total += Convert.ToInt32(r.xlsc[i].Ssz);
             // Dividing as double keeps the fraction: a total of 1234 prints 1.234, where integer
             // division would print 1.
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        Xpos + 10 + 220,
@@ -283,7 +281,7 @@ namespace braderex.ECGDAL
             total = 0;
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Sszcd);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 275),
@@ -298,7 +296,7 @@ namespace braderex.ECGDAL
             total = 0;
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Ssel);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 330),
@@ -311,8 +309,8 @@ namespace braderex.ECGDAL
 
             total = 0;
             for (int i = 0; i < 26; i++)
-                total += Convert.ToInt32(r.xlsc[i].Sss);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+                total += Convert.ToInt32(r.xlsc[i].Sssl);
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 385),
@@ -326,7 +324,7 @@ namespace braderex.ECGDAL
             total = 0;
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Sz);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 440),
@@ -341,7 +339,7 @@ namespace braderex.ECGDAL
             total = 0;
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Szcd);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 495),
@@ -355,7 +353,7 @@ namespace braderex.ECGDAL
             total = 0;
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Sel);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 550),
@@ -371,7 +369,7 @@ namespace braderex.ECGDAL
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Ssl);
 
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 605),
@@ -385,7 +383,7 @@ namespace braderex.ECGDAL
             total = 0;
             for (int i = 0; i < 26; i++)
                 total += Convert.ToInt32(r.xlsc[i].Cjx);
-            g.DrawString(String.Format("{0}", Convert.ToDouble(total) / 1000),
+            g.DrawString(String.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.dtxd.Xbgs), 2)),
                                        new Font("宋体", 11),
                                        Brushes.Black,
                                        (Xpos + 10 + 660),
@@ -492,7 +490,7 @@ namespace braderex.ECGDAL
                 // first 800 makes int.Parse throw FormatException.
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(i * fdbs + Jgkd, 126 * fdbs - int.Parse(ysj1[i]) / 2 * fdbs + Zxzbds + xp * 1130 * fdbs);
+                    point[i] = new Point(i * fdbs + Jgkd, 126 * fdbs - int.Parse(ysj1[i]) / 2 * fdbs + xp * 1130 * fdbs);
                     if (i == 0)
                     {
                         // The label is drawn once, at i == 0. Every later sample joins to the
@@ -515,7 +513,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, 206 * fdbs + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(ysj2[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, 206 * fdbs + xp * 1130 * fdbs - fdbs * int.Parse(ysj2[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("II"),
@@ -536,7 +534,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 356 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(ysj3[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 286 + xp * 1130 * fdbs - fdbs * int.Parse(ysj3[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("III"),
@@ -555,7 +553,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 396 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(avf[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 396 + xp * 1130 * fdbs - fdbs * int.Parse(avf[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("AVF"),
@@ -574,7 +572,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 476 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(avl[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 476 + xp * 1130 * fdbs - fdbs * int.Parse(avl[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("AVL"),
@@ -593,9 +591,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    // Unlike the other leads, the sample is added here, so positive values go down
-                    // and this trace is drawn inverted.
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 270 + Zxzbds + xp * 1130 * fdbs + fdbs * int.Parse(avr[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 556 + xp * 1130 * fdbs - fdbs * int.Parse(avr[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("AVR"),
@@ -615,7 +611,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 606 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(v1[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 606 + xp * 1130 * fdbs - fdbs * int.Parse(v1[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("V1"),
@@ -634,7 +630,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 686 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(v2[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 686 + xp * 1130 * fdbs - fdbs * int.Parse(v2[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("V2"),
@@ -653,7 +649,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 776 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(v3[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 776 + xp * 1130 * fdbs - fdbs * int.Parse(v3[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("V3"),
@@ -672,7 +668,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 866 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(v4[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 866 + xp * 1130 * fdbs - fdbs * int.Parse(v4[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("V4"),
@@ -691,7 +687,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 946 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(v5[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 946 + xp * 1130 * fdbs - fdbs * int.Parse(v5[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("V5"),
@@ -710,7 +706,7 @@ namespace braderex.ECGDAL
 
                 for (int i = 0; i < 800; i++)
                 {
-                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 1026 + Zxzbds + xp * 1130 * fdbs - fdbs * int.Parse(v6[i]) / 2);
+                    point[i] = new Point(fdbs * i + Jgkd, fdbs * 1026 + xp * 1130 * fdbs - fdbs * int.Parse(v6[i]) / 2);
                     if (i == 0)
                     {
                         g.DrawString(String.Format("V6"),

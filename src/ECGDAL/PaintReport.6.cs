@@ -42,10 +42,10 @@ namespace braderex.ECGDAL
                 for (int j = 0; j < 800; j++)
                 {
                     // Y grows downward, so subtracting the sample plots positive values upward
-                    // from a baseline of 246*fdbs (126 + chy). This lead halves the sample before
+                    // from a baseline of 126*fdbs. This lead halves the sample before
                     // multiplying by fdbs, while the other leads multiply first. For example,
                     // sample 5 with fdbs 2 gives 4 here but 5 on the other leads.
-                    ps[j] = new Point(j* fdbs + chx, 126 * fdbs - int.Parse(Holter[j]) / 2 * fdbs + chy + i * 1130 * fdbs);
+                    ps[j] = new Point(j* fdbs + chx, 126 * fdbs - int.Parse(Holter[j]) / 2 * fdbs + i * 1130 * fdbs);
                     // The first point has no predecessor, so it gets the lead label instead of a
                     // segment.
                     if (j == 0)
@@ -61,7 +61,7 @@ namespace braderex.ECGDAL
                 string[] Holter1 = r.xdccpd[i * 12 +1 ].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j* fdbs + chx, 206 * fdbs + chy + i * 1130 * fdbs - fdbs *int.Parse(Holter1[j]) / 2);
+                    ps[j] = new Point(j* fdbs + chx, 206 * fdbs + i * 1130 * fdbs - fdbs *int.Parse(Holter1[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("II"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 221 * fdbs + i * 1130 * fdbs);
@@ -75,7 +75,7 @@ namespace braderex.ECGDAL
                 string[] Holter2 = r.xdccpd[i * 12 + 2].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j* fdbs + chx, 356 * fdbs + chy + i * 1130 * fdbs - fdbs * int.Parse(Holter2[j]) / 2);
+                    ps[j] = new Point(j* fdbs + chx, 286 * fdbs + i * 1130 * fdbs - fdbs * int.Parse(Holter2[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("III"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 302 * fdbs + i * 1130 * fdbs);
@@ -89,7 +89,7 @@ namespace braderex.ECGDAL
                 string[] Holter3 = r.xdccpd[i * 12 + 3].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j* fdbs + chx, 396 * fdbs + chy + i * 1130 * fdbs - fdbs * int.Parse(Holter3[j]) / 2);
+                    ps[j] = new Point(j* fdbs + chx, 396 * fdbs + i * 1130 * fdbs - fdbs * int.Parse(Holter3[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("AVF"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 383 * fdbs + i * 1130 * fdbs);
@@ -104,7 +104,7 @@ namespace braderex.ECGDAL
                 string[] Holter4 = r.xdccpd[i * 12 + 4].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j* fdbs + chx, 476 * fdbs + chy + i * 1130 * fdbs - fdbs *int.Parse(Holter4[j]) / 2);
+                    ps[j] = new Point(j* fdbs + chx, 476 * fdbs + i * 1130 * fdbs - fdbs *int.Parse(Holter4[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("AVL"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 464 * fdbs + i * 1130 * fdbs);
@@ -118,9 +118,7 @@ namespace braderex.ECGDAL
                 string[] Holter5 = r.xdccpd[i * 12 + 5].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    // AVR adds the sample instead of subtracting it, so positive values plot
-                    // downward, mirrored relative to the other leads.
-                    ps[j] = new Point(j*fdbs + chx, 270 * fdbs + chy + i * 1130 * fdbs +fdbs* int.Parse(Holter5[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 556 * fdbs + i * 1130 * fdbs -fdbs* int.Parse(Holter5[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("AVR"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 545 * fdbs + i * 1130 * fdbs);
@@ -134,7 +132,7 @@ namespace braderex.ECGDAL
                 string[] Holter6 = r.xdccpd[i * 12 + 6].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j*fdbs + chx, 606 * fdbs + chy + i * 1130 * fdbs - fdbs*int.Parse(Holter6[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 606 * fdbs + i * 1130 * fdbs - fdbs*int.Parse(Holter6[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V1"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 626 * fdbs + i * 1130 * fdbs);
@@ -149,7 +147,7 @@ namespace braderex.ECGDAL
                 string[] Holter7 = r.xdccpd[i * 12 + 7].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j*fdbs + chx, 686 * fdbs + chy + i * 1130 * fdbs - fdbs *int.Parse(Holter7[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 686 * fdbs + i * 1130 * fdbs - fdbs *int.Parse(Holter7[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V2"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 707 * fdbs + i * 1130 * fdbs);
@@ -165,7 +163,7 @@ namespace braderex.ECGDAL
                 for (int j = 0; j < 800; j++)
                 {
 
-                    ps[j] = new Point(j*fdbs + chx, 776 * fdbs + chy + i * 1130 * fdbs - fdbs*int.Parse(Holter8[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 776 * fdbs + i * 1130 * fdbs - fdbs*int.Parse(Holter8[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V3"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 788 * fdbs + i * 1130 * fdbs);
@@ -180,7 +178,7 @@ namespace braderex.ECGDAL
                 string[] Holter9 = r.xdccpd[i * 12 + 9].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j*fdbs + chx, 866 * fdbs + chy + i * 1130 * fdbs - fdbs*int.Parse(Holter9[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 866 * fdbs + i * 1130 * fdbs - fdbs*int.Parse(Holter9[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V4"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx,869 * fdbs + i * 1130 * fdbs);
@@ -195,7 +193,7 @@ namespace braderex.ECGDAL
                 string[] Holter10 = r.xdccpd[i * 12 + 10].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j*fdbs + chx, 946 * fdbs + chy + i * 1130 * fdbs - fdbs*int.Parse(Holter10[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 946 * fdbs + i * 1130 * fdbs - fdbs*int.Parse(Holter10[j]) / 2);
                     if (j == 0)
                     {
                         g.DrawString(string.Format("V5"), new Font("宋体", 12 * fdbs, FontStyle.Bold), Brushes.Black, chx, 950 * fdbs + i * 1130 * fdbs);
@@ -210,7 +208,7 @@ namespace braderex.ECGDAL
                 string[] Holter11 = r.xdccpd[i * 12 + 11].HolterData.Split(';');
                 for (int j = 0; j < 800; j++)
                 {
-                    ps[j] = new Point(j*fdbs + chx, 1026 * fdbs + chy + i * 1130 * fdbs - fdbs*int.Parse(Holter11[j]) / 2);
+                    ps[j] = new Point(j*fdbs + chx, 1026 * fdbs + i * 1130 * fdbs - fdbs*int.Parse(Holter11[j]) / 2);
 
                     if (j == 0)
                     {
@@ -281,7 +279,7 @@ namespace braderex.ECGDAL
             int x = 20;
             int y = 50;
             //标题
-            g.DrawString(string.Format(Header), new Font("宋体", 15 * fdbs), Brushes.Black, 250 * fdbs, 30 * fdbs);
+            g.DrawString(string.Format("{0}", Header), new Font("宋体", 15 * fdbs), Brushes.Black, 250 * fdbs, 30 * fdbs);
             g.DrawString(string.Format("Multi lead synchronous long-term HOLTER dynamic ECG report"), new Font("宋体", 15 * fdbs), Brushes.Black, 140 * fdbs, 60 * fdbs);
             g.DrawString(string.Format("Name：{0}", p.Name), new Font("宋体", 11 * fdbs), Brushes.Black, x*fdbs, 60 * fdbs + y * fdbs);
             // Jlrq is printed as stored apart from the same year, month and day replacements, and

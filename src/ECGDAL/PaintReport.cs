@@ -44,7 +44,7 @@ namespace braderex.ECGDAL
                 // Centres the header by assuming about 20 px per character across 810 px. A
                 // 10-character header starts at (810 - 200) / 2 = 305. A header longer than 40
                 // characters gives a negative x and starts off the left edge.
-                g.DrawString(string.Format(rs.Header), new Font("宋体", 15), Brushes.Black, (810 - rs.Header.Length * 20) / 2, 30);  //标题
+                g.DrawString(string.Format("{0}", rs.Header), new Font("宋体", 15), Brushes.Black, (810 - rs.Header.Length * 20) / 2, 30);  //标题
                 g.DrawString(string.Format("多导联同步长程HOLTER动态心电主报告"), new Font("宋体", 15), Brushes.Black, 230, 60);
                 g.DrawString(string.Format("检查日期：{0}", p.StartTime.ToString("yyyy年MM月dd日")), new Font("宋体", 11), Brushes.Black, 600, 110);
                 g.DrawLine(pen, new Point(x, 80 + y), new Point(800, 80 + y));       //上横线
@@ -176,7 +176,7 @@ namespace braderex.ECGDAL
                     {
                         // The absolute point 485, 1060 equals 465 + x and 1010 + y. The image
                         // therefore sits where the typed name would go, 5 px to its right.
-                        g.DrawImage(Image.FromFile("./SignedName/" + (r.dtxd.Ysqz.Trim()) + ".png"), 485, 1060, 100, 40);
+                        using (Image sign = Image.FromFile("./SignedName/" + (r.dtxd.Ysqz.Trim()) + ".png")) g.DrawImage(sign, 485, 1060, 100, 40);
                     }
                     else
                     {

@@ -177,6 +177,128 @@ namespace braderex.Tests
             Assert.Equal(new[] { "DownloadReport", "MessageBox:" }, shown);
         }
 
+        static ReportModel Routine()
+        {
+            Env.Dialogs(() => new EcgFileDal().DownloadJtxdReport("P1005", "1", "孙七"));
+            return new EcgFileDal().ReadJtReport("P1005");
+        }
+
+        static byte[] Pixels(Bitmap b)
+        {
+            var d = b.LockBits(new Rectangle(0, 0, b.Width, b.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            byte[] px = new byte[d.Stride * d.Height];
+            System.Runtime.InteropServices.Marshal.Copy(d.Scan0, px, 0, px.Length);
+            b.UnlockBits(d);
+            return px;
+        }
+
+        static Bitmap OnPage(Action<Graphics> paint)
+        {
+            Bitmap b = new Bitmap(820, 1140);
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                g.Clear(Color.White);
+                paint(g);
+            }
+            return b;
+        }
+
+        [Fact]
+        public void StatisticsPagesTotalTheColumnsTheyShowAndDrawAnEmptyRecording()
+        {
+            ReportModel r = Routine();
+            EcgPatientModel p = Patient("P1005", "孙七");
+            PaintReport pr = new PaintReport();
+            using (Bitmap res = new Bitmap(10, 10))
+            using (Graphics rg = Graphics.FromImage(res))
+            {
+                var pages = new Func<Bitmap>[]
+                {
+                    () => (Bitmap)pr.XlscImg(r, p, "x", rg),
+                    () => (Bitmap)pr.EN_XlscImg(r, p, "x", rg),
+                    () => OnPage(g => pr.PaintxXlsctjb(r, p, "x", g)),
+                    () => OnPage(g => pr.EN_PaintxXlsctjb(r, p, "x", g)),
+                };
+                foreach (var draw in pages)
+                {
+                    // The trigeminy total is the sum of the column above it, so a field the rows
+                    // do not show changes nothing.
+                    byte[] before;
+                    using (Bitmap b = draw())
+                        before = Pixels(b);
+                    r.xlsc.ForEach(x => x.Sss = "999");
+                    using (Bitmap b = draw())
+                        Assert.Equal(before, Pixels(b));
+                }
+                // An unanalysed recording has no heart rates to average.
+                r.xlsc.ForEach(x => { x.Min = x.Avg = x.Max = "0"; });
+                foreach (var draw in pages)
+                    draw().Dispose();
+            }
+        }
+
+        /// <summary>Mean heights of the pixels drawn only with lead's samples all 0, and only with them all 40.</summary>
+        static double[] Moved(ReportModel r, int lead, bool strip, Func<ReportModel, Bitmap> draw)
+        {
+            var rows = new double[2][];
+            for (int k = 0; k < 2; k++)
+            {
+                string samples = string.Join(";", Enumerable.Repeat(k * 40, 800));
+                if (strip)
+                {
+                    string[] leads = r.xdpd[0].HolterData.Split('@');
+                    leads[lead] = samples;
+                    r.xdpd[0].HolterData = string.Join("@", leads);
+                }
+                else
+                    r.xdccpd[lead].HolterData = samples;
+                using (Bitmap b = draw(r))
+                {
+                    byte[] px = Pixels(b);
+                    rows[k] = Enumerable.Range(0, b.Height).Select(y => (double)Enumerable.Range(0, b.Width).Count(x => px[(y * b.Width + x) * 4 + 3] > 128 && px[(y * b.Width + x) * 4 + 1] < 60)).ToArray();
+                }
+            }
+            // Rows that darkened only in one drawing: where the trace was, and where it went.
+            Func<int, double> mean = k => Enumerable.Range(0, rows[0].Length).Where(y => rows[k][y] > rows[1 - k][y] + 100).DefaultIfEmpty(-1000).Average();
+            return new[] { mean(0), mean(1) };
+        }
+
+        [Fact]
+        public void EveryLeadIsDrawnBesideItsLabelUprightOnEveryEventPage()
+        {
+            ReportModel r = Routine();
+            EcgPatientModel p = Patient("P1005", "孙七");
+            PaintReport pr = new PaintReport();
+            using (Bitmap res = new Bitmap(10, 10))
+            using (Graphics rg = Graphics.FromImage(res))
+            {
+                var pages = new (string, bool, Func<ReportModel, Bitmap>)[]
+                {
+                    ("XdpdImg", true, m => (Bitmap)pr.XdpdImg(m, p, "x", rg, 1, 0)),
+                    ("EN_XdpdImg", true, m => (Bitmap)pr.EN_XdpdImg(m, p, "x", rg, 1, 0)),
+                    ("XdccpdImg", false, m => (Bitmap)pr.XdccpdImg(m, p, "x", rg, 1, 0)),
+                    ("EN_XdccpdImg", false, m => (Bitmap)pr.EN_XdccpdImg(m, p, "x", rg, 1, 0)),
+                    ("PaintXdpd", true, m => OnPage(g => pr.PaintXdpd(m, p, "x", g, 1))),
+                    ("EN_PaintXdpd", true, m => OnPage(g => pr.EN_PaintXdpd(m, p, "x", g, 1))),
+                    ("PaintXdccpd", false, m => OnPage(g => pr.PaintXdccpd(m, p, "x", g, 1))),
+                    ("EN_PaintXdccpd", false, m => OnPage(g => pr.EN_PaintXdccpd(m, p, "x", g, 1))),
+                    ("PrintXdpd", true, m => OnPage(g => pr.PrintXdpd(m, p, "x", g, 1, 0))),
+                    ("EN_PrintXdpd", true, m => OnPage(g => pr.EN_PrintXdpd(m, p, "x", g, 1, 0))),
+                    ("PrintXdccpd", false, m => OnPage(g => pr.PrintXdccpd(m, p, "x", g, 1, 0))),
+                    ("EN_PrintXdccpd", false, m => OnPage(g => pr.EN_PrintXdccpd(m, p, "x", g, 1, 0))),
+                };
+                // The labels' tops: I, III, AVR and V6.
+                var labels = new[] { (0, 140), (2, 302), (5, 545), (11, 1031) };
+                foreach (var (name, strip, draw) in pages)
+                    foreach (var (lead, label) in labels)
+                    {
+                        double[] y = Moved(r, lead, strip, draw);
+                        Assert.True(Math.Abs(y[0] - label) < 30, name + " lead " + lead + " at " + y[0]);
+                        Assert.True(y[1] < y[0], name + " lead " + lead + " upside down");
+                    }
+            }
+        }
+
         [Fact]
         public void ReportSettingsDefaultsAreWrittenAndReadBack()
         {
