@@ -455,7 +455,7 @@ namespace braderex.ECGDAL
         /// <param name="page"></param>
         public void Pdf2(EcgReport r, EcgPatientModel p, XGraphics g1, PdfPage page)
         {
-            // There is no try here, so an exception reaches PdfS and is swallowed there.
+            // There is no try here, so an exception reaches PdfS, which passes it on to its caller.
             if (!rs.En)
             {
                 g1.DrawString(rs.Header, HeaderFont, XBrushes.Black, new XRect(0, 20, page.Width, page.Height), XStringFormats.TopCenter);

@@ -272,8 +272,7 @@ namespace braderex.ECGDAL
             var p1 = new Pen(Color.Black, 1);
             p1.DashStyle = DashStyle.Dot;
             g.DrawString(string.Format("{0}", Header), new Font("宋体", fdbs * (15)), Brushes.Black, fdbs * 300, fdbs * 30);
-            // This uses string.Format with "{0}", so braces in zdmc, unlike Header at the top of
-            // the first page, cannot break formatting.
+            // This uses string.Format with "{0}", so braces in zdmc cannot break formatting.
             g.DrawString(string.Format("事件描述：{0}", r.xdpd[n].zdmc), new Font("宋体", fdbs * 11), Brushes.Black, X_Add + fdbs * 500, fdbs * 100);
             g.DrawString(string.Format("多导联同步长程HOLTER心电事件片段图"), new Font("宋体", fdbs * (15)), Brushes.Black, fdbs * 205, fdbs * 60);
             g.DrawString(string.Format("姓名：{0}", p.Name), new Font("宋体", fdbs * (12)), Brushes.Black, X_Add, fdbs * 100);

@@ -290,9 +290,7 @@ namespace braderex.ECGDAL
             // The offset is bxqd/100 seconds from the patient's start time, printed with Chinese
             // date and time units.
             g.DrawString("发生时间：" + p.StartTime.AddSeconds(Convert.ToDouble(r.xdpd[n].bxqd / 100)).ToString("yyyy年MM月dd日HH时mm分ss秒"), new Font("宋体", fdbs * 11), Brushes.Black, HdLr + fdbs * 200, fdbs * 100);
-            // Unlike the other text, this y includes 1130*n*fdbs, so it moves down by one page
-            // height for every page index.
-            g.DrawString(string.Format("1mv=10mm(1:1)"), new Font("宋体", fdbs * 10), Brushes.Black, X, fdbs * 120 + 1130 * n * fdbs);
+            g.DrawString(string.Format("1mv=10mm(1:1)"), new Font("宋体", fdbs * 10), Brushes.Black, X, fdbs * 120);
             g.DrawString(string.Format("第{0}页", n + 1), new Font("宋体", fdbs * 12), Brushes.Black, X + fdbs * 750, fdbs * 1055 + HdQb);//页数线
             g.DrawString(string.Format("{0}", "心电事件片段图"), new Font("宋体", fdbs * 10), Brushes.Black, HdLr, fdbs * 1055 + HdQb);
             for (int i = 0; i < 800 * fdbs + 1; i += 20 * fdbs)

@@ -383,8 +383,6 @@ namespace braderex.ECGDAL
             string[] line6 = r.xdccpd[n * 12 + 5].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                // As on the English page, this lead's sample is added, so positive values plot
-                // downward.
                 Points[i] = new Point(fdbs * i + header, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
                 if (i == 0)
                 {

@@ -41,7 +41,7 @@ namespace braderex.ECGDAL
             for (int i = 0; i < 800; i++)
             {
                 // This lead scales before halving. With fdbs 2, sample i=10 of value 41 lands at x
-                // = 10*2+10 = 30 and y = 206*2+240-2*41/2 = 611.
+                // = 10*2+10 = 30 and y = 206*2-2*41/2 = 371.
                 pointarr[i] = new Point((fdbs) * i + x, 206 * fdbs - fdbs * int.Parse(xdccpd2[i]) / 2);
                 if (i == 0)
                 {

@@ -38,7 +38,7 @@ namespace braderex.ECGDAL
                 {
                     // One sample per unit across the 800-unit strip. The value is halved with
                     // integer division, then subtracted from the baseline so positive values go
-                    // up. With fdbs = 1 on page 0, a sample of 40 lands at 126 + 120 - 20 = 226,
+                    // up. With fdbs = 1 on page 0, a sample of 40 lands at 126 - 20 = 106,
                     // one 20-unit grid square above the baseline.
                     pp[i] = new Point(i * fdbs + x2, 126 * scale * fdbs - int.Parse(sj1[i]) / 2 * scale * fdbs + j * 1130 * fdbs);
                     if (i == 0)

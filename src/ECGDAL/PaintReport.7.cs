@@ -43,8 +43,6 @@ namespace braderex.ECGDAL
             // bottom is at 3150 + 150 = 3300, inside the 3420 height.
             int dx = 60;
             int dy = 150;
-            // Header is passed to string.Format with no arguments, so a literal brace in it must
-            // be doubled or the call throws FormatException.
             g.DrawString(string.Format("{0}", Header), new System.Drawing.Font("宋体", 45, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, 900, 90);
             g.DrawString(string.Format("多导联同步长程HOLTER动态心电主报告"), new System.Drawing.Font("宋体", 45, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, 615, 180);
             g.DrawString(string.Format("检查日期：{0}", r.dtxd.Jlrq), new System.Drawing.Font("宋体", 33, System.Drawing.FontStyle.Regular), System.Drawing.Brushes.Black, dx + 1500, 180 + dy);

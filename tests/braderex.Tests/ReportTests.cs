@@ -296,6 +296,10 @@ namespace braderex.Tests
                         Assert.True(Math.Abs(y[0] - label) < 30, name + " lead " + lead + " at " + y[0]);
                         Assert.True(y[1] < y[0], name + " lead " + lead + " upside down");
                     }
+                // The scale note stands under the header of the second printed event page as of the first.
+                r.xdpd[1].HolterData = r.xdpd[0].HolterData;
+                var notes = Enumerable.Range(0, 2).Select(n => { using (Bitmap b = OnPage(g => pr.PrintXdpd(r, p, "x", g, 1, n))) return Pixels(b).Skip(122 * 820 * 4).Take(12 * 820 * 4).ToArray(); }).ToList();
+                Assert.Equal(notes[0], notes[1]);
             }
         }
 
