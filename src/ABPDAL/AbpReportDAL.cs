@@ -28,7 +28,7 @@ namespace braderex.ABPDAL
         /// This thin pen is shared by every rule and gridline on all pages. The chart curves use
         /// their own thicker pens.
         /// </summary>
-        private Pen pen = new Pen(Color.Black,float.Parse("0.5"));
+        private Pen pen = new Pen(Color.Black, 0.5f);
         private int DaySumSP;
         private int DaySumDP;
         private int DaySumBPM;
@@ -164,7 +164,7 @@ namespace braderex.ABPDAL
                     {
                         r.NightMaxBPM = d.HeartRate;
                     }
-                    if (Convert.ToSingle(d.SP - d.DP) > r.NightMaxMAP)
+                    if (d.SP - d.DP > r.NightMaxMAP)
                     {
                         r.NightMaxMAP = d.SP - d.DP;
                     }
@@ -633,8 +633,8 @@ namespace braderex.ABPDAL
         {
             // Systolic is red and diastolic blue. The pulse-pressure and heart-rate curves reuse
             // the red pen.
-            Pen PenSP = new Pen(Color.Red, float.Parse("2"));
-            Pen PenDP = new Pen(Color.Blue, float.Parse("2"));
+            Pen PenSP = new Pen(Color.Red, 2f);
+            Pen PenDP = new Pen(Color.Blue, 2f);
             int num = list.Count;
             // Integer division gives a whole-pixel step. With 49 readings, 700 / 48 = 14, so the
             // last point lands at x = 80 + 48 * 14 = 752, short of the gridline end at 780.

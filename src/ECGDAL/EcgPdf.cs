@@ -989,7 +989,7 @@ namespace braderex.ECGDAL
             // hang moves the grid and every trace down by 120 * fdbs, which leaves the top band
             // free for the header text.
             int hang = 120 * fdbs;
-            Pen p1 = new Pen(System.Drawing.Color.Black, float.Parse("0.5"));
+            Pen p1 = new Pen(System.Drawing.Color.Black, 0.5f);
             // One point buffer is reused for every lead; only its first 800 slots are written.
             Point[] pppp = new System.Drawing.Point[9600];
 
@@ -1226,7 +1226,7 @@ namespace braderex.ECGDAL
         /// </summary>
         public Image XdccpdImg(Model.V1.Xdccpd x, Model.ECG.EcgPatientModel p, Graphics g, int fdbs, int n)
         {
-            Pen p1 = new Pen(System.Drawing.Color.Black, float.Parse("0.5"));
+            Pen p1 = new Pen(System.Drawing.Color.Black, 0.5f);
             // The layout matches the event image: 820 by 1140 scaled by fdbs. The caller's
             // Graphics only sets the resolution.
             Image img = new System.Drawing.Bitmap(820 * fdbs, 1140 * fdbs, g);

@@ -335,7 +335,7 @@ namespace braderex.ECGDAL
             // drawn. Row i text at 196 + 17*i lands in the row below the header.
             for (int i = 0; i < 26; i++)
             {
-                g.DrawString(string.Format("{0}", r.xlby[i].sj), new Font("宋体", 11 * fdbs), Brushes.Black, (float)fdbs*x + 10*fdbs, +196 * fdbs +y * fdbs+i*17*fdbs);
+                g.DrawString(string.Format("{0}", r.xlby[i].sj), new Font("宋体", 11 * fdbs), Brushes.Black, fdbs * x + 10 * fdbs, 196 * fdbs + y * fdbs + i * 17 * fdbs);
                 g.DrawString(string.Format("{0}", r.xlby[i].Hr), new Font("宋体", 11 * fdbs), Brushes.Black, fdbs * x + 70 * fdbs, 196 * fdbs + y * fdbs + i * 17 * fdbs);
                 g.DrawString(string.Format("{0}", r.xlby[i].Nn), new Font("宋体", 11 * fdbs), Brushes.Black, fdbs * x + 130 * fdbs, 196 * fdbs + y * fdbs + i * 17 * fdbs);
                 g.DrawString(string.Format("{0}", r.xlby[i].Sdnn), new Font("宋体", 11 * fdbs), Brushes.Black, fdbs *x + 190 * fdbs, 196 * fdbs + y * fdbs + i * 17 *fdbs);
