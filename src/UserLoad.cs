@@ -115,9 +115,8 @@ namespace braderex
             {
                 //检查是否压缩数据
                 string json = File.ReadAllText(User.Dir_Cache + "\\ecg");
-                EcgSet e = new EcgSet();
-                e = JsonConvert.DeserializeObject<EcgSet>(json);
-                User.IsZip = e.IsZip == 0 ? false : true;
+                EcgSet e = JsonConvert.DeserializeObject<EcgSet>(json);
+                User.IsZip = e.IsZip != 0;
                 User.Speed = e.Speed;
                 if (User.IsZip)
                     CheckRar();
@@ -128,7 +127,6 @@ namespace braderex
                 e.IsZip = 0;
                 e.Speed = 256;
 
-                StringBuilder sb = new StringBuilder();
                 StreamWriter sw = File.CreateText(User.Dir_Cache + "\\ecg");
 
                 sw.WriteLine(JsonConvert.SerializeObject(e));
@@ -332,7 +330,6 @@ namespace braderex
         {
             Rectangle rec = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
             ScreenWidth = rec.Width;
-            rec = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
             ScreenHeight = rec.Height;
             OSName = new ComputerInfo().OSFullName;
         }

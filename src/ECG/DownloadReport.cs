@@ -29,7 +29,6 @@ namespace braderex.ECG
         public DownloadReport(EcgPatientModel s)
         {
             er = new EcgReport();
-            p = new EcgPatientModel();
             rs = new EcgFileDal().GetReportSet();
             p = s;
             //允许跨线程访问

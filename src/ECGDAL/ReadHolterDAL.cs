@@ -19,15 +19,12 @@ namespace braderex.ECGDAL
             bool bol = false;
             try
             {
-                Type t;
-                ReceiveXDT rx;
-                t = typeof(ReceiveXDT);
-                rx = (ReceiveXDT)new ReadHolter("XDTDLL.dll").Invoke("ReceiveXDT", t);
+                ReceiveXDT rx = (ReceiveXDT)new ReadHolter("XDTDLL.dll").Invoke("ReceiveXDT", typeof(ReceiveXDT));
                 // Any existing .xd file with this name is deleted first, so the library call
                 // writes a new one. Only a return of 1 counts as success, and any exception yields
                 // false.
                 string fileName = Path.Combine(User.Dir_Ecg, FileName + ".xd");
-                if (File.Exists(fileName)==true)
+                if (File.Exists(fileName))
                 {
                     File.Delete(fileName);
                 }

@@ -23,8 +23,6 @@ namespace braderex.SystemDAL
                     Directory.CreateDirectory(User.rootdir + "\\" + FolderName);
                 }
                 string path = User.rootdir + "\\" + FolderName + "\\" + FileName;
-                StringBuilder sb = new StringBuilder();
-                sb.Append(Text);
                 StreamWriter sw = System.IO.File.CreateText(path);
 
                 sw.WriteLine(Text);
@@ -34,7 +32,7 @@ namespace braderex.SystemDAL
             {
                 throw ex;
             }
-            return File.Exists(User.rootdir + "\\" + FolderName + "\\" + FileName) ? true : false;
+            return File.Exists(User.rootdir + "\\" + FolderName + "\\" + FileName);
         }
         /// <summary>
         /// 读取文件

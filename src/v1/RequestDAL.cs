@@ -51,11 +51,10 @@ namespace braderex.v1
                 }
                 catch
                 {
-                    Result rr = new Result();
-                    rr.code = 101;
-                    rr.msg = "本机网络错误,请检查网络无误后，请尝试重新打开";
-                    rr.table = new System.Data.DataTable();
-                    r = rr;
+                    r = new Result();
+                    r.code = 101;
+                    r.msg = "本机网络错误,请检查网络无误后，请尝试重新打开";
+                    r.table = new System.Data.DataTable();
                 }
 
             }
