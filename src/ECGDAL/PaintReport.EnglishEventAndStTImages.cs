@@ -20,7 +20,7 @@ namespace braderex.ECGDAL
             int s = 5 * fdbs;
             int h = 50 * fdbs;
             int l = 5 * fdbs;
-            int i = 120 * fdbs;
+            int gridTop = 120 * fdbs;
             // Only the first 800 slots are used. Each lead overwrites them, so no points are kept
             // from the previous lead.
             Point[] pointArr = new Point[9600];
@@ -229,13 +229,13 @@ namespace braderex.ECGDAL
             // n is zero-based, so the first page is numbered 1.
             g.DrawString(String.Format("Page{0}", (n + 1)), new Font("宋体", fdbs * 12), Brushes.Black, l + fdbs * 750, fdbs * 1055 + h);
             g.DrawString(String.Format("{0}", "Events Chart"), new Font("宋体", fdbs * 10), Brushes.Black, s, fdbs * 1055 + h);
-            for (int i1 = 0; i1 < 800 * fdbs + 1; i1 += 20 * fdbs)
+            for (int i = 0; i < 800 * fdbs + 1; i += 20 * fdbs)
             {
-                g.DrawLine(mypen, new Point(i1 + l, i), new Point(i1 + l, i + fdbs * 980));
+                g.DrawLine(mypen, new Point(i + l, gridTop), new Point(i + l, gridTop + fdbs * 980));
             }
             // With the same inclusive bound, 0 to 980 in steps of 20 gives 50 horizontal lines.
             for (int j = 0; j < 980 * fdbs + 1; j += 20 * fdbs)
-                g.DrawLine(mypen, new Point(l, j + i), new Point(fdbs * 800 + l, j + i));
+                g.DrawLine(mypen, new Point(l, j + gridTop), new Point(fdbs * 800 + l, j + gridTop));
             SolidBrush br = new SolidBrush(Color.FromArgb(103, 103, 103));
             // The dots lie on a 4*fdbs lattice, and each dot is fdbs across. The 804 bound
             // includes the column at x=800, on the right grid line. The 980 bound leaves out the
@@ -244,7 +244,7 @@ namespace braderex.ECGDAL
             {
                 for (int j1 = 0; j1 < 804 * fdbs; j1 += 4 * fdbs)
                 {
-                    g.FillEllipse(br, j1 + l, j + i, fdbs, fdbs);
+                    g.FillEllipse(br, j1 + l, j + gridTop, fdbs, fdbs);
                 }
             }
             g.DrawImage(image, 0, 0, 0, 0);
@@ -262,7 +262,7 @@ namespace braderex.ECGDAL
             int s = 5 * fdbs;
             int h = 50 * fdbs;
             int l = 5 * fdbs;
-            int i = 120 * fdbs;
+            int gridTop = 120 * fdbs;
             Point[] pointArr = new Point[9600];
             // Each xdccpd entry holds a single lead, so page n reads entries n*12 to n*12+11. The
             // list must hold at least (n+1)*12 entries, and each entry needs at least 800 integer
@@ -464,12 +464,12 @@ namespace braderex.ECGDAL
             g.DrawString(String.Format("{0}", "ST-T参考图"), new Font("宋体", fdbs * 10), Brushes.Black, s, fdbs * 1055 + h);
             // As on the English chart, the grid is drawn after the traces and paints over them.
             // The inclusive bound gives 41 vertical lines.
-            for (int i1 = 0; i1 < 800 * fdbs + 1; i1 += 20 * fdbs)
+            for (int i = 0; i < 800 * fdbs + 1; i += 20 * fdbs)
             {
-                g.DrawLine(mypen, new Point(i1 + l, i), new Point(i1 + l, i + fdbs * 980));
+                g.DrawLine(mypen, new Point(i + l, gridTop), new Point(i + l, gridTop + fdbs * 980));
             }
             for (int j = 0; j < 980 * fdbs + 1; j += 20 * fdbs)
-                g.DrawLine(mypen, new Point(l, j + i), new Point(fdbs * 800 + l, j + i));
+                g.DrawLine(mypen, new Point(l, j + gridTop), new Point(fdbs * 800 + l, j + gridTop));
             SolidBrush br = new SolidBrush(Color.FromArgb(103, 103, 103));
             // The dot lattice matches the English chart: it includes the right-edge column and
             // leaves out the bottom row.
@@ -477,7 +477,7 @@ namespace braderex.ECGDAL
             {
                 for (int j1 = 0; j1 < 804 * fdbs; j1 += 4 * fdbs)
                 {
-                    g.FillEllipse(br, j1 + l, j + i, fdbs, fdbs);
+                    g.FillEllipse(br, j1 + l, j + gridTop, fdbs, fdbs);
                 }
             }
             g.DrawImage(image, 0, 0, 0, 0);

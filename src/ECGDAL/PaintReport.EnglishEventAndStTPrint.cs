@@ -17,13 +17,13 @@ namespace braderex.ECGDAL
         /// </summary>
         public void EN_PrintXdpd(braderex.Model.ECG.ReportModel r, EcgPatientModel p, string Header, System.Drawing.Graphics g, int fdbs, int n)
         {
-            // All layout values are base units times fdbs; header is the left x offset and banner
+            // All layout values are base units times fdbs; left is the left x offset and gridTop
             // is the top of the grid. With fdbs 2, the grid spans 1600 by 1960 pixels starting at
             // (10, 240).
-            int page = 5 * fdbs;
+            int textLeft = 5 * fdbs;
             int footer = 50 * fdbs;
-            int header = 5 * fdbs;
-            int banner = 120 * fdbs;
+            int left = 5 * fdbs;
+            int gridTop = 120 * fdbs;
 
             // Only indices 0 to 799 are written. Each lead overwrites the previous lead's points
             // before drawing, so a segment always joins two points of the same lead.
@@ -44,12 +44,11 @@ namespace braderex.ECGDAL
                 // The sample is halved before it is scaled, so integer division truncates first: a
                 // sample of 7 with fdbs 2 moves the point up 6 units. Positive samples rise from a
                 // baseline at 126*fdbs.
-                Points[i] = new System.Drawing.Point(i * fdbs + header, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs));
+                Points[i] = new System.Drawing.Point(i * fdbs + left, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs));
                 if (i == 0)
                 {
-                    // Only the 140 is scaled by fdbs, so fdbs 1 puts this label at y 200 and fdbs
-                    // 2 puts it at y 340.
-                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 140 * fdbs);
+                    // The label's top is 140 scaled by fdbs: y 140 at fdbs 1 and y 280 at fdbs 2.
+                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 140 * fdbs);
                 }
                 else
                 {
@@ -64,10 +63,10 @@ namespace braderex.ECGDAL
             {
                 // The sample is scaled before it is halved, so a sample of 7 with fdbs 2 moves the
                 // point up 7 units. A sample of 20 sits 10*fdbs above the baseline.
-                Points[i] = new Point(fdbs * i + header, (206 * fdbs) - (fdbs * Convert.ToInt32(line2[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, (206 * fdbs) - (fdbs * Convert.ToInt32(line2[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("II"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 221 * fdbs);
+                    g.DrawString(string.Format("II"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 221 * fdbs);
                 }
                 else
                 {
@@ -81,10 +80,10 @@ namespace braderex.ECGDAL
             string[] line3 = xdpdData[2].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 286 * fdbs - (fdbs * Convert.ToInt32(line3[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 286 * fdbs - (fdbs * Convert.ToInt32(line3[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("III"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 302 * fdbs);
+                    g.DrawString(string.Format("III"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 302 * fdbs);
                 }
                 else
                 {
@@ -97,10 +96,10 @@ namespace braderex.ECGDAL
             string[] line4 = xdpdData[3].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 396 * fdbs - (fdbs * Convert.ToInt32(line4[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 396 * fdbs - (fdbs * Convert.ToInt32(line4[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("AVF"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 383 * fdbs);
+                    g.DrawString(string.Format("AVF"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 383 * fdbs);
                 }
                 else
                 {
@@ -113,10 +112,10 @@ namespace braderex.ECGDAL
             string[] line5 = xdpdData[4].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 476 * fdbs - (fdbs * Convert.ToInt32(line5[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 476 * fdbs - (fdbs * Convert.ToInt32(line5[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("AVL"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 464 * fdbs);
+                    g.DrawString(string.Format("AVL"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 464 * fdbs);
                 }
                 else
                 {
@@ -129,10 +128,10 @@ namespace braderex.ECGDAL
             string[] line6 = xdpdData[5].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("AVR"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 545 * fdbs);
+                    g.DrawString(string.Format("AVR"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 545 * fdbs);
                 }
                 else
                 {
@@ -145,10 +144,10 @@ namespace braderex.ECGDAL
             string[] line7 = xdpdData[6].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 606 * fdbs - (fdbs * Convert.ToInt32(line7[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 606 * fdbs - (fdbs * Convert.ToInt32(line7[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V1"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 626 * fdbs);
+                    g.DrawString(string.Format("V1"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 626 * fdbs);
                 }
                 else
                 {
@@ -161,10 +160,10 @@ namespace braderex.ECGDAL
             string[] line8 = xdpdData[7].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 686 * fdbs - (fdbs * Convert.ToInt32(line8[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 686 * fdbs - (fdbs * Convert.ToInt32(line8[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V2"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 707 * fdbs);
+                    g.DrawString(string.Format("V2"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 707 * fdbs);
                 }
                 else
                 {
@@ -177,10 +176,10 @@ namespace braderex.ECGDAL
             string[] line9 = xdpdData[8].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 776 * fdbs - (fdbs * Convert.ToInt32(line9[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 776 * fdbs - (fdbs * Convert.ToInt32(line9[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V3"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 788 * fdbs);
+                    g.DrawString(string.Format("V3"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 788 * fdbs);
                 }
                 else
                 {
@@ -193,10 +192,10 @@ namespace braderex.ECGDAL
             string[] line10 = xdpdData[9].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 866 * fdbs - (fdbs * Convert.ToInt32(line10[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 866 * fdbs - (fdbs * Convert.ToInt32(line10[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V4"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 869 * fdbs);
+                    g.DrawString(string.Format("V4"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 869 * fdbs);
                 }
                 else
                 {
@@ -209,10 +208,10 @@ namespace braderex.ECGDAL
             string[] line11 = xdpdData[10].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 946 * fdbs - (fdbs * Convert.ToInt32(line11[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 946 * fdbs - (fdbs * Convert.ToInt32(line11[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V5"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 950 * fdbs);
+                    g.DrawString(string.Format("V5"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 950 * fdbs);
                 }
                 else
                 {
@@ -225,10 +224,10 @@ namespace braderex.ECGDAL
             string[] line12 = xdpdData[11].Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 1026 * fdbs - (fdbs * Convert.ToInt32(line12[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 1026 * fdbs - (fdbs * Convert.ToInt32(line12[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V6"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 1031 * fdbs);
+                    g.DrawString(string.Format("V6"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 1031 * fdbs);
                 }
                 else
                 {
@@ -244,26 +243,26 @@ namespace braderex.ECGDAL
 
             g.DrawString(Header, new System.Drawing.Font("宋体", 15 * fdbs), System.Drawing.Brushes.Black, 250 * fdbs, 30 * fdbs);
             g.DrawString("Multi lead synchronous long-term HOLTER dynamic ECG report", new System.Drawing.Font("宋体", 15 * fdbs), System.Drawing.Brushes.Black, 140 * fdbs, 60 * fdbs);
-            g.DrawString("Name" + p.Name, new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, header, 100 * fdbs);
+            g.DrawString("Name" + p.Name, new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, left, 100 * fdbs);
             // The event time is bxqd / 100 seconds after the recording start, so 12000 gives two
             // minutes. The default ToString follows the current culture.
-            g.DrawString("Date:" + p.StartTime.AddSeconds(Convert.ToDouble(r.xdpd[n].bxqd / 100)).ToString(), new System.Drawing.Font("宋体", 11 * fdbs), System.Drawing.Brushes.Black, page + 150 * fdbs, 100 * fdbs);
-            g.DrawString(string.Format("Events:{0}", r.xdpd[n].zdmc), new System.Drawing.Font("宋体", 11 * fdbs), System.Drawing.Brushes.Black, page + 400 * fdbs, 100 * fdbs);
-            g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, header, 120 * fdbs);
+            g.DrawString("Date:" + p.StartTime.AddSeconds(Convert.ToDouble(r.xdpd[n].bxqd / 100)).ToString(), new System.Drawing.Font("宋体", 11 * fdbs), System.Drawing.Brushes.Black, textLeft + 150 * fdbs, 100 * fdbs);
+            g.DrawString(string.Format("Events:{0}", r.xdpd[n].zdmc), new System.Drawing.Font("宋体", 11 * fdbs), System.Drawing.Brushes.Black, textLeft + 400 * fdbs, 100 * fdbs);
+            g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, left, 120 * fdbs);
             // The footer y is 1055*fdbs + footer, which is 1105*fdbs, just below the grid's bottom
             // edge at 1100*fdbs.
-            g.DrawString(string.Format("Page{0}", n + 1), new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, header + 750 * fdbs, 1055 * fdbs + footer);
-            g.DrawString(string.Format("{0}", "Events"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, page, 1055 * fdbs + footer);
+            g.DrawString(string.Format("Page{0}", n + 1), new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, left + 750 * fdbs, 1055 * fdbs + footer);
+            g.DrawString(string.Format("{0}", "Events"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, textLeft, 1055 * fdbs + footer);
 
             //画网格
             for (int i = 0; i < 800 * fdbs + 1; i = i + (20 * fdbs))
             {
-                g.DrawLine(pen2, new System.Drawing.Point(i + header, banner), new System.Drawing.Point(i + header, banner + fdbs * 980));
+                g.DrawLine(pen2, new System.Drawing.Point(i + left, gridTop), new System.Drawing.Point(i + left, gridTop + fdbs * 980));
             }
             // The +1 likewise keeps the bottom line at 980*fdbs, giving 50 horizontal lines.
             for (int i = 0; i < 980 * fdbs + 1; i = i + (20 * fdbs))
             {
-                g.DrawLine(pen2, new System.Drawing.Point(header, i + banner), new System.Drawing.Point(fdbs * 800 + header, i + banner));
+                g.DrawLine(pen2, new System.Drawing.Point(left, i + gridTop), new System.Drawing.Point(fdbs * 800 + left, i + gridTop));
             }
             //point
             SolidBrush brush = new SolidBrush(Color.FromArgb(103, 103, 103));
@@ -274,7 +273,7 @@ namespace braderex.ECGDAL
                     // Dots are spaced 4*fdbs apart, giving 245 rows by 201 columns, about 49,000
                     // fills per page at any fdbs. The 804 bound lets the last column sit at
                     // 800*fdbs. Each dot is fdbs wide and 2*fdbs tall.
-                    g.FillEllipse(brush, j + header, i + banner, fdbs, 2 * fdbs);
+                    g.FillEllipse(brush, j + left, i + gridTop, fdbs, 2 * fdbs);
 
                 }
             }
@@ -288,8 +287,8 @@ namespace braderex.ECGDAL
         public void PrintXdccpd(braderex.Model.ECG.ReportModel r, EcgPatientModel p, string Header, System.Drawing.Graphics g, int fdbs, int n)
         {
             int footer = 50 * fdbs;
-            int header = 5 * fdbs;
-            int banner = 120 * fdbs;
+            int left = 5 * fdbs;
+            int gridTop = 120 * fdbs;
 
             Point[] Points = new Point[9600];
 
@@ -303,10 +302,10 @@ namespace braderex.ECGDAL
             string[] line1 = xdccpdData;
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(i * fdbs + header, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs));
+                Points[i] = new Point(i * fdbs + left, (126 * fdbs) - (Convert.ToInt32(line1[i]) / 2 * fdbs));
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 140 * fdbs);
+                    g.DrawString(string.Format("I"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 140 * fdbs);
                 }
                 else
                 {
@@ -319,10 +318,10 @@ namespace braderex.ECGDAL
             string[] line2 = r.xdccpd[n * 12 + 1].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, (206 * fdbs) - (fdbs * Convert.ToInt32(line2[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, (206 * fdbs) - (fdbs * Convert.ToInt32(line2[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("II"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 221 * fdbs);
+                    g.DrawString(string.Format("II"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 221 * fdbs);
                 }
                 else
                 {
@@ -335,10 +334,10 @@ namespace braderex.ECGDAL
             string[] line3 = r.xdccpd[n * 12 + 2].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 286 * fdbs - (fdbs * Convert.ToInt32(line3[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 286 * fdbs - (fdbs * Convert.ToInt32(line3[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("III"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 302 * fdbs);
+                    g.DrawString(string.Format("III"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 302 * fdbs);
                 }
                 else
                 {
@@ -351,10 +350,10 @@ namespace braderex.ECGDAL
             string[] line4 = r.xdccpd[n * 12 + 3].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 396 * fdbs - (fdbs * Convert.ToInt32(line4[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 396 * fdbs - (fdbs * Convert.ToInt32(line4[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("AVF"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 383 * fdbs);
+                    g.DrawString(string.Format("AVF"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 383 * fdbs);
                 }
                 else
                 {
@@ -367,10 +366,10 @@ namespace braderex.ECGDAL
             string[] line5 = r.xdccpd[n * 12 + 4].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 476 * fdbs - (fdbs * Convert.ToInt32(line5[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 476 * fdbs - (fdbs * Convert.ToInt32(line5[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("AVL"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 464 * fdbs);
+                    g.DrawString(string.Format("AVL"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 464 * fdbs);
                 }
                 else
                 {
@@ -383,10 +382,10 @@ namespace braderex.ECGDAL
             string[] line6 = r.xdccpd[n * 12 + 5].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 556 * fdbs - (fdbs * Convert.ToInt32(line6[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("AVR"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 545 * fdbs);
+                    g.DrawString(string.Format("AVR"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 545 * fdbs);
                 }
                 else
                 {
@@ -399,10 +398,10 @@ namespace braderex.ECGDAL
             string[] line7 = r.xdccpd[n * 12 + 6].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 606 * fdbs - (fdbs * Convert.ToInt32(line7[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 606 * fdbs - (fdbs * Convert.ToInt32(line7[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V1"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 626 * fdbs);
+                    g.DrawString(string.Format("V1"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 626 * fdbs);
                 }
                 else
                 {
@@ -415,10 +414,10 @@ namespace braderex.ECGDAL
             string[] line8 = r.xdccpd[n * 12 + 7].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 686 * fdbs - (fdbs * Convert.ToInt32(line8[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 686 * fdbs - (fdbs * Convert.ToInt32(line8[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V2"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 707 * fdbs);
+                    g.DrawString(string.Format("V2"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 707 * fdbs);
                 }
                 else
                 {
@@ -431,10 +430,10 @@ namespace braderex.ECGDAL
             string[] line9 = r.xdccpd[n * 12 + 8].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 776 * fdbs - (fdbs * Convert.ToInt32(line9[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 776 * fdbs - (fdbs * Convert.ToInt32(line9[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V3"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 788 * fdbs);
+                    g.DrawString(string.Format("V3"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 788 * fdbs);
                 }
                 else
                 {
@@ -447,10 +446,10 @@ namespace braderex.ECGDAL
             string[] line10 = r.xdccpd[n * 12 + 9].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 866 * fdbs - (fdbs * Convert.ToInt32(line10[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 866 * fdbs - (fdbs * Convert.ToInt32(line10[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V4"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 869 * fdbs);
+                    g.DrawString(string.Format("V4"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 869 * fdbs);
                 }
                 else
                 {
@@ -463,10 +462,10 @@ namespace braderex.ECGDAL
             string[] line11 = r.xdccpd[n * 12 + 10].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 946 * fdbs - (fdbs * Convert.ToInt32(line11[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 946 * fdbs - (fdbs * Convert.ToInt32(line11[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V5"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 950 * fdbs);
+                    g.DrawString(string.Format("V5"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 950 * fdbs);
                 }
                 else
                 {
@@ -479,10 +478,10 @@ namespace braderex.ECGDAL
             string[] line12 = r.xdccpd[n * 12 + 11].HolterData.Split(';');
             for (int i = 0; i < 800; i++)
             {
-                Points[i] = new Point(fdbs * i + header, 1026 * fdbs - (fdbs * Convert.ToInt32(line12[i])) / 2);
+                Points[i] = new Point(fdbs * i + left, 1026 * fdbs - (fdbs * Convert.ToInt32(line12[i])) / 2);
                 if (i == 0)
                 {
-                    g.DrawString(string.Format("V6"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, header, 1031 * fdbs);
+                    g.DrawString(string.Format("V6"), new System.Drawing.Font("宋体", 12 * fdbs, FontStyle.Bold), System.Drawing.Brushes.Black, left, 1031 * fdbs);
                 }
                 else
                 {
@@ -496,22 +495,22 @@ namespace braderex.ECGDAL
 
             g.DrawString(Header, new System.Drawing.Font("宋体", 15 * fdbs), System.Drawing.Brushes.Black, 300 * fdbs, 30 * fdbs);
             g.DrawString("多导联同步长程HOLTER动态心电ST-T参考图", new System.Drawing.Font("宋体", 15 * fdbs), System.Drawing.Brushes.Black, 205 * fdbs, 60 * fdbs);
-            g.DrawString(string.Format("姓名：{0}", p.Name), new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, header, 100 * fdbs + 1 * fdbs);
+            g.DrawString(string.Format("姓名：{0}", p.Name), new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, left, 100 * fdbs + 1 * fdbs);
             // This uses the same offset rule as the English page, taken from the page's first
             // record. It is formatted with a fixed Chinese date pattern regardless of culture.
             g.DrawString("发生时间：" + p.StartTime.AddSeconds(Convert.ToDouble(r.xdccpd[n * 12].Bxqd / 100)).ToString("yyyy年MM月dd日HH时mm分ss秒"), new System.Drawing.Font("宋体", 11 * fdbs), System.Drawing.Brushes.Black, 540 * fdbs, 100 * fdbs);
-            g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, header, 120 * fdbs);
-            g.DrawString(string.Format("第{0}页", n + 1), new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, header + 750 * fdbs, 1055 * fdbs + footer);
-            g.DrawString(string.Format("ST-T参考图"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, header, 1055 * fdbs + footer);
+            g.DrawString(string.Format("1mv=10mm(1:1)"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, left, 120 * fdbs);
+            g.DrawString(string.Format("第{0}页", n + 1), new System.Drawing.Font("宋体", 12 * fdbs), System.Drawing.Brushes.Black, left + 750 * fdbs, 1055 * fdbs + footer);
+            g.DrawString(string.Format("ST-T参考图"), new System.Drawing.Font("宋体", 10 * fdbs), System.Drawing.Brushes.Black, left, 1055 * fdbs + footer);
 
             //画网格
             for (int i = 0; i < 800 * fdbs + 1; i = i + (20 * fdbs))
             {
-                g.DrawLine(pen2, new Point(i + header, banner), new Point(i + header, banner + fdbs * 980));
+                g.DrawLine(pen2, new Point(i + left, gridTop), new Point(i + left, gridTop + fdbs * 980));
             }
             for (int i = 0; i < 980 * fdbs + 1; i = i + (20 * fdbs))
             {
-                g.DrawLine(pen2, new Point(header, i + banner), new Point(fdbs * 800 + header, i + banner));
+                g.DrawLine(pen2, new Point(left, i + gridTop), new Point(fdbs * 800 + left, i + gridTop));
             }
             //point
             SolidBrush brush = new SolidBrush(Color.FromArgb(103, 103, 103));
@@ -521,7 +520,7 @@ namespace braderex.ECGDAL
                 {
                     // This is the same dot pattern as the English page, with five dots per 20*fdbs
                     // grid cell in each direction.
-                    g.FillEllipse(brush, j + header, i + banner, fdbs, 2 * fdbs);
+                    g.FillEllipse(brush, j + left, i + gridTop, fdbs, 2 * fdbs);
 
                 }
             }

@@ -18,7 +18,7 @@ namespace braderex.ECGDAL
         /// </summary>
         public void EN_PrintXdccpd(Model.ECG.ReportModel r, Model.ECG.EcgPatientModel p, string Header, Graphics g, int fdbs, int n)
         {
-            int b1 = 50 * fdbs;
+            int footer = 50 * fdbs;
             int x = 5 * fdbs;
             int y = 120 * fdbs;
             Point[] pointarr = new Point[9600];
@@ -191,8 +191,8 @@ namespace braderex.ECGDAL
             // 360000 moves the start time by one hour.
             g.DrawString("Date" + p.StartTime.AddSeconds(Convert.ToDouble(r.xdccpd[n * 12].Bxqd / 100)), new Font("宋体", fdbs * 11), Brushes.Black, x + fdbs * 200, fdbs * 100);
             g.DrawString(string.Format("1mv=10mm(1:1)"), new Font("宋体", fdbs * 10), Brushes.Black, x, fdbs * 120);
-            g.DrawString(string.Format("Page{0}", n + 1), new Font("宋体", fdbs * 12), Brushes.Black, x + fdbs * 750, fdbs * 1055 + b1);
-            g.DrawString(string.Format("{0}", "ST-T Chart"), new Font("宋体", fdbs * 10), Brushes.Black, x, fdbs * 1055 + b1);
+            g.DrawString(string.Format("Page{0}", n + 1), new Font("宋体", fdbs * 12), Brushes.Black, x + fdbs * 750, fdbs * 1055 + footer);
+            g.DrawString(string.Format("{0}", "ST-T Chart"), new Font("宋体", fdbs * 10), Brushes.Black, x, fdbs * 1055 + footer);
             // The +1 keeps the last line at 800*fdbs. With fdbs 1 this gives 41 dotted verticals,
             // 20 pixels apart.
             for (int i = 0; i < 800 * fdbs + 1; i += 20 * fdbs)
