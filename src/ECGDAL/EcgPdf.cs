@@ -523,83 +523,83 @@ namespace braderex.ECGDAL
                 g1.DrawString(r.Dtxd.Zgxl, Font, XBrushes.Black, new XRect(105 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
                 g1.DrawString(r.Dtxd.Pjxl, Font, XBrushes.Black, new XRect(150 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int int2;
+                int total;
 
                 // Each value goes through Convert.ToInt32, so a null counts as zero and a
                 // non-numeric string throws FormatException. The sum is unchecked int arithmetic.
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssz);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Ssz);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(190 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(190 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
                 // The second line shows the column total per thousand beats (Xbgs); 245 in 98000
                 // beats prints as "2.5".
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sszcd);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sszcd);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(234 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(234 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssel);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Ssel);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(272 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(272 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sssl);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sssl);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(316 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(316 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sz);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sz);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(372 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(372 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Szcd);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Szcd);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(415 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(415 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sel);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sel);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(455 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(455 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssl);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Ssl);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(500 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(500 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Cjx);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Cjx);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(546 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(546 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 g1.DrawString("千分比", Font, XBrushes.Black, new XRect(15 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
@@ -697,81 +697,81 @@ namespace braderex.ECGDAL
                 g1.DrawString(r.Dtxd.Zgxl, Font, XBrushes.Black, new XRect(105 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
                 g1.DrawString(r.Dtxd.Pjxl, Font, XBrushes.Black, new XRect(150 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int int2;
+                int total;
 
                 // The totals follow the same rules as above: null counts as zero, text that is not
                 // a number throws, and the second line is the total per thousand beats.
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssz);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Ssz);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(190 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(190 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(190 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sszcd);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sszcd);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(234 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(234 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(234 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssel);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Ssel);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(272 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(272 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(272 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sssl);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sssl);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(316 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(316 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(316 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sz);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sz);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(372 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(372 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(372 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Szcd);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Szcd);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(415 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(415 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(415 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Sel);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Sel);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(455 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(455 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(455 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Ssl);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Ssl);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(500 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(500 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(500 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
-                int2 = 0;
+                total = 0;
                 for (int i = 0; i < 26; i++)
                 {
-                    int2 += Convert.ToInt32(r.Xlsctjbs[i].Cjx);
+                    total += Convert.ToInt32(r.Xlsctjbs[i].Cjx);
                 }
-                g1.DrawString(int2.ToString(), Font, XBrushes.Black, new XRect(546 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
-                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(int2) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(total.ToString(), Font, XBrushes.Black, new XRect(546 + w, 502, page.Width, page.Height), XStringFormats.TopLeft);
+                g1.DrawString(string.Format("{0}", Math.Round(Convert.ToDouble(total) * 1000 / Convert.ToDouble(r.Dtxd.Xbgs), 2)), Font, XBrushes.Black, new XRect(546 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
                 g1.DrawString("‰", Font, XBrushes.Black, new XRect(15 + w, 517, page.Width, page.Height), XStringFormats.TopLeft);
 
