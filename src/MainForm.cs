@@ -53,7 +53,7 @@ namespace braderex
         public List<Image> ReadAbp(string pid, string name)
         {
             List<Image> pages = new List<Image>();
-            string usbPort = FindAPBUSB.findAPBUSB();
+            string usbPort = FindABPUSB.findABPUSB();
             if (string.IsNullOrEmpty(usbPort))
                 labelAbp.Text = "请连接血压设备！";
             else if (!ABPSeri.CheckSerialExist(usbPort))

@@ -299,7 +299,7 @@ namespace braderex.ABPDAL
         /// </summary>
         public static String abpRead()
         {
-            String usbPort = FindAPBUSB.findAPBUSB();
+            String usbPort = FindABPUSB.findABPUSB();
 
             if (string.IsNullOrEmpty(usbPort))
             {

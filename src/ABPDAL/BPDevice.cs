@@ -34,14 +34,14 @@ namespace braderex.ABPDAL
         {
             lock (_accessLock)
             {
-                List<string> yxtis = GetAllDevices();
+                List<string> devices = GetAllDevices();
 
-                if (yxtis.Count == 0)
+                if (devices.Count == 0)
                 {
                     return -1;
                 }
 
-                using (BPDevice ware = new BPDevice(yxtis[0]))
+                using (BPDevice ware = new BPDevice(devices[0]))
                 {
                     ware.Send(new Command("clr"));
                     Response result = ware.Read();
@@ -61,14 +61,14 @@ namespace braderex.ABPDAL
         {
             lock (_accessLock)
             {
-                List<string> yxtis = GetAllDevices();
+                List<string> devices = GetAllDevices();
 
-                if (yxtis.Count == 0)
+                if (devices.Count == 0)
                 {
                     return null;
                 }
 
-                using (BPDevice ware = new BPDevice(yxtis[0]))
+                using (BPDevice ware = new BPDevice(devices[0]))
                 {
                     ware.Send(new Command("ruid"));
                     Response result = ware.Read();
@@ -87,14 +87,14 @@ namespace braderex.ABPDAL
         {
             lock (_accessLock)
             {
-                List<string> yxtis = GetAllDevices();
+                List<string> devices = GetAllDevices();
 
-                if (yxtis.Count == 0)
+                if (devices.Count == 0)
                 {
                     return null;
                 }
 
-                using (BPDevice ware = new BPDevice(yxtis[0]))
+                using (BPDevice ware = new BPDevice(devices[0]))
                 {
                     ware.Send(new Command("rset"));
                     Response result = ware.Read();
@@ -313,7 +313,7 @@ namespace braderex.ABPDAL
     }
 
 
-    class FindAPBUSB
+    class FindABPUSB
     {
         /// <summary>
         /// Up to three lookups, 500 ms apart, with null returned after the third miss.
@@ -323,7 +323,7 @@ namespace braderex.ABPDAL
             string USBFullName = null;
             for (int i = 0; i < 3; i++)
             {
-                USBFullName = findAPBUSB();
+                USBFullName = findABPUSB();
                 if (!string.IsNullOrEmpty(USBFullName))
                 {
                     break;
@@ -344,9 +344,9 @@ namespace braderex.ABPDAL
         /// DeviceID starts with the VID/PID pair. CheckSerialExist later matches a port name inside
         /// that Name.
         /// </summary>
-        public static string findAPBUSB()
+        public static string findABPUSB()
         {
-            string APBPort = null;
+            string ABPPort = null;
             String VID = "067B";
             String PID = "2303";
             System.Management.ManagementObjectCollection.ManagementObjectEnumerator MOE = null;
@@ -364,7 +364,7 @@ namespace braderex.ABPDAL
                         // block runs before the exception propagates.
                         if (MO["DeviceID"].ToString().Substring(0, 21).Equals("USB\\VID_" + VID + "&PID_" + PID))
                         {
-                            APBPort = MO["Name"].ToString();
+                            ABPPort = MO["Name"].ToString();
                             break;
                         }
 
@@ -378,7 +378,7 @@ namespace braderex.ABPDAL
                     MOE.Dispose();
                 }
             }
-            return APBPort;
+            return ABPPort;
         }
     }
 
