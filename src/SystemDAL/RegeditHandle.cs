@@ -18,12 +18,12 @@ namespace braderex.SystemDAL
 
             string ret = null;
 
-            RegistryKey hklm = Registry.CurrentUser;
+            RegistryKey hkcu = Registry.CurrentUser;
 
-            RegistryKey mykey = hklm.OpenSubKey("SOFTWARE\\Fenmenia", true);
+            RegistryKey mykey = hkcu.OpenSubKey("SOFTWARE\\Fenmenia", true);
 
             ret = mykey.GetValue(RegKeyName).ToString();
-            hklm.Close();
+            hkcu.Close();
             return ret;
         }
 
@@ -42,9 +42,9 @@ namespace braderex.SystemDAL
 
             if (IsRegKeyNameExist(RegKeyName)) return true;
 
-            RegistryKey hkml = Registry.CurrentUser;
+            RegistryKey hkcu = Registry.CurrentUser;
 
-            RegistryKey software = hkml.OpenSubKey("SOFTWARE\\Fenmenia", true);
+            RegistryKey software = hkcu.OpenSubKey("SOFTWARE\\Fenmenia", true);
 
             software.SetValue(RegKeyName, RegKeyValue);
             return IsRegKeyNameExist(RegKeyName);
@@ -61,11 +61,11 @@ namespace braderex.SystemDAL
         {
             if (IsCompanyNameExist()) return true;
 
-            RegistryKey hklm = Registry.CurrentUser;
+            RegistryKey hkcu = Registry.CurrentUser;
 
-            RegistryKey registrykey = hklm.CreateSubKey("SOFTWARE\\Fenmenia");
+            RegistryKey registrykey = hkcu.CreateSubKey("SOFTWARE\\Fenmenia");
 
-            hklm.Close();
+            hkcu.Close();
 
             return IsCompanyNameExist();
 
@@ -82,9 +82,9 @@ namespace braderex.SystemDAL
         {
             string[] keyNames;
 
-            RegistryKey hkml = Registry.CurrentUser;
+            RegistryKey hkcu = Registry.CurrentUser;
 
-            RegistryKey software = hkml.OpenSubKey("SOFTWARE");
+            RegistryKey software = hkcu.OpenSubKey("SOFTWARE");
 
             keyNames = software.GetSubKeyNames();
             #region 判断是否指定的名称存在
@@ -92,12 +92,12 @@ namespace braderex.SystemDAL
             {
                 if (string.Equals(item, "Fenmenia", StringComparison.OrdinalIgnoreCase))//注册表键名不区分大小写
                 {
-                    hkml.Close();
+                    hkcu.Close();
                     return true;
                 }
             }
             #endregion
-            hkml.Close();
+            hkcu.Close();
             return false;
 
         }
@@ -105,19 +105,19 @@ namespace braderex.SystemDAL
         /// 判断注册键值是否存在
         /// </summary>
         /// <param name="RegKeyName">将要检查的注册键值名</param>
-        /// <returns>true表示已经存在的HKML底下，false表示不存在</returns>
+        /// <returns>true表示已经存在的HKCU底下，false表示不存在</returns>
         public static bool IsRegKeyNameExist(string RegKeyName)
         {
             try
             {
                 string[] keyNames;
 
-                RegistryKey hkml = Registry.CurrentUser;
+                RegistryKey hkcu = Registry.CurrentUser;
 
-                RegistryKey software = hkml.OpenSubKey("SOFTWARE\\Fenmenia");
+                RegistryKey software = hkcu.OpenSubKey("SOFTWARE\\Fenmenia");
                 if (software == null)
                 {
-                    hkml.Close();
+                    hkcu.Close();
                     return false;
                 }
 
@@ -128,12 +128,12 @@ namespace braderex.SystemDAL
                 {
                     if (item == RegKeyName)
                     {
-                        hkml.Close();
+                        hkcu.Close();
                         return true;
                     }
                 }
                 #endregion
-                hkml.Close();
+                hkcu.Close();
                 return false;
             }
             catch (Exception e)
