@@ -16,23 +16,23 @@ namespace braderex.ECGDAL
             // Drives that are not ready, such as an empty card slot, are skipped.
             try
             {
-                DriveInfo[] allDirves = DriveInfo.GetDrives();
-                foreach (DriveInfo item in allDirves)
+                DriveInfo[] allDrives = DriveInfo.GetDrives();
+                foreach (DriveInfo item in allDrives)
                 {
                     if (item.DriveType == DriveType.Removable && item.IsReady)
                     {
                         // Only drives larger than this many bytes are searched.
                         if (item.TotalSize > 632171008)
                         {
-                            string[] s1 = Directory.GetFiles(item.Name, "*.xd");
-                            foreach (string s2 in s1)
+                            string[] files = Directory.GetFiles(item.Name, "*.xd");
+                            foreach (string file in files)
                             {
-                                path = s2;
+                                path = file;
                             }
-                            s1 = Directory.GetFiles(item.Name, "*.ecg");
-                            foreach (string s2 in s1)
+                            files = Directory.GetFiles(item.Name, "*.ecg");
+                            foreach (string file in files)
                             {
-                                path = s2;
+                                path = file;
                             }
                         }
                     }
