@@ -158,8 +158,8 @@ namespace braderex
             DriveInfo cDrive = new DriveInfo(Environment.OSVersion.Platform == PlatformID.Unix ? "/" : "C");//系统盘，Mono下为根目录
             totalFreeSpace = cDrive.AvailableFreeSpace;
             long availableFreeSpace;//程序启动盘
-            char drivetype = Path.GetPathRoot(User.rootdir)[0];
-            DriveInfo pDrive = new DriveInfo(drivetype.ToString());
+            char driveLetter = Path.GetPathRoot(User.rootdir)[0];
+            DriveInfo pDrive = new DriveInfo(driveLetter.ToString());
             availableFreeSpace = pDrive.AvailableFreeSpace;
 
             Info.HardDiskSpace = string.Format("{0}@{1}", totalFreeSpace / 1024 / 1024, availableFreeSpace / 1024 / 1024);

@@ -90,11 +90,11 @@ namespace braderex.ECG
                 else
                 {
                     //诊断结论，记录
-                    Translation tas = JsonConvert.DeserializeObject<Translation>(braderex.v1.Translation.fy(er.Dtxd.Zj_bg));
+                    Translation conclusion = JsonConvert.DeserializeObject<Translation>(braderex.v1.Translation.fy(er.Dtxd.Zj_bg));
                     string end = null;
                     // The conclusion may come back in several segments, which are joined with no
                     // separator. If trans_result is empty, Zj_bg becomes null.
-                    foreach (var item in tas.trans_result)
+                    foreach (var item in conclusion.trans_result)
                     {
                         end = end + item.dst;
                     }
@@ -156,8 +156,8 @@ namespace braderex.ECG
                     int count = er.Xdpds.Count;
                     for (int i = 0; i < count; i++)
                     {
-                        Translation tas1 = JsonConvert.DeserializeObject<Translation>(braderex.v1.Translation.fy(er.Xdpds[i].Zdmc));
-                        er.Xdpds[i].Zdmc = tas1.trans_result[0].dst;
+                        Translation eventName = JsonConvert.DeserializeObject<Translation>(braderex.v1.Translation.fy(er.Xdpds[i].Zdmc));
+                        er.Xdpds[i].Zdmc = eventName.trans_result[0].dst;
                         // Each Xdpds entry costs one request plus 50 ms, so 20 entries add at
                         // least one second.
                         System.Threading.Thread.Sleep(50);
@@ -187,7 +187,7 @@ namespace braderex.ECG
 
             // This gives 50 steps of 200 ms, about 10 seconds. The bar is not tied to real
             // progress and stops at the maximum.
-            for (int i = 1; i <= 50; i++)
+            for (int i = 1; i <= pBar1.Maximum; i++)
             {
                 System.Threading.Thread.Sleep(200);
                 pBar1.PerformStep();

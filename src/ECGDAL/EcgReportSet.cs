@@ -32,10 +32,10 @@ namespace braderex.ECGDAL
                     return r;
                 }
                 //判断日日期必须处理
-                var cstr = new Regex("(?<year>\\d{2,4})-(?<month>\\d{1,2})-(?<day>\\d{1,2})");
+                var dashDate = new Regex("(?<year>\\d{2,4})-(?<month>\\d{1,2})-(?<day>\\d{1,2})");
                 // First rewrites dash dates into 年月日 form so the second pattern can match them.
                 // 24时 becomes 0时 because DateTime hours stop at 23.
-                var result = cstr.Matches(r.dtxd.Zj_bg);
+                var result = dashDate.Matches(r.dtxd.Zj_bg);
                 foreach (Match m in result)
                 {
                     //转化到 yyy年MM月dd日
@@ -44,8 +44,8 @@ namespace braderex.ECGDAL
                 }
                 // The year is optional, and the hour may end in 时 or 点. Each match is parsed and
                 // shifted by cs days, in one pass so that a shifted time is not shifted again.
-                var s = new Regex("((?<year>\\d{2,4})年)?(?<month>\\d{1,2})月((?<day>\\d{1,2})日)(?<hour>\\d{1,2})(时|点)(?<minute>\\d{1,2})分");
-                r.dtxd.Zj_bg = s.Replace(r.dtxd.Zj_bg, m => Convert.ToDateTime(m.Value).AddDays(cs).ToString("yyyy年MM月dd日HH时mm分"));
+                var chineseDateTime = new Regex("((?<year>\\d{2,4})年)?(?<month>\\d{1,2})月((?<day>\\d{1,2})日)(?<hour>\\d{1,2})(时|点)(?<minute>\\d{1,2})分");
+                r.dtxd.Zj_bg = chineseDateTime.Replace(r.dtxd.Zj_bg, m => Convert.ToDateTime(m.Value).AddDays(cs).ToString("yyyy年MM月dd日HH时mm分"));
                 r.dtxd.Zdjg7 = r.dtxd.Zdjg7.Trim();
             }
             catch (Exception ex)
