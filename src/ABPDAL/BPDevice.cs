@@ -385,14 +385,14 @@ namespace braderex.ABPDAL
 
     /// <summary>
     /// The first non-empty line of the reply becomes CommandText and the rest go to Data. With two
-    /// or more data lines, the last one moves to Promot. Lines A, B, C give CommandText A, Data [B]
-    /// and Promot C, while lines A, B leave B in Data and Promot null.
+    /// or more data lines, the last one moves to Prompt. Lines A, B, C give CommandText A, Data [B]
+    /// and Prompt C, while lines A, B leave B in Data and Prompt null.
     /// </summary>
     public class Response
     {
         private string _commandText;
         private List<string> _data = new List<string>();
-        private string _promot;
+        private string _prompt;
 
         public string CommandText
         {
@@ -404,9 +404,9 @@ namespace braderex.ABPDAL
             get { return _data; }
         }
 
-        public string Promot
+        public string Prompt
         {
-            get { return _promot; }
+            get { return _prompt; }
         }
 
         public Response(Stream stream)
@@ -433,7 +433,7 @@ namespace braderex.ABPDAL
 
             if (Data.Count > 1)
             {
-                _promot = Data[Data.Count - 1];
+                _prompt = Data[Data.Count - 1];
                 Data.RemoveAt(Data.Count - 1);
             }
 

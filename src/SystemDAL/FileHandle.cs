@@ -14,7 +14,7 @@ namespace braderex.SystemDAL
         /// <param name="FileName">文件名称</param>
         /// <param name="Text">文本内容</param>
         /// <returns></returns>
-        public static bool FileWirte(string FolderName, string FileName, string Text)
+        public static bool FileWrite(string FolderName, string FileName, string Text)
         {
             try
             {

@@ -172,10 +172,10 @@ namespace braderex.Tests
             Assert.Empty(one.Data);
             Response two = parse("ruid\r\n\r\nBP-1\r\n");
             Assert.Equal(new[] { "BP-1" }, two.Data);
-            Assert.Null(two.Promot);
+            Assert.Null(two.Prompt);
             Response three = parse("ruid\r\nBP-1\r\n>\r\n");
             Assert.Equal(new[] { "BP-1" }, three.Data);
-            Assert.Equal(">", three.Promot);
+            Assert.Equal(">", three.Prompt);
         }
 
         [Fact]

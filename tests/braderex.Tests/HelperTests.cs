@@ -26,7 +26,7 @@ namespace braderex.Tests
             Assert.True(RegeditHandle.Create_RegKey(name, "v2"));
             Assert.Equal("v1", RegeditHandle.Read_RegKeyValue(name));
 
-            Assert.True(FileHandle.FileWirte("notes", "a.txt", "文本"));
+            Assert.True(FileHandle.FileWrite("notes", "a.txt", "文本"));
             Assert.Equal("文本" + Environment.NewLine, FileHandle.ReadFile("notes", "a.txt"));
         }
 
