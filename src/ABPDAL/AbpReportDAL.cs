@@ -32,11 +32,11 @@ namespace braderex.ABPDAL
         private int DaySumSP;
         private int DaySumDP;
         private int DaySumBPM;
-        private int DaySumMAP;
+        private int DaySumPP;
         private int NightSumSP;
         private int NightSumDP;
         private int NightSumBPM;
-        private int NightSumMAP;
+        private int NightSumPP;
         private int DayNum;
         private int DaySPLoadNum;
         private int DayDPLoadNum;
@@ -53,21 +53,21 @@ namespace braderex.ABPDAL
         private void ParameterAssignment()
         {
             r = new Abp_ReportModel();
-            DaySumSP = DaySumDP = DaySumBPM = DaySumMAP = NightSumSP = NightSumDP = NightSumBPM = NightSumMAP = 0;
+            DaySumSP = DaySumDP = DaySumBPM = DaySumPP = NightSumSP = NightSumDP = NightSumBPM = NightSumPP = 0;
             DayNum = DaySPLoadNum = DayDPLoadNum = NightNum = NightSPLoadNum = NightDPLoadNum = 0;
             SPSumVar = DPSumVar = 0;
             r.MinSP = 999;
             r.MinDP = 999;
             r.MinBPM = 999;
-            r.MinMAP = 999;
+            r.MinPP = 999;
             r.DayMinSP = 999;
             r.DayMinDP = 999;
             r.DayMinBPM = 999;
-            r.DayMinMAP = 999;
+            r.DayMinPP = 999;
             r.NightMinSP = 999;
             r.NightMinDP = 999;
             r.NightMinBPM = 999;
-            r.NightMinMAP = 999;
+            r.NightMinPP = 999;
         }
         /// <summary>
         /// Sorts the readings into day and night by hour. It counts, sums, and tracks the max and
@@ -110,12 +110,11 @@ namespace braderex.ABPDAL
                     {
                         r.DayMaxBPM = d.HeartRate;
                     }
-                    // The fields named MAP hold systolic minus diastolic here, not a mean arterial
-                    // pressure. For example, 120/80 gives 40. Page 2 shows these fields under its
-                    // pulse-pressure heading.
-                    if (d.SP - d.DP > r.DayMaxMAP)
+                    // The PP fields hold the pulse pressure, systolic minus diastolic. For example,
+                    // 120/80 gives 40. Pages 1 and 2 show them under their pulse-pressure headings.
+                    if (d.SP - d.DP > r.DayMaxPP)
                     {
-                        r.DayMaxMAP = d.SP - d.DP;
+                        r.DayMaxPP = d.SP - d.DP;
                     }
                     if (r.DayMinSP > d.SP)
                     {
@@ -129,15 +128,15 @@ namespace braderex.ABPDAL
                     {
                         r.DayMinBPM = d.HeartRate;
                     }
-                    if (r.DayMinMAP > d.SP - d.DP)
+                    if (r.DayMinPP > d.SP - d.DP)
                     {
-                        r.DayMinMAP = d.SP - d.DP;
+                        r.DayMinPP = d.SP - d.DP;
                     }
                     // The sums are ints, so the averages below come from integer division.
                     DaySumSP += d.SP;
                     DaySumDP += d.DP;
                     DaySumBPM += d.HeartRate;
-                    DaySumMAP += d.SP- d.DP;
+                    DaySumPP += d.SP- d.DP;
                 }
                 else
                 {
@@ -164,9 +163,9 @@ namespace braderex.ABPDAL
                     {
                         r.NightMaxBPM = d.HeartRate;
                     }
-                    if (d.SP - d.DP > r.NightMaxMAP)
+                    if (d.SP - d.DP > r.NightMaxPP)
                     {
-                        r.NightMaxMAP = d.SP - d.DP;
+                        r.NightMaxPP = d.SP - d.DP;
                     }
                     if (r.NightMinSP > d.SP)
                     {
@@ -180,14 +179,14 @@ namespace braderex.ABPDAL
                     {
                         r.NightMinBPM = d.HeartRate;
                     }
-                    if (r.NightMinMAP > d.SP - d.DP)
+                    if (r.NightMinPP > d.SP - d.DP)
                     {
-                        r.NightMinMAP = d.SP - d.DP;
+                        r.NightMinPP = d.SP - d.DP;
                     }
                     NightSumSP += d.SP;
                     NightSumDP += d.DP;
                     NightSumBPM += d.HeartRate;
-                    NightSumMAP += d.SP- d.DP;
+                    NightSumPP += d.SP- d.DP;
                 }
             }
             // These divisions only happen when the period has readings. If a period is empty, its
@@ -196,7 +195,7 @@ namespace braderex.ABPDAL
             {
                 // Integer division truncates. Day systolic values 121 and 124 sum to 245, and 245
                 // / 2 gives 122, not 122.5.
-                r.DayAveSP= DaySumSP / DayNum; r.DayAveDP = DaySumDP / DayNum; r.DayAveBPM = DaySumBPM / DayNum; r.DayAveMAP = DaySumMAP / DayNum;
+                r.DayAveSP= DaySumSP / DayNum; r.DayAveDP = DaySumDP / DayNum; r.DayAveBPM = DaySumBPM / DayNum; r.DayAvePP = DaySumPP / DayNum;
                 // The count is converted to float before the multiply by 100 so the percentage
                 // keeps its fraction. For example, 3 of 16 gives 18.75, where integer division
                 // would give 18.
@@ -204,7 +203,7 @@ namespace braderex.ABPDAL
             }
             if (NightNum != 0)
             {
-                r.NightAveSP = NightSumSP / NightNum; r.NightAveDP = NightSumDP / NightNum; r.NightAveBPM = NightSumBPM / NightNum; r.NightAveMAP = NightSumMAP / NightNum;
+                r.NightAveSP = NightSumSP / NightNum; r.NightAveDP = NightSumDP / NightNum; r.NightAveBPM = NightSumBPM / NightNum; r.NightAvePP = NightSumPP / NightNum;
                 r.NightLoadSP = Convert.ToSingle(NightSPLoadNum) * 100 / NightNum; r.NightLoadDP = Convert.ToSingle(NightDPLoadNum) * 100 / NightNum;
             }
             // If the list holds no readings at all, no combined figure is computed and a message
@@ -222,9 +221,9 @@ namespace braderex.ABPDAL
                 if (r.DayMaxBPM > r.NightMaxBPM)
                 { r.MaxBPM = r.DayMaxBPM; }
                 else { r.MaxBPM = r.NightMaxBPM; }
-                if (r.DayMaxMAP > r.NightMaxMAP)
-                { r.MaxMAP = r.DayMaxMAP; }
-                else { r.MaxMAP = r.NightMaxMAP; }
+                if (r.DayMaxPP > r.NightMaxPP)
+                { r.MaxPP = r.DayMaxPP; }
+                else { r.MaxPP = r.NightMaxPP; }
 
                 // A period minimum of zero is treated as absent, and the other period's minimum is
                 // used. Otherwise the smaller of the two is taken. The same rule is repeated for
@@ -253,18 +252,18 @@ namespace braderex.ABPDAL
                 { r.MinBPM = r.NightMinBPM; }
                 else { r.MinBPM = r.DayMinBPM; }
 
-                if (r.DayMinMAP == 0)
-                { r.MinMAP = r.NightMinMAP; }
-                else if (r.NightMinMAP == 0)
-                { r.MinMAP = r.DayMinMAP; }
-                else if (r.DayMinMAP > r.NightMinMAP)
-                { r.MinMAP = r.NightMinMAP; }
-                else { r.MinMAP = r.DayMinMAP; }
+                if (r.DayMinPP == 0)
+                { r.MinPP = r.NightMinPP; }
+                else if (r.NightMinPP == 0)
+                { r.MinPP = r.DayMinPP; }
+                else if (r.DayMinPP > r.NightMinPP)
+                { r.MinPP = r.NightMinPP; }
+                else { r.MinPP = r.DayMinPP; }
 
                 // The divisor is the total reading count, which cannot be zero inside this branch.
                 // These averages are truncated in the same way as the period averages.
                 r.AveSP = (DaySumSP+ NightSumSP) / (NightNum+DayNum); r.AveDP = (DaySumDP+ NightSumDP) / (NightNum+DayNum);
-                r.AveBPM= (DaySumBPM+ NightSumBPM) / (NightNum+DayNum); r.AveMAP = (DaySumMAP+ NightSumMAP) / (NightNum+DayNum);
+                r.AveBPM= (DaySumBPM+ NightSumBPM) / (NightNum+DayNum); r.AvePP = (DaySumPP+ NightSumPP) / (NightNum+DayNum);
                 // Overall load adds up the day and night over-limit counts, each judged against
                 // its own period's limits, then divides by all readings. With 5 of 30 day readings
                 // and 2 of 10 night readings over, the result is 7 * 100 / 40 = 17.5.
@@ -415,9 +414,9 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.AveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 390f);
 
             g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 420f);
-            g.DrawString(string.Format(r.MaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 420f);
-            g.DrawString(string.Format(r.MinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 420f);
-            g.DrawString(string.Format(r.AveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 420f);
+            g.DrawString(string.Format(r.MaxPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 420f);
+            g.DrawString(string.Format(r.MinPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 420f);
+            g.DrawString(string.Format(r.AvePP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 420f);
 
             g.DrawLine(pen, new Point(20, 440), new Point(820, 440));
             // The two overall load figures are drawn without a percent sign, unlike the same
@@ -446,9 +445,9 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.DayAveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 600f);
 
             g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 630f);
-            g.DrawString(string.Format(r.DayMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 630f);
-            g.DrawString(string.Format(r.DayMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 630f);
-            g.DrawString(string.Format(r.DayAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 630f);
+            g.DrawString(string.Format(r.DayMaxPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 630f);
+            g.DrawString(string.Format(r.DayMinPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 630f);
+            g.DrawString(string.Format(r.DayAvePP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 630f);
 
             g.DrawLine(pen, new Point(20, 650), new Point(820, 650));
             g.DrawString(string.Format("收缩压读数 >140mmHg 的百分比:" + Math.Round(r.DayLoadSP, 2), new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 660f);
@@ -469,9 +468,9 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.NightAveDP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 780f);
 
             g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 810f);
-            g.DrawString(string.Format(r.NightMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 810f);
-            g.DrawString(string.Format(r.NightMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 810f);
-            g.DrawString(string.Format(r.NightAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 810f);
+            g.DrawString(string.Format(r.NightMaxPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 810f);
+            g.DrawString(string.Format(r.NightMinPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 810f);
+            g.DrawString(string.Format(r.NightAvePP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 810f);
 
             g.DrawString(string.Format("心率（BPM）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 840f);
             g.DrawString(string.Format(r.NightMaxBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 840f);
@@ -586,7 +585,7 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format("2)脉压差变化趋势图", new object[0]), new Font("宋体", 12), Brushes.Black, 20f, 440f);
             // The pulse-pressure caption shows the fields that CountDayNight fills with systolic
             // minus diastolic.
-            g.DrawString(string.Format("脉压差：最高" + r.MaxMAP + "，最低" + r.MinMAP + "，平均" + r.AveMAP + "", new object[0]), new Font("宋体", 10), Brushes.Black, 300f, 510f);
+            g.DrawString(string.Format("脉压差：最高" + r.MaxPP + "，最低" + r.MinPP + "，平均" + r.AvePP + "", new object[0]), new Font("宋体", 10), Brushes.Black, 300f, 510f);
             g.DrawString(string.Format("110mmHg", new object[0]), new Font("宋体", 10), Brushes.Black, 20f, 522f);
             // The pulse-pressure grid is 2.5 pixels per mmHg, with 110 mmHg at y=530 and 30 mmHg
             // at y=730.
@@ -723,9 +722,9 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.AveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 390f);
 
             g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 420f);
-            g.DrawString(string.Format(r.MaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 420f);
-            g.DrawString(string.Format(r.MinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 420f);
-            g.DrawString(string.Format(r.AveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 420f);
+            g.DrawString(string.Format(r.MaxPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 420f);
+            g.DrawString(string.Format(r.MinPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 420f);
+            g.DrawString(string.Format(r.AvePP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 420f);
 
             g.DrawLine(pen, new Point(20, 440), new Point(820, 440));
             g.DrawString(string.Format("收缩压读数超过临床限制的百分比:" + Math.Round(r.LoadSP, 2), new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 450f);
@@ -752,9 +751,9 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.DayAveBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 600f);
 
             g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 630f);
-            g.DrawString(string.Format(r.DayMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 630f);
-            g.DrawString(string.Format(r.DayMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 630f);
-            g.DrawString(string.Format(r.DayAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 630f);
+            g.DrawString(string.Format(r.DayMaxPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 630f);
+            g.DrawString(string.Format(r.DayMinPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 630f);
+            g.DrawString(string.Format(r.DayAvePP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 630f);
 
             g.DrawLine(pen, new Point(20, 650), new Point(820, 650));
             g.DrawString(string.Format("收缩压读数 >140mmHg 的百分比:" + Math.Round(r.DayLoadSP, 2), new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 660f);
@@ -775,9 +774,9 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format(r.NightAveDP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 780f);
 
             g.DrawString(string.Format("脉压差（mmHg）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 810f);
-            g.DrawString(string.Format(r.NightMaxMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 810f);
-            g.DrawString(string.Format(r.NightMinMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 810f);
-            g.DrawString(string.Format(r.NightAveMAP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 810f);
+            g.DrawString(string.Format(r.NightMaxPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 810f);
+            g.DrawString(string.Format(r.NightMinPP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 460f, 810f);
+            g.DrawString(string.Format(r.NightAvePP + "", new object[0]), new Font("宋体", 12), Brushes.Black, 660f, 810f);
 
             g.DrawString(string.Format("心率（BPM）", new object[0]), new Font("宋体", 12), Brushes.Black, 60f, 840f);
             g.DrawString(string.Format(r.NightMaxBPM + "", new object[0]), new Font("宋体", 12), Brushes.Black, 260f, 840f);
@@ -841,7 +840,7 @@ namespace braderex.ABPDAL
             g.DrawLine(pen, new Point(80, 380), new Point(780, 380));
 
             g.DrawString(string.Format("2)脉压差变化趋势图", new object[0]), new Font("宋体", 12), Brushes.Black, 20f, 440f);
-            g.DrawString(string.Format("脉压差：最高" + r.MaxMAP + "，最低" + r.MinMAP + "，平均" + r.AveMAP + "", new object[0]), new Font("宋体", 10), Brushes.Black, 300f, 510f);
+            g.DrawString(string.Format("脉压差：最高" + r.MaxPP + "，最低" + r.MinPP + "，平均" + r.AvePP + "", new object[0]), new Font("宋体", 10), Brushes.Black, 300f, 510f);
             g.DrawString(string.Format("110mmHg", new object[0]), new Font("宋体", 10), Brushes.Black, 20f, 522f);
             g.DrawLine(pen, new Point(80, 530), new Point(780, 530));
             g.DrawString(string.Format("90mmHg", new object[0]), new Font("宋体", 10), Brushes.Black, 20f, 572f);

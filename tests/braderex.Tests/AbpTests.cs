@@ -151,8 +151,8 @@ namespace braderex.Tests
             Assert.Equal(50f, r.NightLoadDP);
             Assert.Equal(145, r.DayAveSP);
             Assert.Equal(125, r.NightAveSP);
-            Assert.Equal(64, r.DayMaxMAP);
-            Assert.Equal(45, r.NightMinMAP);
+            Assert.Equal(64, r.DayMaxPP);
+            Assert.Equal(45, r.NightMinPP);
             Assert.Equal(50f, r.LoadSP);
             Assert.Equal(150, r.MaxSP);
             Assert.Equal(7.69, r.VarSP);
