@@ -154,15 +154,15 @@ namespace braderex
         {
             braderex.Models.SysInfo Info = new braderex.Models.SysInfo();
             Info.Resolution = User.ScreenWidth.ToString() + "*" + User.ScreenHeight.ToString();
-            long totalFreeSpace;
+            long systemFreeSpace;
             DriveInfo cDrive = new DriveInfo(Environment.OSVersion.Platform == PlatformID.Unix ? "/" : "C");//系统盘，Mono下为根目录
-            totalFreeSpace = cDrive.AvailableFreeSpace;
-            long availableFreeSpace;//程序启动盘
+            systemFreeSpace = cDrive.AvailableFreeSpace;
+            long programFreeSpace;//程序启动盘
             char driveLetter = Path.GetPathRoot(User.rootdir)[0];
             DriveInfo pDrive = new DriveInfo(driveLetter.ToString());
-            availableFreeSpace = pDrive.AvailableFreeSpace;
+            programFreeSpace = pDrive.AvailableFreeSpace;
 
-            Info.HardDiskSpace = string.Format("{0}@{1}", totalFreeSpace / 1024 / 1024, availableFreeSpace / 1024 / 1024);
+            Info.HardDiskSpace = string.Format("{0}@{1}", systemFreeSpace / 1024 / 1024, programFreeSpace / 1024 / 1024);
             Info.OSName = User.OSName;
             Info.FilePath = User.rootdir;
             Info.HolterDirver = "0";

@@ -118,13 +118,13 @@ namespace braderex.ABPDAL
         /// </summary>
         public static void setCRC(byte[] bts, int start)
         {
-            UInt16 tmp = 0;
+            UInt16 sum = 0;
             for (int i = 2; i < start; i++)
             {
-                tmp = Convert.ToUInt16(tmp + bts[i]);
+                sum = Convert.ToUInt16(sum + bts[i]);
             }
-            bts[start] = Convert.ToByte(tmp / 256);
-            bts[start + 1] = Convert.ToByte(tmp % 256);
+            bts[start] = Convert.ToByte(sum / 256);
+            bts[start + 1] = Convert.ToByte(sum % 256);
             byte btCrc = bts[2];
             for (int i = 3; i < start; i++)
             {
@@ -204,7 +204,7 @@ namespace braderex.ABPDAL
         public static byte[] serialRead(int sleep)
         {
             int bytes_to_read = 0;
-            int tmp = 0;
+            int lastCount = 0;
             byte[] recdatas;
             for (int i = 0; i < 100; i++)
             {
@@ -212,13 +212,13 @@ namespace braderex.ABPDAL
                 bytes_to_read = serialPort.BytesToRead;
                 if (bytes_to_read != 0)
                 {
-                    if (bytes_to_read == tmp)
+                    if (bytes_to_read == lastCount)
                     {
                         break;
                     }
                     else
                     {
-                        tmp = bytes_to_read;
+                        lastCount = bytes_to_read;
                     }
                 }
             }

@@ -16,7 +16,7 @@ namespace braderex.ECGDAL
         public delegate int ReceiveXDT(string sFilename);
         public bool ReadXD(string FileName)
         {
-            bool bol = false;
+            bool ok = false;
             try
             {
                 ReceiveXDT rx = (ReceiveXDT)new ReadHolter("XDTDLL.dll").Invoke("ReceiveXDT", typeof(ReceiveXDT));
@@ -28,13 +28,13 @@ namespace braderex.ECGDAL
                 {
                     File.Delete(fileName);
                 }
-                bol = rx(fileName) == 1;
+                ok = rx(fileName) == 1;
             }
             catch
             {
-                bol = false;
+                ok = false;
             }
-            return bol;
+            return ok;
         }
     }
 }
