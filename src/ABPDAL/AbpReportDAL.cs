@@ -343,8 +343,8 @@ namespace braderex.ABPDAL
         }
 
         /// <summary>
-        /// Draws page 1, the summary, onto the caller's Graphics. The list must hold at least one
-        /// reading, because its first and last items are read for the start and end times.
+        /// Draws page 1, the summary, onto the caller's Graphics. Its first and last readings give
+        /// the start and end times; an empty list leaves both blank.
         /// </summary>
         public void ReportPaint(Abp_PatientModel p, List<Abp_DataModel> list, Graphics g)
         {
@@ -679,8 +679,8 @@ namespace braderex.ABPDAL
             g.DrawString(string.Format("电话：" + p.Tel, new object[0]), new Font("宋体", 10), Brushes.Black, 510f, 90f);
             g.DrawString(string.Format("医生：" + p.Doctor, new object[0]), new Font("宋体", 10), Brushes.Black, 660f, 90f);
             g.DrawString(string.Format("有效数据：" + list.Count, new object[0]), new Font("宋体", 10), Brushes.Black, 60f, 115f);
-            // As on the screen page, the list must hold at least one reading, and its order
-            // decides which times are shown as start and end.
+            // As on the screen page, the list's order decides which times are shown as start and
+            // end, and an empty list leaves both blank.
             g.DrawString(string.Format("开始时间：" + list.FirstOrDefault()?.MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 260f, 115f);
             g.DrawString(string.Format("结束时间：" + list.LastOrDefault()?.MeasureTIme, new object[0]), new Font("宋体", 10), Brushes.Black, 560f, 115f);
             g.DrawString(string.Format("其他：" + p.Other, new object[0]), new Font("宋体", 10), Brushes.Black, 60f, 140f);
