@@ -61,41 +61,37 @@ namespace braderex.ECGDAL
         {
             // Any exception from Pdf2 and Pdf3 reaches the caller, and then no file is saved. Pdf1
             // catches its own errors, so its page is still saved as far as it was drawn.
-            try
+            //如果不打印医师签名的不需要显示
+            if (!rs.DoctorName)
             {
-                //如果不打印医师签名的不需要显示
-                if (!rs.DoctorName)
-                {
-                    // This clears the signature on the caller's report object itself, so every
-                    // later page built from the same r also shows no analyst name.
-                    r.Dtxd.Ysqz = "";
-                }
-                // A new document is created per call, so each Num produces its own one-page file.
-                PdfDocument document = new PdfDocument();
-                PdfPage page = document.AddPage();
-                page.Size = PdfSharp.PageSize.A4;
-                XGraphics g1 = XGraphics.FromPdfPage(page);
-
-
-                // A Num outside 1 to 3 matches no case, and a blank A4 page is still saved.
-                switch (Num)
-                {
-                    case 1:
-                        Pdf1(r, p, g1, page);
-                        break;
-                    case 2:
-                        Pdf2(r, p, g1, page);
-                        break;
-                    case 3:
-                        Pdf3(r, p, g1, page);
-                        break;
-                }
-
-                // The file name is "<PID>-<Num>.pdf"; PID A12 with Num 2 gives "A12-2.pdf". The
-                // directory prefix must end with a separator.
-                document.Save(User.Dir_Temp + "" + p.PID + "-" + Num + ".pdf");
+                // This clears the signature on the caller's report object itself, so every
+                // later page built from the same r also shows no analyst name.
+                r.Dtxd.Ysqz = "";
             }
-            catch { throw; }
+            // A new document is created per call, so each Num produces its own one-page file.
+            PdfDocument document = new PdfDocument();
+            PdfPage page = document.AddPage();
+            page.Size = PdfSharp.PageSize.A4;
+            XGraphics g1 = XGraphics.FromPdfPage(page);
+
+
+            // A Num outside 1 to 3 matches no case, and a blank A4 page is still saved.
+            switch (Num)
+            {
+                case 1:
+                    Pdf1(r, p, g1, page);
+                    break;
+                case 2:
+                    Pdf2(r, p, g1, page);
+                    break;
+                case 3:
+                    Pdf3(r, p, g1, page);
+                    break;
+            }
+
+            // The file name is "<PID>-<Num>.pdf"; PID A12 with Num 2 gives "A12-2.pdf". The
+            // directory prefix must end with a separator.
+            document.Save(User.Dir_Temp + "" + p.PID + "-" + Num + ".pdf");
         }
    
      
